@@ -1,0 +1,36 @@
+using System.Windows.Forms;
+
+using Bentley.Interop.MicroStationDGN;
+using BMI = Bentley.MstnPlatformNET.InteropServices;
+
+using CC_BATCH_IO;
+using CC_BD;
+using CC_UIF;
+using LV_BIBLIOTHEK;
+
+using SAIL_DLL_TM;
+
+
+namespace cc_batch
+{
+    //=============================================================================
+    public struct TPROGRAMSETTINGS
+    {
+      /// <summary>
+      /// Value type: assigning or passing copies all three fields, so edits to a copy never reach
+      /// the original.
+      /// </summary>
+      public int  VariableA;
+      public double  WertB;
+      /// <summary>
+      /// Uninitialized or default instances hold null here, not an empty string, so check before
+      /// use.
+      /// </summary>
+      public string  TextC;
+
+    }
+
+//----------------------------------------------------------------------------------------------------
+
+
+} // ENDE namespace cc_batch

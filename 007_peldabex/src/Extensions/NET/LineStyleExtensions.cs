@@ -1,0 +1,9 @@
+namespace peldabex.Extensions.NET
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class LineStyleExtensions
+    {
+    }
+}
