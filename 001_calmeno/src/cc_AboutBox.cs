@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using cc_controls;
+using calmeno.Controls;
 
 public class cc_AboutBox : Form
 {

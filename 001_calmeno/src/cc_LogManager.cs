@@ -98,21 +98,21 @@ public static class cc_LogManager
     /// <summary>
     /// Schreibt in das Log, wenn ein Logfile Initialisiert ist (InitLogFile)
     /// </summary>
-    /// <param name="date">Datum davorsetzen</param>
-    /// <param name="text">Text</param>
-    public static void AddLogText(bool date, string text)
+    /// <param name="logtitle">Datum davorsetzen</param>
+    /// <param name="logtext">Text</param>
+    public static void AddLogText(bool logtitle, string logtext)
     {
         // Without a successful InitLogFile this is silently a no-op.
         if (initsuccess)
         {
-            if (date)
+            if (logtitle)
             {
                 // The timestamp uses the current culture's date format.
-                AppendTextLine(_LogFileName, System.DateTime.Now.ToString() + " " + text);
+                AppendTextLine(_LogFileName, System.DateTime.Now.ToString() + " " + logtext);
             }
             else
             {
-                AppendTextLine(_LogFileName, text);
+                AppendTextLine(_LogFileName, logtext);
             }
         }
     }

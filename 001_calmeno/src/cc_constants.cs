@@ -18,6 +18,11 @@ public static class cc_constants
     /// </summary>
     public static Image cc_norvidex_logo { get { return cc_tools.GetImageFromAssembly("cc_license.Images.norvidex.png", Assembly.GetExecutingAssembly()); } }
 
+    /// <summary>
+    /// kleines Bild laden/holen
+    /// </summary>
+    public static Image cc_norvidex_logo_small { get { return calmeno.Images.norvidexSmall; } }
+
     #endregion Eigenschaften
 
     /// <summary>

@@ -562,9 +562,9 @@ namespace calmeno.Controls
 			Int32 words = 0;
 			for (int i = 0; i <= this.TextFields.Count - 1; i++)
 			{
-				words += Tools.CountWords(TextFields[i].text);
+				words += cc_tools.CountWords(TextFields[i].text);
 			}
-			words += Tools.CountWords(caption);
+			words += cc_tools.CountWords(caption);
 
 			int duration = minDuration;
 
@@ -675,7 +675,7 @@ namespace calmeno.Controls
 					ToolTipRoundedRectangleRadius = this.Width / 2;
 				if ((this.Height < (ToolTipRoundedRectangleRadius * 2)))
 					ToolTipRoundedRectangleRadius = this.Height / 2;
-				path = Tools.RoundedRectangle.Create(new System.Drawing.Rectangle(0, 0, this.Width, this.Height), ToolTipRoundedRectangleRadius);
+				path = cc_tools.RoundedRectangle.Create(new System.Drawing.Rectangle(0, 0, this.Width, this.Height), ToolTipRoundedRectangleRadius);
 				this.Region = new Region(path);
 			}
 			if ((ToolTipDropShadow))

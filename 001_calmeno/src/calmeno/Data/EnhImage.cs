@@ -1,5 +1,4 @@
 using System.Drawing;
-using calmeno.Drawing;
 using System.Windows.Forms;
 
 namespace calmeno.Data

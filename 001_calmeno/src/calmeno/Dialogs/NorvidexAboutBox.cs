@@ -1,5 +1,4 @@
 using calmeno.Controls;
-using calmeno.Drawing;
 using calmeno.Utilities;
 using System;
 using System.ComponentModel;
@@ -39,7 +38,7 @@ namespace calmeno.Dialogs
             _programName = programName;
             this.Text = string.Format ("Über {0}", _programName);
 
-            pictureBox1.Image = Constants.cc_norvidex_logo;
+            pictureBox1.Image = cc_constants.cc_norvidex_logo;
             this.textBox_Description.Text = "";
 
             // Link clicks in the description open mail, files or folders; see

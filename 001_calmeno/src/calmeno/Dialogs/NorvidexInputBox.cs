@@ -77,7 +77,7 @@ namespace calmeno.Dialogs
 		{
 			InitializeComponent();
 
-			Icon = Constants.cc_icon;
+			Icon = cc_constants.cc_icon;
 
 			_textBoxInput = new TextBox();
 			_textBoxInput.Anchor = AnchorStyles.Left | AnchorStyles.Right;

@@ -24,7 +24,7 @@ namespace calmeno.NorvidexControls
             rc.Height = 2;
             if (rc.Width > 0 && rc.Height > 0)
             {
-                Brush brush = new LinearGradientBrush(rc, Constants.norvidexRed, this.BackColor, LinearGradientMode.Horizontal);
+                Brush brush = new LinearGradientBrush(rc, cc_constants.norvidexRed, this.BackColor, LinearGradientMode.Horizontal);
                 g.FillRectangle(brush, rc);
             }
         }

@@ -60,7 +60,7 @@ namespace calmeno.NorvidexControls
                 this.Refresh();
             }
         }
-        private Color _ProgressBarColorCenter = Constants.norvidexRed;
+        private Color _ProgressBarColorCenter = cc_constants.norvidexRed;
         public Color ProgressBarColorCenter
         {
             get

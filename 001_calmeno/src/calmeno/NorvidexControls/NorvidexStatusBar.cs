@@ -642,7 +642,7 @@ namespace calmeno.NorvidexControls
             {
                 LinearGradientBrush gradBrush =
                     new LinearGradientBrush(r,
-                                            Constants.norvidexRed,
+                                            cc_constants.norvidexRed,
                                             this.BackColor,
                                             LinearGradientMode.Horizontal);
 
@@ -699,7 +699,7 @@ namespace calmeno.NorvidexControls
                 // The centre is computed from integer halves. For a 19 by 19 rectangle this gives
                 // 9, not 9.5.
                 pgb.CenterPoint = new PointF((float)(r.Width / 2), (float)(r.Height / 2));
-                pgb.CenterColor = Constants.norvidexRed;
+                pgb.CenterColor = cc_constants.norvidexRed;
                 // A fully transparent surround colour makes the red dot fade to nothing at its
                 // edge.
                 pgb.SurroundColors = new Color[] { Color.FromArgb(0, 0, 0, 0) };

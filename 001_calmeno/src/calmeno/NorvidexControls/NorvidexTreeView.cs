@@ -226,7 +226,7 @@ namespace calmeno.NorvidexControls
                 r3.Y = r.Y + r.Height - r3.Height;
                 // Two-pixel underline from the red theme color into the node's back color, drawn
                 // only while the control lacks focus.
-                LinearGradientBrush b = new LinearGradientBrush(r3, Constants.norvidexRed, BackColor, LinearGradientMode.Horizontal);
+                LinearGradientBrush b = new LinearGradientBrush(r3, cc_constants.norvidexRed, BackColor, LinearGradientMode.Horizontal);
                 if (!this.Focused)
                     e.Graphics.FillRectangle(b, r3);
 

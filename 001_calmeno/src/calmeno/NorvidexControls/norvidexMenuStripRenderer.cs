@@ -18,7 +18,7 @@ namespace calmeno.NorvidexControls
             Rectangle rc = myMenu.AffectedBounds;
             Brush brush = new LinearGradientBrush(rc, 
                                                   Color.FromArgb(0,0,0,0), 
-                                                  Constants.norvidexRed, 
+                                                  cc_constants.norvidexRed, 
                                                   LinearGradientMode.BackwardDiagonal);
             myMenu.Graphics.FillRectangle(brush, rc);
         }
@@ -58,13 +58,13 @@ namespace calmeno.NorvidexControls
 
                 Brush brush = new LinearGradientBrush(rc, 
                                                       Color.FromArgb(0, 
-                                                      Constants.norvidexRed.R,
-                                                      Constants.norvidexRed.G, 
-                                                      Constants.norvidexRed.B), 
+                                                      cc_constants.norvidexRed.R,
+                                                      cc_constants.norvidexRed.G, 
+                                                      cc_constants.norvidexRed.B), 
                                                       Color.FromArgb(100, 
-                                                      Constants.norvidexRed.R,
-                                                      Constants.norvidexRed.G, 
-                                                      Constants.norvidexRed.B), 
+                                                      cc_constants.norvidexRed.R,
+                                                      cc_constants.norvidexRed.G, 
+                                                      cc_constants.norvidexRed.B), 
                                                       LinearGradientMode.Vertical);
 
                 myMenu.Graphics.FillRectangle(brush, rc);
@@ -99,7 +99,7 @@ namespace calmeno.NorvidexControls
             if (myMenu.Item.Selected || myMenu.Item.Pressed)
             {
                 Rectangle rc = new Rectangle(Point.Empty, myMenu.Item.Size);
-                Brush brush = new LinearGradientBrush(rc, Constants.norvidexRed,
+                Brush brush = new LinearGradientBrush(rc, cc_constants.norvidexRed,
                                               Color.FromArgb(255, 0, 0, 0), 
                                               LinearGradientMode.ForwardDiagonal);
                 // Disabled items get no highlight fill, but the pressed overlay below still
@@ -116,7 +116,7 @@ namespace calmeno.NorvidexControls
                 {
                     // The pressed overlay glows from the corner and fades to transparent over the
                     // highlight. Its white frame is drawn over the gray one.
-                    brush = new LinearGradientBrush(rc, Constants.norvidexRedGlow, Color.FromArgb(0, 0, 0, 0), 
+                    brush = new LinearGradientBrush(rc, cc_constants.norvidexRedGlow, Color.FromArgb(0, 0, 0, 0), 
                                                    LinearGradientMode.ForwardDiagonal);
                     myMenu.Graphics.FillRectangle(brush, rc);
                     myMenu.Graphics.DrawRectangle(Pens.White, 1, 1, rc.Width - 3, rc.Height - 3);

@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-namespace cc_interface
+namespace calmeno.Controls
 {
     public class Grippie : StatusStrip {
 
