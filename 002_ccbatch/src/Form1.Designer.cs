@@ -36,7 +36,7 @@ namespace cc_batch
         private System.Windows.Forms.Button _Button_DIR;
         private System.Windows.Forms.Button _Button_ReportShow;
         private System.Windows.Forms.Button _Button_ReportClear;
-        private cc_interface.UC_NorvidexStatusBar _UC_NorvidexStatusBar1;
+        private calmeno.NorvidexControls.NorvidexStatusBar _UC_NorvidexStatusBar1;
         private System.Windows.Forms.ToolStripMenuItem _ToolStripMenuItem2;
         private System.Windows.Forms.ListView _ListView1;
         private System.Windows.Forms.Button _Button_MSCheck;
@@ -56,7 +56,7 @@ namespace cc_batch
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.MenuStrip1 = new cc_interface.NorvidexMenuStrip();
+            this.MenuStrip1 = new calmeno.NorvidexControls.NorvidexMenuStrip();
             this.ToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.KonfigurationLesenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.ToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
@@ -116,7 +116,7 @@ namespace cc_batch
             this.DirectorySearcher1 = new System.DirectoryServices.DirectorySearcher();
             this.FolderBrowserDialog1 = new System.Windows.Forms.FolderBrowserDialog();
             this.ToolTip1 = new System.Windows.Forms.ToolTip(this.components);
-            this.UC_NorvidexStatusBar1 = new cc_interface.UC_NorvidexStatusBar();
+            this.UC_NorvidexStatusBar1 = new calmeno.NorvidexControls.NorvidexStatusBar();
             this.DirectorySearcher2 = new System.DirectoryServices.DirectorySearcher();
             this.Button_Save = new System.Windows.Forms.Button();
             this.Label2 = new System.Windows.Forms.Label();
@@ -807,11 +807,11 @@ namespace cc_batch
             this.UC_NorvidexStatusBar1.Location = new System.Drawing.Point(0, 740);
             this.UC_NorvidexStatusBar1.MessageIconSize = 25;
             this.UC_NorvidexStatusBar1.Name = "UC_NorvidexStatusBar1";
-            this.UC_NorvidexStatusBar1.ShowAllMessageSortOrder = cc_interface.UC_NorvidexStatusBar.SortOrder.ChronologicalAscending;
+            this.UC_NorvidexStatusBar1.ShowAllMessageSortOrder = calmeno.NorvidexControls.NorvidexStatusBar.SortOrder.Ascending;
             this.UC_NorvidexStatusBar1.ShowExceptions = false;
             this.UC_NorvidexStatusBar1.ShowGroups = false;
             this.UC_NorvidexStatusBar1.ShowMessageIcon = true;
-            this.UC_NorvidexStatusBar1.ShowMessageStyle = cc_interface.UC_NorvidexStatusBar.MessageStyle.Panel;
+            this.UC_NorvidexStatusBar1.ShowMessageStyle = calmeno.NorvidexControls.NorvidexStatusBar.MessageStyle.ShowSingle;
             this.UC_NorvidexStatusBar1.ShowMessageStyleInContextMenu = false;
             this.UC_NorvidexStatusBar1.ShowProgressBar = true;
             this.UC_NorvidexStatusBar1.Size = new System.Drawing.Size(719, 50);
@@ -906,7 +906,7 @@ namespace cc_batch
             this.PerformLayout();
 
         }
-        internal virtual cc_interface.NorvidexMenuStrip MenuStrip1 { get; set; }
+        internal virtual calmeno.NorvidexControls.NorvidexMenuStrip MenuStrip1 { get; set; }
         internal virtual System.Windows.Forms.ToolStripMenuItem ToolStripMenuItem1 { get; set; }
         internal virtual System.Windows.Forms.OpenFileDialog OpenFileDialog1 { get; set; }
         internal virtual System.Windows.Forms.TableLayoutPanel TableLayoutPanel1 { get; set; }
@@ -1223,7 +1223,7 @@ namespace cc_batch
                 }
             }
         }
-        internal virtual cc_interface.UC_NorvidexStatusBar UC_NorvidexStatusBar1
+        internal virtual calmeno.NorvidexControls.NorvidexStatusBar UC_NorvidexStatusBar1
         {
             get
             {

@@ -4,7 +4,7 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using calmeno;
-using cc_interface;
+using calmeno.NorvidexControls;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.Win32;
@@ -110,7 +110,7 @@ namespace cc_batch
 
                 dialog.AddNorvidexHeader("01.11", "intern", "PC", "01.01.2016", false, "cc.lic");
                 dialog.AddVariableManagerInfo();
-                dialog.AddAdditionalInfo(ECADprogram.Revit, "Win");
+                dialog.AddAdditionalInfo(ECADprogram.Windows, "Win");
                 dialog.ShowDialog();
             }
         }
@@ -197,7 +197,7 @@ namespace cc_batch
             TableLayoutPanel1.RowStyles[2].Height = 0;
             if (Operators.CompareString(Cmd, "", false) != 0)
             {
-                UC_NorvidexStatusBar1.AddMessage(UC_NorvidexStatusBar.MessageErrorLevel.Information, "cc_batch - Startparameter: " + Constants.vbCr + Cmd, Strings.Replace(Cmd, "/", Constants.vbCr, 1, -1, CompareMethod.Binary), null);
+                UC_NorvidexStatusBar1.AddMessage(NorvidexStatusBar.MessageErrorLevel.Info, "cc_batch - Startparameter: " + Constants.vbCr + Cmd, Strings.Replace(Cmd, "/", Constants.vbCr, 1, -1, CompareMethod.Binary), null);
                 // Arguments are separated by "/", and anything before the first "/" is ignored;
                 // index 0 is skipped. Each part is split on "=". A switch without "=", such as
                 // "/INI", leaves Split1 with a single element, so cases that read Split1[1] throw.
@@ -301,7 +301,7 @@ namespace cc_batch
                                 Variable.name = "CC_DEF";
                                 Variable.unparsed = Strings.Replace(Strings.Trim(Split1[1]), "\"", "", 1, -1, CompareMethod.Binary);
                                 cc_VariableManager.AddVariable(Variable, true);
-                                UC_NorvidexStatusBar1.AddMessage(UC_NorvidexStatusBar.MessageErrorLevel.ERROR, "cc_batch - unbekannter Startparameter: " + Constants.vbCr + Split1[0], Strings.Replace(Cmd, "/", Constants.vbCr, 1, -1, CompareMethod.Binary), null);
+                                UC_NorvidexStatusBar1.AddMessage(NorvidexStatusBar.MessageErrorLevel.Error, "cc_batch - unbekannter Startparameter: " + Constants.vbCr + Split1[0], Strings.Replace(Cmd, "/", Constants.vbCr, 1, -1, CompareMethod.Binary), null);
                                 break;
                             }
                         }
@@ -1004,7 +1004,7 @@ namespace cc_batch
 
         private void Form_AboutBox()
         {
-            My.MyProject.Forms.Form_about.Show();
+            InfoToolStripMenuItem_Click(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -1083,7 +1083,7 @@ namespace cc_batch
                     INI_Load(INI, _Dat[0].Key);
                     ProgSettings.INI_Variante = _Dat[0].Key;
                     ComboBox_Variante.Enabled = true;
-                    UC_NorvidexStatusBar1.AddMessage(UC_NorvidexStatusBar.MessageErrorLevel.Information, "INI-Datei: " + Constants.vbCr + INI + Constants.vbCr + Conversions.ToString(_Dat.Length) + " Varianten gelesen!", X, null);
+                    UC_NorvidexStatusBar1.AddMessage(NorvidexStatusBar.MessageErrorLevel.Info, "INI-Datei: " + Constants.vbCr + INI + Constants.vbCr + Conversions.ToString(_Dat.Length) + " Varianten gelesen!", X, null);
                 }
                 else
                 {
@@ -1091,7 +1091,7 @@ namespace cc_batch
                     ProgSettings.INI_Variante = "";
                     ComboBox_Variante.Text = "keine Variante(n) definiert!";
                     ComboBox_Variante.Enabled = false;
-                    UC_NorvidexStatusBar1.AddMessage(UC_NorvidexStatusBar.MessageErrorLevel.Information, "INI-Datei: " + Constants.vbCr + INI + Constants.vbCr + "keine Variante(n) definiert!", " ", null);
+                    UC_NorvidexStatusBar1.AddMessage(NorvidexStatusBar.MessageErrorLevel.Info, "INI-Datei: " + Constants.vbCr + INI + Constants.vbCr + "keine Variante(n) definiert!", " ", null);
                 }
 
                 functionReturnValue = true;
@@ -1101,7 +1101,7 @@ namespace cc_batch
                 ComboBox_Variante.Text = "keine Variante(n) definiert!";
                 ComboBox_Variante.Enabled = false;
                 System.Windows.Forms.MessageBox.Show("INI-Datei nicht gefunden!\r" + INI, "cc_batch");
-                UC_NorvidexStatusBar1.AddMessage(UC_NorvidexStatusBar.MessageErrorLevel.ERROR, "INI-Datei nicht gefunden!\r" + INI, "", null);
+                UC_NorvidexStatusBar1.AddMessage(NorvidexStatusBar.MessageErrorLevel.Error, "INI-Datei nicht gefunden!\r" + INI, "", null);
                 functionReturnValue = false;
             }
 
@@ -1207,12 +1207,12 @@ namespace cc_batch
                 // install under "\Program Files (x86)\" does not match, because the pattern ends
                 // in a backslash.
                 CheckBox1.Checked = Strings.InStr(ComboBox_MicroStation.Text, @"\Program Files\", CompareMethod.Binary) > 0;
-                UC_NorvidexStatusBar1.AddMessage(UC_NorvidexStatusBar.MessageErrorLevel.Information, "INI-Datei gelesen:", INI + Constants.vbCr + " Variante:" + Variante, null);
+                UC_NorvidexStatusBar1.AddMessage(NorvidexStatusBar.MessageErrorLevel.Info, "INI-Datei gelesen:", INI + Constants.vbCr + " Variante:" + Variante, null);
             }
             else
             {
                 System.Windows.Forms.MessageBox.Show("INI-Datei nicht gefunden!\r" + INI,"cc_batch");
-                UC_NorvidexStatusBar1.AddMessage(UC_NorvidexStatusBar.MessageErrorLevel.ERROR, "INI-Datei nicht gefunden!\r" + INI, "", null);
+                UC_NorvidexStatusBar1.AddMessage(NorvidexStatusBar.MessageErrorLevel.Error, "INI-Datei nicht gefunden!\r" + INI, "", null);
                 INI_Load = false;
             }
 
@@ -1244,7 +1244,7 @@ namespace cc_batch
             cc_IniManager.WritePrivateProfileString(Base, "Reportdatei", TextBox_Report.Text, INI);
             cc_IniManager.WritePrivateProfileString(Base, "Tool", ComboBox_MDL.Text, INI);
             INI_Save = File.Exists(INI);
-            UC_NorvidexStatusBar1.AddMessage(UC_NorvidexStatusBar.MessageErrorLevel.Information, "INI-Datei gespeichert:", INI, null);
+            UC_NorvidexStatusBar1.AddMessage(NorvidexStatusBar.MessageErrorLevel.Info, "INI-Datei gespeichert:", INI, null);
             UC_NorvidexStatusBar1.UpdateStatusBar();
             return INI_Save;
         }
@@ -1490,6 +1490,172 @@ namespace cc_batch
                 INI_Save(ProgSettings.INI_Name, ProgSettings.INI_Variante);
             }
             
+        }
+
+        /// <summary>
+        /// Start: arbeitet die Liste ab, die angehakten Zeilen oder, wenn keine angehakt ist, alle.
+        /// Jede Zeile wird über Pfad, Filter und "rekursiv" zu Zeichnungsdateien aufgelöst; für jede
+        /// Zeichnung wird das MicroStation der Zeile mit ihren Startparametern, der Zeichnung und
+        /// ihrem Werkzeug gestartet und sein Ende abgewartet. Jeder Schritt und sein Ergebnis gehen
+        /// in ListBox_Report und in die Protokolldatei der Zeile.
+        /// </summary>
+        private void Button2_Click(object sender, EventArgs e)
+        {
+            var Zeilen = new List<ListViewItem>();
+            foreach (ListViewItem X in ListView1.Items)
+                if (X.Checked) Zeilen.Add(X);
+            if (Zeilen.Count == 0)
+                foreach (ListViewItem X in ListView1.Items) Zeilen.Add(X);
+            long ANZ = 0;
+            foreach (var Z in Zeilen)
+            {
+                string Pfad = Z.SubItems[1].Text, Ustation = Z.SubItems[4].Text, Report = Z.SubItems[8].Text;
+                bool Rek = Z.SubItems[3].Text == "1";
+                string Fehler = MS_Check(Ustation);
+                if (Fehler != "")
+                {
+                    Protokoll(Report, Fehler.TrimEnd('\r'));
+                    continue;
+                }
+                foreach (var DGN in Dateien(Pfad, Z.SubItems[2].Text, Rek, Report))
+                {
+                    ANZ = ANZ + 1;
+                    try
+                    {
+                        foreach (var Keyins in Schritte(Z.Text, Z.SubItems[6].Text, Z.SubItems[7].Text, DGN, ANZ, Rek, Pfad))
+                            MS_Start(Ustation, Z.SubItems[5].Text, DGN, Keyins, ANZ, Report);
+                    }
+                    catch (Exception ex)
+                    {
+                        Protokoll(Report, DGN + ": Fehler: " + ex.Message);
+                    }
+                }
+            }
+
+            UC_NorvidexStatusBar1.AddMessage(NorvidexStatusBar.MessageErrorLevel.Info, "cc_batch: " + ANZ + " Zeichnung(en) bearbeitet", TextBox_Report.Text, null);
+            UC_NorvidexStatusBar1.UpdateStatusBar();
+        }
+
+        /// <summary>
+        /// Die Zeichnungsdateien einer Zeile: die Dateien in Pfad (mit "rekursiv" auch in den
+        /// Unterordnern), deren Name auf Filter passt, mit * und ? und ohne Beachtung der
+        /// Groß-/Kleinschreibung wie unter Windows; "*.*" nimmt alle. Ein fehlender Pfad kommt ins Protokoll.
+        /// </summary>
+        private List<string> Dateien(string Pfad, string Filter, bool Rek, string Report)
+        {
+            var Liste = new List<string>();
+            if (!Directory.Exists(Pfad))
+            {
+                Protokoll(Report, Pfad + " nicht gefunden!");
+                return Liste;
+            }
+            if (Filter == "*.*") Filter = "*";
+            var Muster = new System.Text.RegularExpressions.Regex("^" + System.Text.RegularExpressions.Regex.Escape(Filter).Replace(@"\*", ".*").Replace(@"\?", ".") + "$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            foreach (var Datei in Directory.GetFiles(Pfad, "*", Rek ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly))
+                if (Muster.IsMatch(Path.GetFileName(Datei))) Liste.Add(Datei);
+            Liste.Sort(StringComparer.OrdinalIgnoreCase);
+            return Liste;
+        }
+
+        /// <summary>
+        /// Die Schritte für eine Zeichnung, je Schritt die Tastatureingaben, die MicroStation nach dem
+        /// Öffnen abarbeitet. Befehlsdatei: keine (die Datei steht als -s in den Startparametern).
+        /// KEYIN: die durch ; getrennten Eingaben nacheinander je in einem Schritt, mit führendem *
+        /// alle in einem. cc_ktrans: "mdl load" mit der Konfiguration, die cc_ktrans_def für die
+        /// Zeichnung schreibt. Sonst: "mdl load" des MDL-Programms mit seinen Parametern.
+        /// </summary>
+        private List<List<string>> Schritte(string Tool, string Keyin, string Parameter, string DGN, long ANZ, bool Rek, string Quellpfad)
+        {
+            var S = new List<List<string>>();
+            switch (Strings.UCase(Tool))
+            {
+                case "BEFEHLSDATEI":
+                    S.Add(new List<string>());
+                    break;
+                case "KEYIN":
+                    var Einer = new List<string>();
+                    foreach (var K in Keyin.TrimStart('*').Split(';'))
+                    {
+                        if (K.Trim() == "") continue;
+                        if (Keyin.StartsWith("*")) Einer.Add(K.Trim());
+                        else S.Add(new List<string> { K.Trim() });
+                    }
+                    if (Keyin.StartsWith("*")) S.Add(Einer);
+                    break;
+                case "CC_KTRANS":
+                    string CFG = cc_ktrans_def(Parameter, DGN, ANZ, Rek, Quellpfad);
+                    if (CFG == null) throw new IOException("cc_ktrans-Konfiguration nicht erstellt: " + Parameter);
+                    S.Add(new List<string> { "mdl load " + Keyin + " " + Strings.Split(Parameter, "=")[0] + "=\"" + CFG + "\"" });
+                    break;
+                default:
+                    S.Add(Keyin == "" ? new List<string>() : new List<string> { Strings.Trim("mdl load " + Keyin + " " + Parameter) });
+                    break;
+            }
+            return S;
+        }
+
+        /// <summary>
+        /// Ein Schritt: startet Ustation mit den Startparametern, der Zeichnung und, wenn es
+        /// Tastatureingaben gibt, einer Befehlsdatei (-s) mit ihnen und "exit"; wartet auf das Ende
+        /// und schreibt Aufruf, Ausgaben und Rückgabewert ins Protokoll.
+        /// </summary>
+        private int MS_Start(string Ustation, string Optionen, string DGN, List<string> Keyins, long ANZ, string Report)
+        {
+            string Argumente = Strings.Trim(Optionen + " \"" + DGN + "\"");
+            if (Keyins.Count > 0)
+            {
+                string Befehle = Path.Combine(Path.GetTempPath(), "cc_batch-tmp" + ANZ + ".txt");
+                Keyins.Add("exit");
+                File.WriteAllLines(Befehle, Keyins.ToArray());
+                Argumente = Argumente + " -s\"" + Befehle + "\"";
+            }
+            Protokoll(Report, "Start: " + Ustation + " " + Argumente);
+            var Ausgabe = new List<string>();
+            var P = new System.Diagnostics.Process();
+            P.StartInfo = new System.Diagnostics.ProcessStartInfo(Path.GetFullPath(Ustation), Argumente) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
+            System.Diagnostics.DataReceivedEventHandler Zeile = (s, a) => { if (!string.IsNullOrEmpty(a.Data)) lock (Ausgabe) Ausgabe.Add(a.Data); };
+            P.OutputDataReceived += Zeile;
+            P.ErrorDataReceived += Zeile;
+            P.Start();
+            P.BeginOutputReadLine();
+            P.BeginErrorReadLine();
+            P.StandardInput.Close();
+            while (!P.WaitForExit(100)) Application.DoEvents();
+            P.WaitForExit();
+            foreach (var A in Ausgabe) Protokoll(Report, "  " + A);
+            Protokoll(Report, "Ende: " + Path.GetFileName(DGN) + " Rückgabewert " + P.ExitCode);
+            return P.ExitCode;
+        }
+
+        /// <summary>
+        /// Eine Zeile ins Protokoll: in ListBox_Report und, mit Datum und Uhrzeit, an die
+        /// Protokolldatei Datei (wenn angegeben).
+        /// </summary>
+        private void Protokoll(string Datei, string Text)
+        {
+            ListBox_Report.Items.Add(Text);
+            ListBox_Report.TopIndex = ListBox_Report.Items.Count - 1;
+            if (Datei == "") return;
+            try
+            {
+                File.AppendAllText(Datei, DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss") + ";" + Text + "\r\n");
+            }
+            catch (Exception ex)
+            {
+                ListBox_Report.Items.Add("Protokolldatei " + Datei + ": " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// "Löschen" beim Report: löscht die Protokolldatei und leert ListBox_Report.
+        /// </summary>
+        private void Button_ReportClear_Click(object sender, EventArgs e)
+        {
+            string Datei = cc_VariableManager.ExpandString(TextBox_Report.Text);
+            if (File.Exists(Datei)) File.Delete(Datei);
+            ListBox_Report.Items.Clear();
+            UC_NorvidexStatusBar1.AddMessage(NorvidexStatusBar.MessageErrorLevel.Info, "Protokolldatei gelöscht:", Datei, null);
+            UC_NorvidexStatusBar1.UpdateStatusBar();
         }
     }
 }

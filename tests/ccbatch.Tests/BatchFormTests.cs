@@ -1,0 +1,194 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+// WinForms unter Mono verträgt keine Fenster auf mehreren Threads zugleich
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ccbatch.Tests
+{
+    /// <summary>Ordner (auch %TEMP%) mit Zeichnungen und einem MicroStation, das jeden Aufruf in ms.log schreibt.</summary>
+    public sealed class Arbeitsordner : IDisposable
+    {
+        public readonly string Pfad = Path.Combine(Path.GetTempPath(), "ccbatch_test_" + Guid.NewGuid().ToString("N"));
+        public readonly string MS, Log, Report;
+
+        public Arbeitsordner()
+        {
+            Directory.CreateDirectory(Pfad);
+            // %TEMP% nimmt cc_ktrans_def für seine Konfigurationen
+            Environment.SetEnvironmentVariable("TEMP", Pfad);
+            MS = Datei("ms.sh", "#!/bin/sh\n{ echo CALL; for a in \"$@\"; do echo \"ARG $a\"; case \"$a\" in -s*) sed 's/^/KEYIN /' \"${a#-s}\";; esac; done; } >> \"$0.log\"\n" +
+                "echo \"ms: $# Argumente\"\ncase \"$*\" in *fehler*) exit 2;; esac\n");
+            Process.Start("chmod", "+x \"" + MS + "\"").WaitForExit();
+            Log = MS + ".log";
+            Report = Path.Combine(Pfad, "report.csv");
+        }
+
+        public string Datei(string name, string inhalt = "")
+        {
+            string datei = Path.Combine(Pfad, name);
+            Directory.CreateDirectory(Path.GetDirectoryName(datei));
+            File.WriteAllText(datei, inhalt);
+            return datei;
+        }
+
+        /// <summary>Die Aufrufe des MicroStation, je Aufruf seine Zeilen (ARG ..., KEYIN ...).</summary>
+        public string[][] Aufrufe() => !File.Exists(Log) ? new string[0][] :
+            File.ReadAllText(Log).Split(new[] { "CALL\n" }, StringSplitOptions.RemoveEmptyEntries).Select(a => a.TrimEnd('\n').Split('\n')).ToArray();
+
+        public void Dispose() { try { Directory.Delete(Pfad, true); } catch { } }
+    }
+
+    public class BatchFormTests
+    {
+        static object Call(cc_batch.Form f, string name, params object[] args)
+        {
+            try { return typeof(cc_batch.Form).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(f, args); }
+            catch (TargetInvocationException ex) { throw ex.InnerException; }
+        }
+
+        static T Ctl<T>(cc_batch.Form f, string name) => (T)typeof(cc_batch.Form).GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+
+        /// <summary>Setzt die Felder einer Zeile, wie sie der Benutzer oder die INI füllt.</summary>
+        static void Felder(cc_batch.Form f, string ms, string optionen, string keyin, string parameter, string report)
+        {
+            Ctl<ComboBox>(f, "ComboBox_MicroStation").Text = ms;
+            Ctl<TextBox>(f, "TextBox_MSParameter").Text = optionen;
+            Ctl<TextBox>(f, "TextBox_MDL_Keyin").Text = keyin;
+            Ctl<TextBox>(f, "TextBox_MDL_Opt").Text = parameter;
+            Ctl<TextBox>(f, "TextBox_Report").Text = report;
+        }
+
+        [Fact]
+        public void Start_RunsEveryDrawingOfTheListWithItsToolAndReportsEachStep()
+        {
+            using (var t = new Arbeitsordner())
+            using (var f = new cc_batch.Form())
+            {
+                string a = t.Datei("dgn/a.dgn"), c = t.Datei("dgn/sub/c.dgn");
+                Felder(f, t.MS, "-WUtest.ucf", "cc_rahmen", "-x=1", t.Report);
+                Call(f, "AddFile", Path.Combine(t.Pfad, "dgn"), "*.dgn", true, "cc_rahmen");
+
+                Call(f, "Button2_Click", f, EventArgs.Empty);
+
+                var aufrufe = t.Aufrufe();
+                Assert.Equal(2, aufrufe.Length);
+                Assert.Equal(new[] { "ARG -WUtest.ucf", "ARG " + a, "ARG -s" + Path.Combine(Path.GetTempPath(), "cc_batch-tmp1.txt"), "KEYIN mdl load cc_rahmen -x=1", "KEYIN exit" }, aufrufe[0]);
+                Assert.Equal("ARG " + c, aufrufe[1][1]);
+                var report = File.ReadAllLines(t.Report);
+                Assert.Equal(6, report.Length);
+                Assert.Matches(@"^\d\d\.\d\d\.\d{4} \d\d:\d\d:\d\d;Start: " + t.MS + " -WUtest.ucf \"" + a + "\" -s\"", report[0]);
+                Assert.EndsWith(";  ms: 3 Argumente", report[1]);
+                Assert.EndsWith(";Ende: a.dgn Rückgabewert 0", report[2]);
+                Assert.Equal(report.Select(z => z.Substring(20)), Ctl<ListBox>(f, "ListBox_Report").Items.Cast<string>());
+            }
+        }
+
+        [Fact]
+        public void Start_ExpandsFilterWithoutCaseAndRecursesOnlyWhenAsked_OnlyCheckedRowsWhenAnyIsChecked()
+        {
+            using (var t = new Arbeitsordner())
+            using (var f = new cc_batch.Form())
+            {
+                string a = t.Datei("d/a.dgn"), b = t.Datei("d/B.DGN"), x = t.Datei("d/x"), c = t.Datei("d/sub/c.dgn");
+                Felder(f, t.MS, "", "", "", "");
+                string d = Path.GetDirectoryName(a);
+                var zeilen = Ctl<ListView>(f, "ListView1").Items;
+                Call(f, "AddFile", d, "*.DGN", false, "Befehlsdatei");
+                Call(f, "AddFile", d, "*.*", true, "Befehlsdatei");
+                Call(f, "AddFile", Path.Combine(t.Pfad, "fehlt"), "*.*", true, "Befehlsdatei");
+                Call(f, "AddFile", d, "c.dgn", false, "Befehlsdatei");
+
+                Call(f, "Button2_Click", f, EventArgs.Empty);
+                Assert.Equal(new[] { a, b, a, b, c, x }, t.Aufrufe().Select(z => z.Last().Substring(4)));
+                Assert.Contains(Path.Combine(t.Pfad, "fehlt") + " nicht gefunden!", Ctl<ListBox>(f, "ListBox_Report").Items.Cast<string>());
+
+                File.Delete(t.Log);
+                zeilen[0].Checked = true;
+                Call(f, "Button2_Click", f, EventArgs.Empty);
+                Assert.Equal(new[] { a, b }, t.Aufrufe().Select(z => z.Last().Substring(4)));
+            }
+        }
+
+        [Fact]
+        public void Start_BuildsTheStepsOfEachToolKind()
+        {
+            using (var t = new Arbeitsordner())
+            using (var f = new cc_batch.Form())
+            {
+                string a = t.Datei("a.dgn"), befehle = t.Datei("befehle.txt", "fit view\nexit\n"), vorlage = t.Datei("vorlage.cfg", "GK=3\n");
+                string ziel = Path.Combine(t.Pfad, "ziel");
+                Felder(f, t.MS, "-s" + befehle, "", "", "");
+                Call(f, "AddFile", t.Pfad, "a.dgn", false, "Befehlsdatei");
+                Felder(f, t.MS, "", "fit view; update all", "", "");
+                Call(f, "AddFile", t.Pfad, "a.dgn", false, "KEYIN");
+                Felder(f, t.MS, "", "*fit view; update all", "", "");
+                Call(f, "AddFile", t.Pfad, "a.dgn", false, "KEYIN");
+                Felder(f, t.MS, "", "abc.ma", "-p 1", "");
+                Call(f, "AddFile", t.Pfad, "a.dgn", false, "MDL");
+                Felder(f, t.MS, "", "cc_ktrans", "-BATCH=\"" + vorlage + "\"#" + ziel, "");
+                Call(f, "AddFile", t.Pfad, "a.dgn", false, "cc_ktrans");
+
+                Call(f, "Button2_Click", f, EventArgs.Empty);
+
+                var keyins = t.Aufrufe().Select(z => string.Join("|", z.Where(l => l.StartsWith("KEYIN")).Select(l => l.Substring(6)))).ToArray();
+                string cfg = Path.Combine(t.Pfad, "cc_ktrans-tmp5.cfg");
+                Assert.Equal(new[] { "fit view|exit", "fit view|exit", "update all|exit", "fit view|update all|exit", "mdl load abc.ma -p 1|exit",
+                    "mdl load cc_ktrans -BATCH=\"" + cfg + "\"|exit" }, keyins);
+                Assert.Equal(new[] { "GK=3", "DGN_IN=" + a, "DGN_OUT=" + Path.Combine(ziel, "a.dgn") + "\"", "EXEC" }, File.ReadAllLines(cfg));
+            }
+        }
+
+        [Fact]
+        public void Start_ReportsAMissingProgramAFailedStepAndAnUnwritableReport()
+        {
+            using (var t = new Arbeitsordner())
+            using (var f = new cc_batch.Form())
+            {
+                t.Datei("fehler.dgn");
+                string fehlt = Path.Combine(t.Pfad, "ustation.exe");
+                Felder(f, fehlt, "", "", "", t.Report);
+                Call(f, "AddFile", t.Pfad, "*.dgn", false, "MDL");
+                Felder(f, t.MS, "", "", "", Path.Combine(t.Pfad, "kein", "report.csv"));
+                Call(f, "AddFile", t.Pfad, "*.dgn", false, "MDL");
+                Felder(f, t.MS, "", "", "-BATCH=ohne_ziel.cfg", "");
+                Call(f, "AddFile", t.Pfad, "*.dgn", false, "cc_ktrans");
+
+                Call(f, "Button2_Click", f, EventArgs.Empty);
+
+                Assert.Single(t.Aufrufe());
+                Assert.EndsWith(";" + fehlt + " nicht gefunden!", File.ReadAllLines(t.Report).Single());
+                var liste = Ctl<ListBox>(f, "ListBox_Report").Items.Cast<string>().ToList();
+                Assert.Contains("Ende: fehler.dgn Rückgabewert 2", liste);
+                Assert.Contains(liste, z => z.StartsWith("Protokolldatei " + Path.Combine(t.Pfad, "kein", "report.csv") + ": "));
+                Assert.StartsWith(Path.Combine(t.Pfad, "fehler.dgn") + ": Fehler: ", liste.Last());
+            }
+        }
+
+        [Fact]
+        public void Report_ClearDeletesTheFileAndTheList_CheckNamesAMissingProgram()
+        {
+            using (var t = new Arbeitsordner())
+            using (var f = new cc_batch.Form())
+            {
+                File.WriteAllText(t.Report, "alt\r\n");
+                Felder(f, Path.Combine(t.Pfad, "ustation.exe"), "", "", "", t.Report);
+                Call(f, "Button_MSCheck_Click", f, EventArgs.Empty);
+                Assert.Equal(Path.Combine(t.Pfad, "ustation.exe") + " nicht gefunden!", Ctl<ListBox>(f, "ListBox_Report").Items[0]);
+
+                Call(f, "Button_ReportClear_Click", f, EventArgs.Empty);
+                Assert.False(File.Exists(t.Report));
+                Assert.Empty(Ctl<ListBox>(f, "ListBox_Report").Items);
+
+                Ctl<ComboBox>(f, "ComboBox_MicroStation").Text = t.MS;
+                Call(f, "Button_MSCheck_Click", f, EventArgs.Empty);
+                Assert.Equal(new object[] { "" }, Ctl<ListBox>(f, "ListBox_Report").Items.Cast<object>());
+            }
+        }
+    }
+}
