@@ -190,5 +190,32 @@ namespace ccbatch.Tests
                 Assert.Equal(new object[] { "" }, Ctl<ListBox>(f, "ListBox_Report").Items.Cast<object>());
             }
         }
+
+        [Fact]
+        public void Queue_DoubleClickCopiesTheRowBack_ClearRemovesTheCheckedRowsOrAll()
+        {
+            using (var f = new cc_batch.Form())
+            {
+                var zeilen = Ctl<ListView>(f, "ListView1").Items;
+                Felder(f, "/ms/ustation.exe", "-WUa.ucf", "cc_rahmen", "-x", "/tmp/r.csv");
+                Call(f, "AddFile", "/d", "a.dgn", false, "cc_rahmen");
+                Felder(f, "", "", "", "", "");
+                Call(f, "AddFile", "/d", "*.dgn", true, "KEYIN");
+                Call(f, "AddFile", "/e", "*.dgn", true, "KEYIN");
+                Assert.Equal(new[] { "cc_rahmen", "/d", "a.dgn", "0", "/ms/ustation.exe", "-WUa.ucf", "cc_rahmen", "-x", "/tmp/r.csv" }, zeilen[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
+
+                typeof(Control).GetMethod("CreateHandle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Ctl<ListView>(f, "ListView1"), null);
+                zeilen[0].Selected = true;
+                Call(f, "ListView1_DoubleClick", f, EventArgs.Empty);
+                Assert.Equal(new[] { "cc_rahmen", "/ms/ustation.exe", "-WUa.ucf", "cc_rahmen", "-x", "/tmp/r.csv" },
+                    new[] { "ComboBox_MDL", "ComboBox_MicroStation" }.Select(n => Ctl<ComboBox>(f, n).Text).Concat(new[] { "TextBox_MSParameter", "TextBox_MDL_Keyin", "TextBox_MDL_Opt", "TextBox_Report" }.Select(n => Ctl<TextBox>(f, n).Text)));
+
+                zeilen[0].Checked = zeilen[2].Checked = true;
+                Call(f, "Button_Clear_Click", f, EventArgs.Empty);
+                Assert.Equal("/d", zeilen.Cast<ListViewItem>().Single().SubItems[1].Text);
+                Call(f, "Button_Clear_Click", f, EventArgs.Empty);
+                Assert.Empty(zeilen);
+            }
+        }
     }
 }
