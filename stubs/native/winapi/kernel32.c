@@ -5,8 +5,8 @@
  * CR LF. Windows' rules: section and key names compare without case and are trimmed, a read value
  * is trimmed and loses one pair of enclosing quotes, the first section of a name counts, a null key
  * lists the section's keys and a null section lists the sections (each followed by NUL, the list
- * by a second NUL, cut at the buffer size), a write creates file, section and key, a null value
- * deletes the key and a null key the section. */
+ * by a second NUL, cut at the buffer size; an empty list is one NUL, two for a missing section),
+ * a write creates file, section and key, a null value deletes the key and a null key the section. */
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -182,6 +182,8 @@ static void add(WCHAR *list, int *len, const WCHAR *s, int n)
 
 static uint32_t copy(WCHAR *buf, uint32_t size, const WCHAR *s, uint32_t n, int islist)
 {
+	if (islist == 2 && size > 1) /* the keys of a missing section: an empty list of two NULs */
+		return buf[0] = buf[1] = 0;
 	if (islist && n + 1 > size) {
 		if (size < 2)
 			return buf[0] = 0;
@@ -193,8 +195,6 @@ static uint32_t copy(WCHAR *buf, uint32_t size, const WCHAR *s, uint32_t n, int 
 		n = size - 1;
 	memcpy(buf, s, n * sizeof(WCHAR));
 	buf[n] = 0;
-	if (islist && !n && size > 1)
-		buf[1] = 0;
 	return n;
 }
 
@@ -220,7 +220,7 @@ uint32_t GetPrivateProfileStringW(const WCHAR *sec, const WCHAR *key, const WCHA
 			if (nn && t == (sec ? ENTRY : HEADER))
 				add(list, &len, name, nn);
 		}
-		r = copy(buf, size, list, len, 1);
+		r = copy(buf, size, list, len, sec && s < 0 ? 2 : 1);
 	} else {
 		for (int i = s + 1; s >= 0 && i < end; i++)
 			if (parse(&ini.l[i], &name, &nn, &val, &vn) == ENTRY && same(name, nn, key)) {
