@@ -124,6 +124,8 @@ static void load(const char *file, Ini *ini)
 	fseek(f, 0, SEEK_END);
 	long size = ftell(f);
 	fseek(f, 0, SEEK_SET);
+	if (size < 0)
+		size = 0;
 	unsigned char *b = malloc(size + 1);
 	size = (long)fread(b, 1, size, f);
 	fclose(f);
