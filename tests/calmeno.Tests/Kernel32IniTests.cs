@@ -95,6 +95,7 @@ namespace calmeno.Tests
             using (var t = new TempFolder())
             {
                 string cfg = t.File("cc.cfg", Cfg);
+                int count = VariableManager.Variables.Count, ccCount = cc_VariableManager.Variables.Count;
                 Environment.SetEnvironmentVariable("CC_NT_HOMEDIR", "/home/cc");
                 try
                 {
@@ -102,10 +103,10 @@ namespace calmeno.Tests
                     cc_VariableManager.LoadCFG(cfg);
                 }
                 finally { Environment.SetEnvironmentVariable("CC_NT_HOMEDIR", null); }
-                var loaded = VariableManager.Variables.Where(v => v.name.StartsWith("CC_NT_")).ToList();
-                VariableManager.Variables.RemoveAll(v => v.name.StartsWith("CC_NT_"));
-                var ccLoaded = cc_VariableManager.Variables.Where(v => v.name.StartsWith("CC_NT_")).ToList();
-                cc_VariableManager.Variables.RemoveAll(v => v.name.StartsWith("CC_NT_"));
+                var loaded = VariableManager.Variables.Skip(count).ToList();
+                VariableManager.Variables.RemoveRange(count, loaded.Count);
+                var ccLoaded = cc_VariableManager.Variables.Skip(ccCount).ToList();
+                cc_VariableManager.Variables.RemoveRange(ccCount, ccLoaded.Count);
 
                 Assert.Equal(new[] { "CC_NT_ROOT", "CC_NT_BIN", "CC_NT_LIC", "CC_NT_HOME" }, loaded.Select(v => v.name));
                 Assert.Equal(new[] { "/daten/cc", "/daten/cc/bin", "/daten/cc/bin/lic;x", "/home/cc" }, loaded.Select(v => v.parsed));
