@@ -217,5 +217,96 @@ namespace ccbatch.Tests
                 Assert.Empty(zeilen);
             }
         }
+
+        [Fact]
+        public void Settings_ToolChoiceSetsTheKeyin_AConnectProgramRelabelsTheWorkspaceButtons()
+        {
+            using (var f = new cc_batch.Form())
+            {
+                var tool = Ctl<ComboBox>(f, "ComboBox_MDL");
+                tool.Items.AddRange(new object[] { "Befehlsdatei", "cc_rahmen" });
+                tool.SelectedIndex = 1;
+                Assert.Equal("cc_rahmen", Ctl<TextBox>(f, "TextBox_MDL_Keyin").Text);
+
+                var ms = Ctl<ComboBox>(f, "ComboBox_MicroStation");
+                ms.Items.AddRange(new object[] { @"C:\Program Files\Bentley\MicroStation\microstation.exe", @"C:\Program Files (x86)\Bentley\V8i\ustation.exe" });
+                ms.SelectedIndex = 0;
+                Assert.True(Ctl<CheckBox>(f, "CheckBox1").Checked);
+                Assert.Equal(new[] { "Work- space", "Workset" }, new[] { Ctl<Button>(f, "Button_UCF").Text, Ctl<Button>(f, "Button_PCF").Text });
+                ms.SelectedIndex = 1;
+                Assert.Equal(new[] { "UCF", "PCF" }, new[] { Ctl<Button>(f, "Button_UCF").Text, Ctl<Button>(f, "Button_PCF").Text });
+            }
+        }
+
+        /// <summary>Eine INI mit zwei Varianten; V2 gilt für DWG-Dateien.</summary>
+        static string Ini(Arbeitsordner t, string v1 = "") => t.Datei("cc_batch.ini",
+            "[cc_batch\\Varianten]\r\nV1=Zeichnungen\r\nV2=DWG\r\n[MicroStation]\r\nalt=/alt/ustation.exe\r\n" +
+            "[cc_batch\\V1]\r\nMicroStation=" + t.MS + "\r\nOptions=-WUa.ucf\r\nTool=KEYIN\r\nKeyin=*fit view;update all\r\nReportdatei=" + t.Report + "\r\n" + v1 +
+            "[cc_batch\\V2]\r\nMicroStation=" + t.MS + "\r\nTool=MDL\r\nKeyin=dwg.ma\r\nExtensions=dxf,dwg\r\n");
+
+        [Fact]
+        public void Start_LoadsTheIniAndTheSwitches_BatstartRunsTheList()
+        {
+            using (var t = new Arbeitsordner())
+            {
+                string a = t.Datei("d/a.dgn"), c = t.Datei("d/sub/c.dgn");
+                string ini = Ini(t, "INPUT_DIR=" + Path.GetDirectoryName(a) + "\r\nINPUT_FILTER=*.dgn\r\nINPUT_REC=1\r\n");
+                // die Schalter werden an "/" getrennt: Pfade darin mit "\\" (MONO_IOMAP)
+                var psi = new ProcessStartInfo("mono", "\"" + typeof(cc_batch.Form).Assembly.Location + "\" \"/INI=" + ini.Replace('/', '\\') +
+                    "\" \"/DATEI=" + a.Replace('/', '\\') + "\" /MSPARA=-WUb.ucf /BATSTART") { UseShellExecute = false };
+                psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+                using (var p = Process.Start(psi))
+                {
+                    for (int i = 0; i < 600 && (!File.Exists(t.Report) || File.ReadAllText(t.Report).Split(new[] { "Rückgabewert" }, 0).Length < 4); i++)
+                        System.Threading.Thread.Sleep(100);
+                    p.Kill();
+                }
+                var aufrufe = t.Aufrufe();
+                Assert.Equal(new[] { a, c, a }, aufrufe.Select(z => z[1].Substring(4)));
+                Assert.Equal(new[] { "ARG -WUb.ucf", "KEYIN fit view", "KEYIN update all", "KEYIN exit" }, aufrufe[2].Where(z => !z.StartsWith("ARG /") && !z.StartsWith("ARG -s")));
+            }
+        }
+
+        [Fact]
+        public void Queue_DroppedFilesTakeTheVariantOfTheirExtension()
+        {
+            using (var t = new Arbeitsordner())
+            using (var f = new cc_batch.Form())
+            {
+                string ini = Ini(t), a = t.Datei("a.dgn"), b = t.Datei("b.DWG");
+                typeof(cc_batch.Form).Assembly.GetType("cc_batch.ProgSettings").GetField("INI_Name").SetValue(null, ini);
+                Call(f, "INI_Varianten", ini);
+                var daten = new DataObject(DataFormats.FileDrop, new[] { a, b });
+                Call(f, "ListView1_DragDrop", f, new DragEventArgs(daten, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+
+                var zeilen = Ctl<ListView>(f, "ListView1").Items.Cast<ListViewItem>().Select(z => string.Join("|", z.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToArray();
+                Assert.Equal(new[] { "KEYIN|" + t.Pfad + "|a.dgn|0|" + t.MS + "|-WUa.ucf|*fit view;update all||" + t.Report,
+                    "MDL|" + t.Pfad + "|b.DWG|0|" + t.MS + "||dwg.ma||" }, zeilen);
+                Assert.Equal("*fit view;update all", Ctl<TextBox>(f, "TextBox_MDL_Keyin").Text);
+            }
+        }
+
+        [Fact]
+        public void Configuration_SavesTheFieldsUnderTheVariant_AndReadsThemBack()
+        {
+            using (var t = new Arbeitsordner())
+            using (var f = new cc_batch.Form())
+            {
+                string ini = Ini(t);
+                Assert.True((bool)Call(f, "INI_Varianten", ini));
+                Assert.Equal(new[] { "V1 - Zeichnungen", "V2 - DWG" }, Ctl<ComboBox>(f, "ComboBox_Variante").Items.Cast<object>().Select(i => i.ToString()));
+                Assert.Equal(new[] { "/alt/ustation.exe", t.MS }, Ctl<ComboBox>(f, "ComboBox_MicroStation").Items.Cast<string>());
+                Felder(f, "/neu/ustation.exe", "-WUn.ucf", "neu.ma", "-n", "/tmp/n.csv");
+                Ctl<ComboBox>(f, "ComboBox_MDL").Text = "MDL";
+                Call(f, "INI_Save", ini, "V2");
+
+                Call(f, "INI_Load", ini, "V1");
+                Assert.Equal("KEYIN", Ctl<ComboBox>(f, "ComboBox_MDL").Text);
+                Call(f, "INI_Load", ini, "V2");
+                Assert.Equal(new[] { "MDL", "/neu/ustation.exe", "-WUn.ucf", "neu.ma", "-n", "/tmp/n.csv" },
+                    new[] { "ComboBox_MDL", "ComboBox_MicroStation" }.Select(n => Ctl<ComboBox>(f, n).Text).Concat(new[] { "TextBox_MSParameter", "TextBox_MDL_Keyin", "TextBox_MDL_Opt", "TextBox_Report" }.Select(n => Ctl<TextBox>(f, n).Text)));
+                Assert.Contains("Extensions=dxf,dwg", File.ReadAllText(ini));
+            }
+        }
     }
 }
