@@ -934,8 +934,8 @@ namespace cc_batch
             }
             else
             {
-                // Rows are removed while the collection is being enumerated.
-                var enumerator1 = ListView1.Items.GetEnumerator();
+                // Rows are enumerated from a copy, so removing one does not skip the next.
+                var enumerator1 = new System.Collections.ArrayList(ListView1.Items).GetEnumerator();
                 while (enumerator1.MoveNext())
                 {
                     X = (ListViewItem)enumerator1.Current;

@@ -210,9 +210,9 @@ namespace ccbatch.Tests
                 Assert.Equal(new[] { "cc_rahmen", "/ms/ustation.exe", "-WUa.ucf", "cc_rahmen", "-x", "/tmp/r.csv" },
                     new[] { "ComboBox_MDL", "ComboBox_MicroStation" }.Select(n => Ctl<ComboBox>(f, n).Text).Concat(new[] { "TextBox_MSParameter", "TextBox_MDL_Keyin", "TextBox_MDL_Opt", "TextBox_Report" }.Select(n => Ctl<TextBox>(f, n).Text)));
 
-                zeilen[0].Checked = zeilen[2].Checked = true;
+                zeilen[0].Checked = zeilen[1].Checked = true;
                 Call(f, "Button_Clear_Click", f, EventArgs.Empty);
-                Assert.Equal("/d", zeilen.Cast<ListViewItem>().Single().SubItems[1].Text);
+                Assert.Equal("/e", zeilen.Cast<ListViewItem>().Single().SubItems[1].Text);
                 Call(f, "Button_Clear_Click", f, EventArgs.Empty);
                 Assert.Empty(zeilen);
             }
