@@ -126,11 +126,11 @@ namespace cc_menu.AddIns
             string message = LoadMenFiles();
             if (message.Contains("FEHLER:"))
             {
-                _menuUc.norvidexStatusBar.AddMessage(calmeno.NorvidexControls.NorvidexStatusBar.MessageErrorLevel.High, "Menüs gelesen:", message);
+                _menuUc.norvidexStatusBar.AddMessage(calmeno.NorvidexControls.NorvidexStatusBar.MessageErrorLevel.Error, "Menüs gelesen:", message, null);
             }
             else
             {
-                _menuUc.norvidexStatusBar.AddMessage(calmeno.NorvidexControls.NorvidexStatusBar.MessageErrorLevel.WithoutErrors, "Menüs gelesen:", message);
+                _menuUc.norvidexStatusBar.AddMessage(calmeno.NorvidexControls.NorvidexStatusBar.MessageErrorLevel.None, "Menüs gelesen:", message, null);
             }
 
             _menuUc.norvidexStatusBar.UpdateStatusBar();
@@ -149,7 +149,7 @@ namespace cc_menu.AddIns
             try
             {
                 //CC_DEF
-                path = peldabex.Workspace_ExpandConfigurationVariable("$(CC_DEF)");
+                path = peldabex.Utilities.ConfigurationHelper.ExpandConfigurationVariable("$(CC_DEF)");
                 if (System.IO.Directory.Exists(path))
                 {
                     foreach (string file in System.IO.Directory.GetFiles(path, "*.men"))
@@ -164,7 +164,7 @@ namespace cc_menu.AddIns
                 }
 
                 //CC_DEF\cc
-                path = peldabex.Workspace_ExpandConfigurationVariable("$(CC_DEF)cc");
+                path = peldabex.Utilities.ConfigurationHelper.ExpandConfigurationVariable("$(CC_DEF)cc");
                 if (System.IO.Directory.Exists(path))
                 {
                     foreach (string file in System.IO.Directory.GetFiles(path, "*.men"))
@@ -181,7 +181,7 @@ namespace cc_menu.AddIns
                 }
 
                 //CC_DEF_USER
-                path = peldabex.Workspace_ExpandConfigurationVariable("$(CC_DEF_USER)");
+                path = peldabex.Utilities.ConfigurationHelper.ExpandConfigurationVariable("$(CC_DEF_USER)");
                 if (System.IO.Directory.Exists(path))
                 {
                     foreach (string file in System.IO.Directory.GetFiles(path, "*.men"))
@@ -239,7 +239,7 @@ namespace cc_menu.AddIns
             Data.Message message = e.EventData;
             // For key-in messages, Title holds the command; all other types are only shown in the
             // message center.
-            if (message.MessageType == calmeno.NorvidexControls.NorvidexStatusBar.MessageType.KeyIn)
+            if (message.MessageType == cc_menu.Enums.MessageTypeEnum.KEYIN)
             {
                 AddInMain.ComSession.Keyin(message.Title);
             }

@@ -67,7 +67,7 @@ namespace cc_menu.AddIns
             this.norvidexStatusBar.ShowExceptions = false;
             this.norvidexStatusBar.ShowGroups = false;
             this.norvidexStatusBar.ShowMessageIcon = true;
-            this.norvidexStatusBar.ShowMessageStyle = calmeno.NorvidexControls.NorvidexStatusBar.MessageStyle.MultiLine;
+            this.norvidexStatusBar.ShowMessageStyle = calmeno.NorvidexControls.NorvidexStatusBar.MessageStyle.ShowAll;
             this.norvidexStatusBar.ShowMessageStyleInContextMenu = true;
             this.norvidexStatusBar.ShowProgressBar = false;
             this.norvidexStatusBar.Size = new System.Drawing.Size(294, 54);

@@ -17,7 +17,7 @@ namespace cc_menu.AddIns
         protected void OnMessageFeedback(Message message)
         {
             // Every message reaches the status bar, even when nobody is subscribed.
-            norvidexStatusBar.AddMessage(calmeno.NorvidexControls.NorvidexStatusBar.MessageErrorLevel.WithoutErrors, message.Title, message.Description, message.Data);
+            norvidexStatusBar.AddMessage(calmeno.NorvidexControls.NorvidexStatusBar.MessageErrorLevel.None, message.Title, message.Description, message.Data);
 
             EventHandler<cInfoEventArgs> handler = MessageFeedback; //// No race condition.
             if (handler != null)
@@ -89,7 +89,7 @@ namespace cc_menu.AddIns
         /// <param name="message"></param>
         public void SetMessage(string message)
         {
-            norvidexStatusBar.AddMessage(calmeno.NorvidexControls.NorvidexStatusBar.MessageErrorLevel.WithoutErrors, message, "");
+            norvidexStatusBar.AddMessage(calmeno.NorvidexControls.NorvidexStatusBar.MessageErrorLevel.None, message, "", null);
         }
         #endregion
 
@@ -104,7 +104,7 @@ namespace cc_menu.AddIns
         {
             //Fontsize des TreeView in ini
             string size = norvidexTreeView1.Font.Size.ToString("0.0");
-            calmeno.Utilities.IniManager.SetIniKeyValue("CC_MENU", "Size", size, peldabex.Workspace_ExpandConfigurationVariable(General.ProgramData.UserINIname));
+            calmeno.Utilities.IniManager.SetIniKeyValue("CC_MENU", "Size", size, peldabex.Utilities.ConfigurationHelper.ExpandConfigurationVariable(General.ProgramData.UserINIname));
         }
 
         private void toolStripMenuItem2_Click(object sender, EventArgs e)

@@ -18,7 +18,7 @@ namespace cc_menu.General
             // result stays false, so the outcome depends only on CheckLicense. The
             // non-short-circuit | still evaluates both sides.
             if (calmeno.LicenseManager.CheckLicense(9999, "",
-                                    ProgramData.ProgramName, ProgramData.ProgramPath, ProgramData.VersionNr, ProgramData.CADProgram, ref licData) | result == true)
+                                    ProgramData.ProgramName, ProgramData.ProgramPath, ProgramData.VersionNr, ProgramData.CADProgram, out licData) | result == true)
             {
                 // These fields are set only on success; on failure they keep their previous
                 // values.
@@ -28,7 +28,7 @@ namespace cc_menu.General
                 ProgramData.licFile = licData.usedLICpath;
                 ProgramData.licPCName = licData.pc_Name;
 
-                ProgramData.SettingsFileName = calmeno.Tools.GetINIPath(ProgramData.ProgramName, ProgramData.ProgramPath);
+                ProgramData.SettingsFileName = cc_tools.GetINIPath(ProgramData.ProgramName, ProgramData.ProgramPath);
 
 
                 //visuelle Stile für Steuerelemente aktivieren

@@ -34,7 +34,7 @@ namespace cc_menu.General
 
         public static string FormHeadline = "";
 
-        public static calmeno.LicenseManager.ECADprogram CADProgram = calmeno.LicenseManager.ECADprogram.MICROSTATION;
+        public static calmeno.LicenseManager.ECADprogram CADProgram = calmeno.LicenseManager.ECADprogram.MicroStation;
         public static string HostInfos = "";
 
         public static void Init()

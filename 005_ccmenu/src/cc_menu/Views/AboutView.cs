@@ -4,7 +4,7 @@ using cc_menu.General;
 using cc_menu.Framework;
 using calmeno.Dialogs;
 using System.Windows.Forms;
-using cc.LicenseManager;
+using static calmeno.LicenseManager;
 using calmeno;
 
 namespace cc_menu.Views
@@ -40,7 +40,7 @@ namespace cc_menu.Views
             NorvidexAboutBox formToShow;
             // Only one about box is kept open. If one exists it is brought forward, and the new
             // location and size are ignored.
-            if ((formToShow = (NorvidexAboutBox)Tools.IsFormAlreadyOpen(typeof(NorvidexAboutBox))) != null)
+            if ((formToShow = (NorvidexAboutBox)cc_tools.IsFormAlreadyOpen(typeof(NorvidexAboutBox))) != null)
             {
                 formToShow.Select();
             }
