@@ -166,7 +166,7 @@ namespace Ustation
         {
             string file = name.EndsWith(".dll", StringComparison.OrdinalIgnoreCase) ? name : name + ".dll";
             if (File.Exists(file) && Path.IsPathRooted(file)) return file;
-            var dirs = new List<string> { Path.GetDirectoryName(typeof(Host).Assembly.Location) };
+            var dirs = new List<string> { Path.GetDirectoryName(new Uri(typeof(Host).Assembly.CodeBase).LocalPath) };
             if (IsVariableDefined("MS_ADDINPATH")) dirs.AddRange(GetVariable("MS_ADDINPATH").Split(';').Where(d => d != ""));
             return dirs.Select(d => Path.Combine(d, file)).FirstOrDefault(File.Exists);
         }
