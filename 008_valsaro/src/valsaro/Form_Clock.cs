@@ -82,6 +82,7 @@ namespace valsaro
         {
             InitializeComponent();
             cc_clock1.MouseDown += new MouseEventHandler(cc_clock1_MouseDown);
+            cc_clock1.MouseMove += new MouseEventHandler(cc_clock1_MouseMove);
         }
 
         /// <summary>
@@ -129,11 +130,10 @@ namespace valsaro
         {
             if (e.Button == MouseButtons.Left)
             {
-                // The offset from the grab point moves the window by the same amount, and the grab
-                // point is then reset so the next move is measured from here.
+                // The offset from the grab point moves the window by the same amount; the grab
+                // point stays, since the window (and with it e) has moved along.
                 Point InPos = new Point(e.X-MousePos.X, e.Y-MousePos.Y);
                 this.Location = new Point(Location.X+InPos.X,Location.Y+InPos.Y);
-                MousePos = new Point(e.X,e.Y);
             }
         }
         
