@@ -45,7 +45,7 @@ namespace valsaro
                 asm.GetName().Version.Minor.ToString("D2") + "." +
                 asm.GetName().Version.Build.ToString("D2") + "." +
                 asm.GetName().Version.Revision.ToString("D2");
-            ProgSettings.StartParameter.AddRange(args);
+            ProgSettings.StartParameter = new List<string>(args);
 
             // The clock argument is compared case-insensitively; only the first argument is
             // checked, and the about box is then never built.
