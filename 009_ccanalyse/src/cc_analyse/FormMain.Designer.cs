@@ -28,8 +28,8 @@ namespace cc_analyse {
         private void InitializeComponent() {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormMain));
-            this.norvidexStatusBar = new cc_interface.UC_NorvidexStatusBar();
-            this.norvidexMenuStrip1 = new cc_interface.NorvidexMenuStrip();
+            this.norvidexStatusBar = new calmeno.NorvidexControls.NorvidexStatusBar();
+            this.norvidexMenuStrip1 = new calmeno.NorvidexControls.NorvidexMenuStrip();
             this.searchccComponentsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.searchFolderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripTextBox_SearchPattern = new System.Windows.Forms.ToolStripTextBox();
@@ -58,11 +58,11 @@ namespace cc_analyse {
             this.norvidexStatusBar.Location = new System.Drawing.Point(0, 481);
             this.norvidexStatusBar.MessageIconSize = 25;
             this.norvidexStatusBar.Name = "norvidexStatusBar";
-            this.norvidexStatusBar.ShowAllMessageSortOrder = cc_interface.UC_NorvidexStatusBar.SortOrder.Ascending;
+            this.norvidexStatusBar.ShowAllMessageSortOrder = calmeno.NorvidexControls.NorvidexStatusBar.SortOrder.Ascending;
             this.norvidexStatusBar.ShowExceptions = false;
             this.norvidexStatusBar.ShowGroups = false;
             this.norvidexStatusBar.ShowMessageIcon = true;
-            this.norvidexStatusBar.ShowMessageStyle = cc_interface.UC_NorvidexStatusBar.MessageStyle.MessageListScrolling;
+            this.norvidexStatusBar.ShowMessageStyle = calmeno.NorvidexControls.NorvidexStatusBar.MessageStyle.ShowAll;
             this.norvidexStatusBar.ShowMessageStyleInContextMenu = true;
             this.norvidexStatusBar.ShowProgressBar = false;
             this.norvidexStatusBar.Size = new System.Drawing.Size(984, 80);
@@ -232,8 +232,8 @@ namespace cc_analyse {
 
         #endregion
 
-        private cc_interface.UC_NorvidexStatusBar norvidexStatusBar;
-        private cc_interface.NorvidexMenuStrip norvidexMenuStrip1;
+        private calmeno.NorvidexControls.NorvidexStatusBar norvidexStatusBar;
+        private calmeno.NorvidexControls.NorvidexMenuStrip norvidexMenuStrip1;
         private cc_interface.NorvidexTreeView norvidexTreeView;
         private ToolStripMenuItem searchccComponentsToolStripMenuItem;
         private ToolStripMenuItem searchFolderToolStripMenuItem;

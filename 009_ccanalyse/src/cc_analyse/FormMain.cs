@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using calmeno.NorvidexControls;
 using cc_interface;
 using Ookii.Dialogs;
 
@@ -17,6 +19,11 @@ namespace cc_analyse {
         /// file names with spaces up to this width.
         /// </summary>
         private readonly int _versionNrPosition = 150;
+        /// <summary>
+        /// Address of the version list for "Prüfe Update": setting "UpdateListUrl" in cc_analyse.exe.config,
+        /// else the vendor's address.
+        /// </summary>
+        internal static String UpdateListUrl = ConfigurationManager.AppSettings["UpdateListUrl"] ?? "https://www.vendor.example/Downloads/cc_update/cc_tools_FileVersionDocument.csv";
 
         public FormMain(String[] args) {
             InitializeComponent();
@@ -87,7 +94,7 @@ namespace cc_analyse {
             try {
                 // Column 2 holds the directory, not the file, so Explorer opens the containing
                 // folder. A failed start is ignored.
-                Process.Start(dataGridView1[2, dataGridView1.CurrentCell.RowIndex].Value.ToString());
+                Process.Start("explorer.exe", "\"" + dataGridView1[2, dataGridView1.CurrentCell.RowIndex].Value + "\"");
             } catch {
             }
         }
@@ -126,7 +133,7 @@ namespace cc_analyse {
             // The count includes the clicked node itself, so Width 1 means no other occurrence was
             // found.
             if(dimensions.Width > 1) {
-                norvidexStatusBar.AddMessage(UC_NorvidexStatusBar.MessageErrorLevel.Infos, dimensions.Width + " Vorkommen gefunden", dimensions.Height + " mit anderer Version");
+                norvidexStatusBar.AddMessage(NorvidexStatusBar.MessageErrorLevel.Info, dimensions.Width + " Vorkommen gefunden", dimensions.Height + " mit anderer Version", null);
                 norvidexStatusBar.UpdateStatusBar();
             }
             else {
@@ -198,7 +205,7 @@ namespace cc_analyse {
                 return;
             }
             // The tooltip holds the full file path, so its directory is opened.
-            Process.Start(Path.GetDirectoryName(_rightClickNode.ToolTipText));
+            Process.Start("explorer.exe", "\"" + Path.GetDirectoryName(_rightClickNode.ToolTipText) + "\"");
         }
 
         private void Form_Main_Shown(Object sender, EventArgs e) {
@@ -249,7 +256,7 @@ namespace cc_analyse {
 
         private void SearchFromFolder(String folder) {
             if(!Directory.Exists(folder)) {
-                norvidexStatusBar.AddMessage(UC_NorvidexStatusBar.MessageErrorLevel.Error, "Ordner nicht gefunden!", folder);
+                norvidexStatusBar.AddMessage(NorvidexStatusBar.MessageErrorLevel.Error, "Ordner nicht gefunden!", folder, null);
                 norvidexStatusBar.UpdateStatusBar();
                 return;
             }
@@ -283,10 +290,10 @@ namespace cc_analyse {
                 // not add extra subnodes.
                 cc_VariableManager.Variables.Clear();
                 cc_VariableManager.LoadCFG(configfile);
-                norvidexStatusBar.AddMessage(UC_NorvidexStatusBar.MessageErrorLevel.Infos, "cc.cfg gefunden. Lade Variablen.", configfile);
+                norvidexStatusBar.AddMessage(NorvidexStatusBar.MessageErrorLevel.Info, "cc.cfg gefunden. Lade Variablen.", configfile, null);
             }
             else {
-                norvidexStatusBar.AddMessage(UC_NorvidexStatusBar.MessageErrorLevel.Error, "Datei nicht gefunden!", configfile);
+                norvidexStatusBar.AddMessage(NorvidexStatusBar.MessageErrorLevel.Error, "Datei nicht gefunden!", configfile, null);
                 return;
             }
 
@@ -319,7 +326,7 @@ namespace cc_analyse {
                 path = Path.GetDirectoryName(path);
             }
 
-            norvidexStatusBar.AddMessage(UC_NorvidexStatusBar.MessageErrorLevel.Infos, "Suche in Ordner", path);
+            norvidexStatusBar.AddMessage(NorvidexStatusBar.MessageErrorLevel.Info, "Suche in Ordner", path, null);
 
             if(!Directory.Exists(path)) {
                 return new SearchResult();
@@ -442,16 +449,16 @@ namespace cc_analyse {
 
         private void checkUpdateToolStripMenuItem_Click(Object sender, EventArgs e) {
             norvidexStatusBar.ResetMessages();
-            norvidexStatusBar.AddMessage(UC_NorvidexStatusBar.MessageErrorLevel.Infos, "beginne Versionsvergleich", "");
+            norvidexStatusBar.AddMessage(NorvidexStatusBar.MessageErrorLevel.Info, "beginne Versionsvergleich", "", null);
 
             //lade aktuelle CSV von Webseite
             String webClient = String.Empty;
             try {
                 using(WebClient client = new WebClient()) {
-                    webClient = client.DownloadString("https://www.vendor.example/Downloads/cc_update/cc_tools_FileVersionDocument.csv");
+                    webClient = client.DownloadString(UpdateListUrl);
                 }
             } catch(Exception ex) {
-                norvidexStatusBar.AddMessage(UC_NorvidexStatusBar.MessageErrorLevel.Error, "Fehler", "Aktuelle Dateiversionen konnten nicht bezogen werden." + Environment.NewLine + "Fehlernachricht:" + ex.Message);
+                norvidexStatusBar.AddMessage(NorvidexStatusBar.MessageErrorLevel.Error, "Fehler", "Aktuelle Dateiversionen konnten nicht bezogen werden." + Environment.NewLine + "Fehlernachricht:" + ex.Message, null);
                 norvidexStatusBar.UpdateStatusBar();
                 return;
             }
@@ -523,7 +530,7 @@ namespace cc_analyse {
                 }
             }
 
-            norvidexStatusBar.AddMessage(UC_NorvidexStatusBar.MessageErrorLevel.Infos, "Versionsvergleich abgeschlossen", countUpdateFiles + " Dateien benötigen ein Update");
+            norvidexStatusBar.AddMessage(NorvidexStatusBar.MessageErrorLevel.Info, "Versionsvergleich abgeschlossen", countUpdateFiles + " Dateien benötigen ein Update", null);
             norvidexStatusBar.UpdateStatusBar();
         }
     }

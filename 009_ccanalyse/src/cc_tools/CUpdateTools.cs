@@ -5,7 +5,7 @@ using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
 
-namespace cc_tools
+namespace cc_analyse
 {
 	/// <summary>
 	/// Static helpers that read version and description data from files and parse version list
@@ -337,9 +337,8 @@ namespace cc_tools
 			List<UpdateFileInfo> updateFileInfos = new List<UpdateFileInfo>();
 
 			string program = "";
-			// Splits only on Environment.NewLine, so content with other line endings stays a
-			// single line.
-			foreach (string line in filecontent.Split(new string[] { System.Environment.NewLine }, System.StringSplitOptions.None))
+			// Splits on CRLF and LF, so a list written on Windows also parses where NewLine is LF.
+			foreach (string line in filecontent.Split(new string[] { "\r\n", "\n" }, System.StringSplitOptions.None))
 			{
 				if (line.Trim() != "")
 				{
