@@ -90,6 +90,23 @@ namespace ccbatch.Tests
         }
 
         [Fact]
+        public void Start_RunsTheHostProgramOverEachDrawingUntilItsKeyinsAreDone()
+        {
+            using (var t = new Arbeitsordner())
+            using (var f = new cc_batch.Form())
+            {
+                string a = t.Datei("a.dgn"), b = t.Datei("sub/b.dgn");
+                Felder(f, Path.Combine(Path.GetDirectoryName(typeof(cc_batch.Form).Assembly.Location), "ustation.exe"), "-WUa.ucf", "*place line;update all", "", t.Report);
+                Call(f, "AddFile", t.Pfad, "*.dgn", true, "KEYIN");
+
+                Call(f, "Button2_Click", f, EventArgs.Empty);
+
+                var report = File.ReadAllLines(t.Report).Select(z => z.Substring(20)).Where(z => !z.StartsWith("Start: ")).ToArray();
+                Assert.Equal(new[] { "  keyin: place line", "  keyin: update all", "Ende: a.dgn Rückgabewert 0", "  keyin: place line", "  keyin: update all", "Ende: b.dgn Rückgabewert 0" }, report);
+            }
+        }
+
+        [Fact]
         public void Start_ExpandsFilterWithoutCaseAndRecursesOnlyWhenAsked_OnlyCheckedRowsWhenAnyIsChecked()
         {
             using (var t = new Arbeitsordner())
