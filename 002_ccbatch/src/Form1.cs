@@ -1599,7 +1599,7 @@ namespace cc_batch
         /// Tastatureingaben gibt, einer Befehlsdatei (-s) mit ihnen und "exit"; wartet auf das Ende
         /// und schreibt Aufruf, Ausgaben und Rückgabewert ins Protokoll.
         /// </summary>
-        private int MS_Start(string Ustation, string Optionen, string DGN, List<string> Keyins, long ANZ, string Report)
+        private void MS_Start(string Ustation, string Optionen, string DGN, List<string> Keyins, long ANZ, string Report)
         {
             string Argumente = Strings.Trim(Optionen + " \"" + DGN + "\"");
             if (Keyins.Count > 0)
@@ -1624,7 +1624,6 @@ namespace cc_batch
             P.WaitForExit();
             foreach (var A in Ausgabe) Protokoll(Report, "  " + A);
             Protokoll(Report, "Ende: " + Path.GetFileName(DGN) + " Rückgabewert " + P.ExitCode);
-            return P.ExitCode;
         }
 
         /// <summary>
