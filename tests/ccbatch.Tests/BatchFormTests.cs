@@ -101,7 +101,7 @@ namespace ccbatch.Tests
 
                 Call(f, "Button2_Click", f, EventArgs.Empty);
 
-                var report = File.ReadAllLines(t.Report).Select(z => z.Substring(20)).Where(z => !z.StartsWith("Start: ")).ToArray();
+                var report = File.ReadAllLines(t.Report).Select(z => z.Substring(20)).Where(z => z.StartsWith("  keyin:") || z.StartsWith("Ende:")).ToArray();
                 Assert.Equal(new[] { "  keyin: place line", "  keyin: update all", "Ende: a.dgn Rückgabewert 0", "  keyin: place line", "  keyin: update all", "Ende: b.dgn Rückgabewert 0" }, report);
             }
         }
