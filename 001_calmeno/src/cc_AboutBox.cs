@@ -265,7 +265,9 @@ public class cc_AboutBox : Form
         String url = "http://www.norvidex.example";
         try
         {
-            System.Diagnostics.Process.Start(url);
+            // explorer.exe opens URLs, mail links and files with the system's program; Mono's
+            // shell execute of the link itself finds no program.
+            System.Diagnostics.Process.Start("explorer.exe", "\"" + url + "\"");
 
         }
         catch (System.ComponentModel.Win32Exception noBrowser)
@@ -298,7 +300,7 @@ public class cc_AboutBox : Form
                 // %09; "\r\n" becomes "\r%0d%0A", so the CR is kept raw. Other characters,
                 // including the subject, are passed unescaped, so a & or # in the text ends the
                 // body early.
-                System.Diagnostics.Process.Start("mailto:" + e.LinkText + "?subject=" + EMail_Subject + "&body=%0d%0A%0d%0A%0d%0A%0d%0ANachfolgend sind die Informationen aus dem Infodialog eingefügt.%0d%0A%0d%0A" + textBox_Description.Text.Replace("\n", "%0d%0A").Replace("\t","%09"));
+                System.Diagnostics.Process.Start("explorer.exe", "\"mailto:" + e.LinkText + "?subject=" + EMail_Subject + "&body=%0d%0A%0d%0A%0d%0A%0d%0ANachfolgend sind die Informationen aus dem Infodialog eingefügt.%0d%0A%0d%0A" + textBox_Description.Text.Replace("\n", "%0d%0A").Replace("\t","%09") + "\"");
 
             }
             catch
@@ -316,7 +318,7 @@ public class cc_AboutBox : Form
             {
                 try
                 {
-                    System.Diagnostics.Process.Start(Link);
+                    System.Diagnostics.Process.Start("explorer.exe", "\"" + Link + "\"");
                 }
                 catch { }
             }

@@ -308,9 +308,8 @@ namespace cc_interface
             // zoom is divided out here.
             Font newFont = new Font(this.Font.FontFamily, this.Font.Size / this._ZoomFactor, fontStyle);
 
-            // Lines are split only on Environment.NewLine, so a file with different line endings
-            // stays as one line.
-            string[] MenContents = System.IO.File.ReadAllText(menFile, encoding).Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
+            // Windows (CRLF) and Unix (LF) line endings both split lines.
+            string[] MenContents = System.IO.File.ReadAllText(menFile, encoding).Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
 
             TreeNode lastParent = TopNode;
             TreeNode lastNode = TopNode;
@@ -349,7 +348,7 @@ namespace cc_interface
                         // the menu's nested depth. Eg. "##Cadcam" is nested into "#HEAT TREATING".
                         string value = str;
                         // Splitting off the custom code if there is one
-                        if (str.Contains('#') && !str.EndsWith("-"))
+                        if (str.TrimStart('#').Contains('#') && !str.EndsWith("-"))
                         {
                             // Takes the text after the last '#' as the custom code. For
                             // "##Cadcam#X1" the code is "X1", and value becomes "##Cadcam".

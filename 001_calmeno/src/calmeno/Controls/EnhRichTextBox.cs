@@ -22,6 +22,9 @@ namespace calmeno.Controls
 
         private readonly List<Link> links = new List<Link>();
         private int lastTextLength;
+        // Format an der Einfügemarke (leere Auswahl) für den nächsten eingefügten Text
+        private Color? insertColor;
+        private Font insertFont;
 
         public EnhRichTextBox()
         {
@@ -54,6 +57,38 @@ namespace calmeno.Controls
         }
 
         /// <summary>
+        /// Farbe und Schrift, die bei leerer Auswahl gesetzt werden, gelten für den danach mit
+        /// SelectedText eingefügten Text (wie beim RichEdit von Windows; Mono merkt sie sich nicht,
+        /// solange das Fenster nicht angezeigt wird).
+        /// </summary>
+        public new Color SelectionColor
+        {
+            get { return SelectionLength == 0 && insertColor.HasValue ? insertColor.Value : base.SelectionColor; }
+            set { if (SelectionLength == 0) insertColor = value; base.SelectionColor = value; }
+        }
+
+        public new Font SelectionFont
+        {
+            get { return SelectionLength == 0 && insertFont != null ? insertFont : base.SelectionFont; }
+            set { if (SelectionLength == 0) insertFont = value; base.SelectionFont = value; }
+        }
+
+        public override string SelectedText
+        {
+            get { return base.SelectedText; }
+            set
+            {
+                int start = SelectionStart;
+                base.SelectedText = value;
+                if (string.IsNullOrEmpty(value) || (insertColor == null && insertFont == null)) return;
+                Select(start, value.Length);
+                if (insertColor.HasValue) base.SelectionColor = insertColor.Value;
+                if (insertFont != null) base.SelectionFont = insertFont;
+                Select(start + value.Length, 0);
+            }
+        }
+
+        /// <summary>
         /// Daten des Links an der Zeichenposition, null wenn dort kein Link mit Daten steht.
         /// </summary>
         public object GetLinkData(int charIndex)
@@ -83,6 +118,13 @@ namespace calmeno.Controls
             if (link != null)
                 OnLinkClicked(new LinkClickedEventArgs(link.Hyperlink ?? Text.Substring(link.Start, link.Length)));
         }
+
+        // Mono gibt beim Anlegen des Fensters allem Text Schrift und Farbe des Steuerelements, wenn
+        // diese sich vorher geändert haben (z.B. beim Einfügen in das Elternelement); so bleibt die
+        // schon gesetzte Formatierung erhalten.
+        protected override void OnFontChanged(EventArgs e) { if (IsHandleCreated) base.OnFontChanged(e); }
+
+        protected override void OnForeColorChanged(EventArgs e) { if (IsHandleCreated) base.OnForeColorChanged(e); }
 
         protected override void OnTextChanged(EventArgs e)
         {

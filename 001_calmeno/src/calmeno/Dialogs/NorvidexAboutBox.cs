@@ -231,7 +231,9 @@ namespace calmeno.Dialogs
             string related_link = "http://www.vendor.example";
             try
             {
-                System.Diagnostics.Process.Start (related_link);
+                // explorer.exe opens URLs, mail links and files with the system's program; Mono's
+                // shell execute of the link itself finds no program.
+                System.Diagnostics.Process.Start ("explorer.exe", "\"" + related_link + "\"");
             }
             catch (System.ComponentModel.Win32Exception w)
             {
@@ -263,7 +265,7 @@ namespace calmeno.Dialogs
                 {
                     // The body line breaks and tabs are written as %0d%0A and %09 because a mailto
                     // URI cannot carry raw control characters.
-                    System.Diagnostics.Process.Start ("mailto:" + e.LinkText + "?subject=" + EMail_Subject + "&body=%0d%0A%0d%0A%0d%0A%0d%0ANachfolgend sind die Informationen aus dem Infodialog eingefügt.%0d%0A%0d%0A" + this.textBox_Description.Text.Replace ("\n", "%0d%0A").Replace ("\t", "%09"));
+                    System.Diagnostics.Process.Start ("explorer.exe", "\"mailto:" + e.LinkText + "?subject=" + EMail_Subject + "&body=%0d%0A%0d%0A%0d%0A%0d%0ANachfolgend sind die Informationen aus dem Infodialog eingefügt.%0d%0A%0d%0A" + this.textBox_Description.Text.Replace ("\n", "%0d%0A").Replace ("\t", "%09") + "\"");
                 }
                 catch
                 {
@@ -278,7 +280,7 @@ namespace calmeno.Dialogs
                 {
                     try
                     {
-                        System.Diagnostics.Process.Start (txt);
+                        System.Diagnostics.Process.Start ("explorer.exe", "\"" + txt + "\"");
                     }
                     catch
                     {

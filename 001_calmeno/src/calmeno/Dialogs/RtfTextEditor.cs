@@ -20,6 +20,14 @@ namespace calmeno.Dialogs
 
         public void SetTitle(string title) { Text = title; }
 
-        public void SetRTF(string rtf) { rtfTextControl.SetRTF(rtf); }
+        /// <summary>
+        /// Vor dem Anzeigen wird der Text erst beim Laden gesetzt: Mono gibt beim Anlegen des
+        /// Fensters allem Text die Schrift und Farbe des Steuerelements.
+        /// </summary>
+        public void SetRTF(string rtf)
+        {
+            if (IsHandleCreated) rtfTextControl.SetRTF(rtf);
+            else Load += (s, e) => rtfTextControl.SetRTF(rtf);
+        }
     }
 }

@@ -616,7 +616,8 @@ namespace calmeno.NorvidexControls
                             }
                             else
                             {
-                                System.Diagnostics.Process.Start(link);
+                                // explorer.exe as above: Mono's shell execute of the link finds no program
+                                System.Diagnostics.Process.Start("explorer.exe", "\"" + link + "\"");
                             }
                         }
                         catch (Exception ex)

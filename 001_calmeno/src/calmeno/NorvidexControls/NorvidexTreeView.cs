@@ -211,6 +211,8 @@ namespace calmeno.NorvidexControls
                 if (this.Focused)
                 {
                     ForeColor = SystemColors.HighlightText;
+                    // Windows paints the highlight under owner-drawn text itself, Mono does not.
+                    e.Graphics.FillRectangle(SystemBrushes.Highlight, r);
                 }
                 byte BackColorAlpha = 255;
                 if (!this.Focused && !HideSelection)
@@ -338,9 +340,8 @@ namespace calmeno.NorvidexControls
             TreeNode lastNode = this.TopNode;
             TreeNode newParentNode = this.TopNode;
             int parentDepth = 1;
-            // Only Environment.NewLine splits lines, so files with other line endings load as
-            // fewer, longer lines.
-            foreach (string line in Text.Split(new string[] { Environment.NewLine }, StringSplitOptions.None))
+            // Windows (CRLF) and Unix (LF) line endings both split lines.
+            foreach (string line in Text.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None))
 
             {
                 string l = line.Trim();
@@ -361,7 +362,7 @@ namespace calmeno.NorvidexControls
                     if (l.Trim() == "") continue;
                 }
                 lineValue = l;
-                if (l.Contains('#') && !l.EndsWith("-"))
+                if (l.TrimStart('#').Contains('#') && !l.EndsWith("-"))
                 {
                     menuName = l.Split('#').Last();
                     if (menuName != string.Empty)
