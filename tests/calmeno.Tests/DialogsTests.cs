@@ -32,6 +32,7 @@ namespace calmeno.Tests
         public static string[] Opened(TempFolder t, int count, Action action)
         {
             string log = t.File("explorer.log");
+            File.Delete(log);
             File.WriteAllText(t.File("explorer.exe"), "#!/bin/sh\necho \"$1\" >> \"" + log + "\"\n");
             System.Diagnostics.Process.Start("chmod", "+x \"" + t.File("explorer.exe") + "\"").WaitForExit();
             string path = Environment.GetEnvironmentVariable("PATH");

@@ -308,8 +308,9 @@ namespace cc_interface
             // zoom is divided out here.
             Font newFont = new Font(this.Font.FontFamily, this.Font.Size / this._ZoomFactor, fontStyle);
 
-            // Windows (CRLF) and Unix (LF) line endings both split lines.
-            string[] MenContents = System.IO.File.ReadAllText(menFile, encoding).Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
+            // Lines are split only on Environment.NewLine, so a file with different line endings
+            // stays as one line.
+            string[] MenContents = System.IO.File.ReadAllText(menFile, encoding).Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
 
             TreeNode lastParent = TopNode;
             TreeNode lastNode = TopNode;

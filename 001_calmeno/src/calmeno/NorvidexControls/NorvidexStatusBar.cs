@@ -898,17 +898,22 @@ namespace calmeno.NorvidexControls
             if (showErrorsFirst == true)
             {
                 int lastErrorNr = 0;
+                int lastErrorMessage = 0;
                 for (int i = 0; i < Messages.Count; i++)
                 {
                     if ((int)Messages[i].icon > lastErrorNr)
                     {
                         lastErrorNr = (int)Messages[i].icon;
+                        lastErrorMessage = i;
                     }
                 }
-                // The highest severity among all messages picks the combo index. With messages
-                // Info(1) and Error(4), index 4 is selected. This overrides any group chosen
-                // above, and it assumes the combo holds at least that many entries.
-                comboBox_MessageGroups.SelectedIndex = lastErrorNr;
+                // The most severe message picks the entry, overriding any group chosen above: its
+                // group, or for ungrouped messages the severity entry (Info(1) and Error(4) select
+                // index 4 of the severity list).
+                if (Messages.Count > 0 && Messages[lastErrorMessage].group.groupNr != -1)
+                    comboBox_MessageGroups.SelectedItem = Messages[lastErrorMessage].group;
+                else
+                    comboBox_MessageGroups.SelectedIndex = lastErrorNr;
                 group = comboBox_MessageGroups.SelectedItem as cc_Group?;
             }
             if (group != null)

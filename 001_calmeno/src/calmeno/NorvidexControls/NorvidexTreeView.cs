@@ -340,8 +340,9 @@ namespace calmeno.NorvidexControls
             TreeNode lastNode = this.TopNode;
             TreeNode newParentNode = this.TopNode;
             int parentDepth = 1;
-            // Windows (CRLF) and Unix (LF) line endings both split lines.
-            foreach (string line in Text.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None))
+            // Only Environment.NewLine splits lines, so files with other line endings load as
+            // fewer, longer lines.
+            foreach (string line in Text.Split(new string[] { Environment.NewLine }, StringSplitOptions.None))
 
             {
                 string l = line.Trim();
