@@ -188,10 +188,10 @@ namespace cc_interface
                 return;
             }
             string NodeText = e.Node.Text;
-            if (nodeFont.Style == FontStyle.Bold)
+            if (nodeFont.Style == FontStyle.Bold || _ZoomFactor != 1f)
             {
-                // The bounds are remeasured because bold text can be wider than the bounds the
-                // tree computed.
+                // The bounds are remeasured because bold or zoomed text can be wider than the
+                // bounds the tree computed.
                 bounds.Width = TextRenderer.MeasureText(NodeText, fontTemp).Width;
             }
             Rectangle newBounds = bounds;

@@ -193,10 +193,10 @@ namespace calmeno.NorvidexControls
                 return;
             }
 
-            if (DefFont.Style == FontStyle.Bold)
+            if (DefFont.Style == FontStyle.Bold || _ZoomFactor != 1f)
             {
-                // Bold text is wider than the bounds TreeView computed, so the width is measured
-                // again to avoid clipping.
+                // Bold or zoomed text is wider than the bounds TreeView computed, so the width is
+                // measured again to avoid clipping.
                 r.Width = TextRenderer.MeasureText(Label, BoldFont).Width;
             }
             Rectangle r2 = r;
