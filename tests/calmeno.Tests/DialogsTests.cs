@@ -51,16 +51,18 @@ namespace calmeno.Tests
         public static void WhileModal<TForm>(Action<TForm> fill, Action modal) where TForm : Form
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer() { Interval = 50 };
+            Exception error = null;
             timer.Tick += (s, e) =>
             {
                 TForm form = Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible);
                 if (form == null) return;
                 timer.Stop();
-                fill(form);
+                try { fill(form); } catch (Exception ex) { error = ex; form.Close(); }
             };
             timer.Start();
             modal();
             timer.Dispose();
+            if (error != null) throw error;
         }
     }
 
