@@ -188,10 +188,10 @@ namespace cc_interface
                 return;
             }
             string NodeText = e.Node.Text;
-            if (nodeFont.Style == FontStyle.Bold)
+            if (nodeFont.Style == FontStyle.Bold || _ZoomFactor != 1f)
             {
-                // The bounds are remeasured because bold text can be wider than the bounds the
-                // tree computed.
+                // The bounds are remeasured because bold or zoomed text can be wider than the
+                // bounds the tree computed.
                 bounds.Width = TextRenderer.MeasureText(NodeText, fontTemp).Width;
             }
             Rectangle newBounds = bounds;
@@ -349,7 +349,7 @@ namespace cc_interface
                         // the menu's nested depth. Eg. "##Cadcam" is nested into "#HEAT TREATING".
                         string value = str;
                         // Splitting off the custom code if there is one
-                        if (str.Contains('#') && !str.EndsWith("-"))
+                        if (str.TrimStart('#').Contains('#') && !str.EndsWith("-"))
                         {
                             // Takes the text after the last '#' as the custom code. For
                             // "##Cadcam#X1" the code is "X1", and value becomes "##Cadcam".
