@@ -8,14 +8,9 @@ using Bentley.MstnPlatformNET;
 using Bentley.MstnPlatformNET.InteropServices;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.Windowing;
-using Bentley.Geometry;
-using Bentley.Geometry.Common;
 using Bentley.DgnPlatformNET;
 using Bentley.DgnPlatformNET.Elements;
 using Bentley.DgnPlatformNET.DgnEC;
-using Bentley.GeometryNET;
-using Bentley.GeometryNET.Structs;
-using Bentley.General;
 using Bentley.MstnPlatformNET.WinForms;
 using ustation = Bentley.MstnPlatformNET.InteropServices;
 using Element = Bentley.Interop.MicroStationDGN.Element;
@@ -26,13 +21,9 @@ using View = Bentley.Interop.MicroStationDGN.View;
 
 using jalradex;
 using peldabex;
-using calmeno.Extensions.Windows.Controls;
-using peldabex.Extensions.DataExtensions;
 using jalradex.Settings;
 using peldabex.Extensions.COM;
-using cc.IO.Serialization.XML;
 using calmeno.NorvidexControls;
-using peldabex.CovadisXM.IPunkt;
 
 namespace cc_TS_AddIn_LocateElement_PlaceText
 {
@@ -233,11 +224,11 @@ namespace cc_TS_AddIn_LocateElement_PlaceText
             Accepted = false; // this command only accepts linear elements
             switch (Element.Type)
             {
-                case MsdElementType.Line:
-                case MsdElementType.LineString:
-                case MsdElementType.Arc:
-                case MsdElementType.Ellipse:
-                case MsdElementType.BsplineCurve:
+                case MsdElementType.msdElementTypeLine:
+                case MsdElementType.msdElementTypeLineString:
+                case MsdElementType.msdElementTypeArc:
+                case MsdElementType.msdElementTypeEllipse:
+                case MsdElementType.msdElementTypeBsplineCurve:
                     Accepted = true;
                     break;
                 default:

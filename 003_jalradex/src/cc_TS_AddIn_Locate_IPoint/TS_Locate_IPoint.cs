@@ -7,14 +7,9 @@ using Bentley.MstnPlatformNET;
 using Bentley.MstnPlatformNET.InteropServices;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.Windowing;
-using Bentley.Geometry;
-using Bentley.Geometry.Common;
 using Bentley.DgnPlatformNET;
 using Bentley.DgnPlatformNET.Elements;
 using Bentley.DgnPlatformNET.DgnEC;
-using Bentley.GeometryNET;
-using Bentley.GeometryNET.Structs;
-using Bentley.General;
 using Bentley.MstnPlatformNET.WinForms;
 using ustation = Bentley.MstnPlatformNET.InteropServices;
 using Element = Bentley.Interop.MicroStationDGN.Element;
@@ -23,15 +18,9 @@ using View = Bentley.Interop.MicroStationDGN.View;
 using jalradex;
 using calmeno;
 using peldabex;
-using calmeno.Extensions.Windows.Controls;
-using peldabex.Extensions.DataExtensions;
 using jalradex.Settings;
 using peldabex.Extensions.COM;
-using peldabex.CovadisXM.IPunkt;
-using cc.IO.Serialization.XML;
 using peldabex.Extensions;
-using peldabex.Extensions.DataExtensions.Collections;
-using Bentley.DgnPlatformNET.Applications;
 
 namespace cc_TS_AddIn_Locate_IPoint
 {
@@ -117,7 +106,7 @@ namespace cc_TS_AddIn_Locate_IPoint
         {
             if (Element != null)
             {
-                if (Element.Type == MsdElementType.Tag)
+                if (Element.Type == MsdElementType.msdElementTypeTag)
                 {
                     // When a tag is picked, its base element is reported; a tag with no base
                     // element is ignored and not counted.
@@ -155,7 +144,7 @@ namespace cc_TS_AddIn_Locate_IPoint
                     Accepted = true;
                 }
             }
-            if (Element.Type == MsdElementType.Tag)
+            if (Element.Type == MsdElementType.msdElementTypeTag)
             {
                 if (Element.AsTagElement().TagSetName.ToUpper() == jalradex.Settings.SettingsManager.Program.Data.CurrentSettingsProfile.Tagset_Name.ToUpper())
                 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-using Bentley.MicroStation.WinForms;
 using Bentley.Interop.MicroStationDGN;
 
 using peldabex;
@@ -81,7 +80,7 @@ namespace cc_TS_AddIn_PlaceCell
             // dynamics run and no tool settings are attached, so the tool never receives data
             // points.
             if (m_TransientElement == null) {
-                peldabex.Utilities.MessageHelper.ShowMessage ("Zellname falsch", "ZellName=[" + _toolSettingsUc.CellName + "]", false, Enums.StatusEnum.CriticalError);
+                peldabex.Utilities.MessageHelper.ShowMessage ("Zellname falsch", "ZellName=[" + _toolSettingsUc.CellName + "]", false, peldabex.Enums.StatusEnum.Critical);
                 return;
             }
             #endregion Fehler
@@ -126,11 +125,11 @@ namespace cc_TS_AddIn_PlaceCell
             while (elementEnumerator.MoveNext ()) {
                 // Tag elements are skipped so that attribute tags are never turned into points of
                 // their own.
-                if (elementEnumerator.Current.Type != Bentley.Interop.MicroStationDGN.MsdElementType.TagElement) {
+                if (elementEnumerator.Current.Type != Bentley.Interop.MicroStationDGN.MsdElementType.msdElementTypeTag) {
                     List<Bentley.Interop.MicroStationDGN.Point3d> pointList = elementEnumerator.Current.GetAllPoints ();
                     // With "only origin" checked, a line yields only its start point. Otherwise
                     // every vertex returned by GetAllPoints becomes a separate point.
-                    if (_toolSettingsUc.checkBox_onlyOrigin.Checked && elementEnumerator.Current.Type == MsdElementType.Line) {
+                    if (_toolSettingsUc.checkBox_onlyOrigin.Checked && elementEnumerator.Current.Type == MsdElementType.msdElementTypeLine) {
                         pointList.Clear ();
                         Point3d point = elementEnumerator.Current.AsLineElement ().StartPoint;
                         pointList.Add (point);
@@ -147,7 +146,7 @@ namespace cc_TS_AddIn_PlaceCell
                         // Only text elements supply their text as the point number. Every other
                         // element uses prefix + number + suffix from the tool settings.
                         if (_toolSettingsUc.checkBox_TextUseForNumber.Checked) {
-                            if (elementEnumerator.Current.Type == MsdElementType.Text) {
+                            if (elementEnumerator.Current.Type == MsdElementType.msdElementTypeText) {
                                 pointNumber = elementEnumerator.Current.AsTextElement ().Text;
                             } else {
                                 pointNumber = _toolSettingsUc.comboBox_PointPrefix.Text + _toolSettingsUc.textBox_Point.Text + _toolSettingsUc.comboBox_PointSuffix.Text;
@@ -214,7 +213,7 @@ namespace cc_TS_AddIn_PlaceCell
                         // type in angle brackets.
                         if (_toolSettingsUc.checkBox_CellsUse.Checked) {
                             element = elementEnumerator.Current;
-                            if (elementEnumerator.Current.Type == MsdElementType.CellHeader) {
+                            if (elementEnumerator.Current.Type == MsdElementType.msdElementTypeCellHeader) {
                                 symbolName = element.AsCellElement ().Name;
                                 feedback = "Zelle: " + symbolName + " aus Auswahl";
                             } else {
@@ -308,13 +307,13 @@ namespace cc_TS_AddIn_PlaceCell
                                             // the tag's own type. Tag types not listed here are
                                             // left unchanged.
                                             switch (tag.GetTagType ().Value) {
-                                                case MsdTagType.Character: case (MsdTagType)6:
+                                                case MsdTagType.msdTagTypeCharacter: case (MsdTagType)6:
                                                     tag.Value = mainDialogValue;
                                                     break;
-                                                case MsdTagType.Double:
+                                                case MsdTagType.msdTagTypeDouble:
                                                     tag.Value = mainDialogValue.cc_ToDouble ();
                                                     break;
-                                                case MsdTagType.ShortInteger: case MsdTagType.LongInteger:
+                                                case MsdTagType.msdTagTypeShortInteger: case MsdTagType.msdTagTypeLongInteger:
                                                     tag.Value = mainDialogValue.cc_ToInt ();
                                                     break;
                                             }
@@ -344,7 +343,7 @@ namespace cc_TS_AddIn_PlaceCell
                                 #endregion
                             } else {
                                 _toolSettingsUc.label_MSG.Text = "Sachdaten konnten nicht angehangen werden!";
-                                peldabex.Utilities.MessageHelper.ShowMessage ("Sachdaten \"" + tagSetName + "\" konnten nicht angehangen werden!", "", false, Enums.StatusEnum.CriticalError);
+                                peldabex.Utilities.MessageHelper.ShowMessage ("Sachdaten \"" + tagSetName + "\" konnten nicht angehangen werden!", "", false, peldabex.Enums.StatusEnum.Critical);
                             }
                         }
                         #endregion
@@ -489,7 +488,7 @@ namespace cc_TS_AddIn_PlaceCell
                     if (jalradex.IPunktUtilities.pointAttachTagSet(ref iEle, tagSetName)) {
                         tagSetExist = true;
                     } else {
-                        peldabex.Utilities.MessageHelper.ShowMessage("Sachdatensatz konnte nicht angehangen werden (" + tagSetName + ")", "", false, Enums.StatusEnum.CriticalError);
+                        peldabex.Utilities.MessageHelper.ShowMessage("Sachdatensatz konnte nicht angehangen werden (" + tagSetName + ")", "", false, peldabex.Enums.StatusEnum.Critical);
                     }
                 } else {
                     tagSetExist = element.HasTagSet(tagSetName);
@@ -510,7 +509,7 @@ namespace cc_TS_AddIn_PlaceCell
                     }
                     #endregion
                 } else {
-                    peldabex.Utilities.MessageHelper.ShowMessage("Sachdatensatz konnte nicht angehangen werden (" + tagSetName + ")", "", false, Enums.StatusEnum.CriticalError);
+                    peldabex.Utilities.MessageHelper.ShowMessage("Sachdatensatz konnte nicht angehangen werden (" + tagSetName + ")", "", false, peldabex.Enums.StatusEnum.Critical);
                 }
                 _MainDialog.punktTagValuesInData (ref iEle);
             }

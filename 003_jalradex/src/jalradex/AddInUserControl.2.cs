@@ -1,28 +1,14 @@
 using Bentley.DgnPlatformNET;
-using Bentley.GeometryNET;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.MstnPlatformNET.InteropServices;
 using Bentley.Windowing;
 using calmeno;
 using calmeno.Dialogs;
-using jalradex.Analyzer;
-using jalradex.CatMng;
-using jalradex.CreateElements.Line;
-using jalradex.CreateElements.NamedGroup;
-using jalradex.CreateElements.Symbol;
-using jalradex.CreateElements.Text;
-using jalradex.DB;
-using jalradex.Points;
 using jalradex.Settings;
-using jalradex.Snap;
 using jalradex.Views;
 using peldabex;
-using peldabex.Elements;
-using peldabex.Elements.NamedGroup;
 using peldabex.Extensions;
-using peldabex.SelectElements;
 using peldabex.Utilities.COM;
-using Func4DS;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -35,7 +21,7 @@ namespace jalradex
     {
         private void infoToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            NorvidexAboutBox norvidexAboutBox = (NorvidexAboutBox)Tools.IsFormAlreadyOpen(typeof(NorvidexAboutBox));
+            NorvidexAboutBox norvidexAboutBox = (NorvidexAboutBox)cc_tools.IsFormAlreadyOpen(typeof(NorvidexAboutBox));
             if (norvidexAboutBox != null)
             {
                 norvidexAboutBox.Select();
@@ -673,7 +659,7 @@ namespace jalradex
                     {
                         continue;
                     }
-                    if (elements.Current.Type != MsdElementType.Tag)
+                    if (elements.Current.Type != MsdElementType.msdElementTypeTag)
                     {
                         listView_toPoint.Items.Add(elements.Current.ID.ToString());
                         listView_toPoint.Items[listView_toPoint.Items.Count - 1].SubItems.Add(elements.Current.Type.ToString());
@@ -781,6 +767,17 @@ namespace jalradex
         private void punktZoom(ipunktElement iEle)
         {
             punktZoom(iEle.p);
+        }
+
+        /// <summary>
+        /// Ansicht 1 auf den Punkt zentrieren; ZOOM der Variante ist der Zoomfaktor (leer: 1).
+        /// </summary>
+        private void punktZoom(Point3d p)
+        {
+            double factor = ips.Data.CurrentSettingsProfile.Zoom.cc_ToDouble();
+            Bentley.Interop.MicroStationDGN.View view = zenridex.ComApp.ActiveDesignFile.Views[1];
+            view.ZoomAboutPoint(ref p, factor > 0 ? factor : 1.0);
+            view.Redraw();
         }
 
         /// <summary>

@@ -1,13 +1,10 @@
 using Bentley.GeometryNET;
 using Bentley.Interop.MicroStationDGN;
-using Bentley.MicroStation.WinForms.Core;
-using Bentley.MicroStation.WinForms.DgnDisplay;
 using jalradex.Settings;
-using jalradex.Settings.SettingsManager;
+using static jalradex.Settings.SettingsManager;
 using peldabex.Utilities;
 using peldabex.Utilities.COM;
 using peldabex.Extensions;
-using IECU;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -375,7 +372,7 @@ namespace jalradex
                     IPunktUtilities.pointSetTagElement(ref iEle, cTagDesc, cValue);
                 }
             } catch (Exception ex) {       
-                MessageShow(ex.Message, "", calmeno.NorvidexControls.NorvidexStatusBar.MessageErrorLevel.emeSEVERE);
+                MessageShow(ex.Message, "", calmeno.NorvidexControls.NorvidexStatusBar.MessageErrorLevel.CriticalError);
                 return false;
             }
             return true;
@@ -484,9 +481,9 @@ namespace jalradex
         //      Prozedur Meldung - Meldung oder Fehler anzeigen
         private void Meldung(string meldung, string details, bool isError) {
             if (isError) {
-                MessageHelper.ShowMessage(meldung, details, false, peldabex.Enums.StatusEnum.iSTAINFRED);
+                MessageHelper.ShowMessage(meldung, details, false, peldabex.Enums.StatusEnum.Error);
             } else {
-                MessageHelper.ShowMessage(meldung, details, false, peldabex.Enums.StatusEnum.ectRGB569);
+                MessageHelper.ShowMessage(meldung, details, false, peldabex.Enums.StatusEnum.Info);
             }
         }
 
@@ -563,19 +560,19 @@ namespace jalradex
             // "mark" is sent before any command, and every command is started before the first
             // coordinate is sent, because the XY= key-ins are data points for whatever command is
             // active.
-            BentleyHelper.SendKeyin("mark", true);
+            peldabex.Utilities.COM.BentleyHelper.SendKeyin("mark", true);
 
             if (placeCell) {
                 // Placing a cell needs an active cell name. Without one the method stops before
                 // any point is sent.
                 if (peldabex.Active.Settings.CellName == "") {
-                    peldabex.Utilities.MessageHelper.ShowMessage("keine aktive Zelle!", "", false, peldabex.Enums.StatusEnum.iSTAINFRED);
+                    peldabex.Utilities.MessageHelper.ShowMessage("keine aktive Zelle!", "", false, peldabex.Enums.StatusEnum.Error);
                     return;
                 }
-                BentleyHelper.SendKeyin("place cell icon", true);
+                peldabex.Utilities.COM.BentleyHelper.SendKeyin("place cell icon", true);
             }
             if (messen) {
-                BentleyHelper.SendKeyin("measure distance points", true);
+                peldabex.Utilities.COM.BentleyHelper.SendKeyin("measure distance points", true);
             }
 
             bool dgnLib = true;
@@ -627,14 +624,14 @@ namespace jalradex
                 }
                 // Coordinates go in as an XY= key-in, in the form "XY=x,y,z", for example
                 // "XY=1.5,2,0". The format has to use the number style the key-in parser accepts.
-                BentleyHelper.SendKeyin("XY=" + iPt.X.cc_ToString() + "," + iPt.Y.cc_ToString() + "," + iPt.Z.cc_ToString(), true);
+                peldabex.Utilities.COM.BentleyHelper.SendKeyin("XY=" + iPt.X.cc_ToString() + "," + iPt.Y.cc_ToString() + "," + iPt.Z.cc_ToString(), true);
 
                 if (messen) {
                     CommandState comSta = zenridex.ComApp.CommandState;
                     // After each data point, MeasureResult1 is added to the running total and
                     // shown as it builds up.
                     messung = messung + comSta.MeasureResult1;
-                    MessageShow("Messung: " + messung.cc_ToString("0.0000"), "", calmeno.NorvidexControls.NorvidexStatusBar.MessageErrorLevel.emeMessage);
+                    MessageShow("Messung: " + messung.cc_ToString("0.0000"), "", calmeno.NorvidexControls.NorvidexStatusBar.MessageErrorLevel.Info);
                 }
                 iCoords++;
                 if (dgnLib) {
@@ -670,12 +667,12 @@ namespace jalradex
             // Closing sends the first vertex again. firstVertex stays at its default only when no
             // rows were selected.
             if (schliessen) {
-                BentleyHelper.SendKeyin("XY=" + firstVertex.X.cc_ToString() + "," + firstVertex.Y.cc_ToString() + "," + firstVertex.Z.cc_ToString(), true);
+                peldabex.Utilities.COM.BentleyHelper.SendKeyin("XY=" + firstVertex.X.cc_ToString() + "," + firstVertex.Y.cc_ToString() + "," + firstVertex.Z.cc_ToString(), true);
                 iCoords++;
             }
             // "reset" ends the active command, which finishes an open line string. The element it
             // leaves is checked against the last baseline once more.
-            BentleyHelper.SendKeyin("reset", true);
+            peldabex.Utilities.COM.BentleyHelper.SendKeyin("reset", true);
             thisElement = peldabex.Active.ModelReference.GetLastValidGraphicalElement();
             if (lastElement.ID != thisElement.ID) {
                 if (SettingsManager.Program.Data.CurrentSettingsProfile.inNamedGroups) {
@@ -697,7 +694,7 @@ namespace jalradex
                 // The final message shows only MeasureResult1 as it stands after reset, not the
                 // running total, together with the number of points.
                 double messung1 = comSta.MeasureResult1;
-                peldabex.Utilities.MessageHelper.ShowMessage("gemessene Länge: " + messung1.cc_ToString(), iCoords.ToString() + " Punkte", false, peldabex.Enums.StatusEnum.ectRGB569);
+                peldabex.Utilities.MessageHelper.ShowMessage("gemessene Länge: " + messung1.cc_ToString(), iCoords.ToString() + " Punkte", false, peldabex.Enums.StatusEnum.Info);
             }
         }
 

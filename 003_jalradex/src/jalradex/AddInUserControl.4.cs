@@ -5,10 +5,9 @@ using calmeno.Dialogs;
 using Bentley.Interop;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.Windowing;
-using Bentley.Windowing.WindowsForms;
 using System.Linq;
 using System.Windows.Forms;
-using jalradex.Settings.SettingsManager;
+using static jalradex.Settings.SettingsManager;
 using peldabex;
 using peldabex.Extensions;
 using peldabex.Extensions.COM;
@@ -114,7 +113,7 @@ namespace jalradex
                     // An empty point number is rejected before anything is written to the drawing.
                     if (rename_new == "")
                     {
-                        MessageShow("FEHLER: Punktnummer darf nicht leer sein!", "", NorvidexControls.NorvidexStatusBar.MessageErrorLevel.Error);
+                        MessageShow("FEHLER: Punktnummer darf nicht leer sein!", "", calmeno.NorvidexControls.NorvidexStatusBar.MessageErrorLevel.Error);
                         return;
                     }
                     // Group handling, the duplicate check and the rename run only when N actually
@@ -127,7 +126,7 @@ namespace jalradex
                             var mr = ipe.element.ModelReference;
                             if (mr.GetNamedGroup(rename_new) != null)
                             {
-                                MessageShow($"FEHLER: die benannte Gruppe \"{rename_new}\" existiert bereits!", "", NorvidexControls.NorvidexStatusBar.MessageErrorLevel.Error);
+                                MessageShow($"FEHLER: die benannte Gruppe \"{rename_new}\" existiert bereits!", "", calmeno.NorvidexControls.NorvidexStatusBar.MessageErrorLevel.Error);
                                 // Answering No here ends the save before any value is written.
                                 if (MessageBox.Show($"Soll der Punkt in der alten Gruppe \"{ipe.data.N}\" bleiben?", ProgramData.ProgramName, MessageBoxButtons.YesNo) != DialogResult.Yes) return;
                                 var ng = mr.GetNamedGroup(ipe.data.N);
@@ -135,7 +134,7 @@ namespace jalradex
                                 {
                                     ng.Name = rename_new; // NamedGroup umbenennen
                                     ng.Rewrite();
-                                    MessageShow($"benannte Gruppe \"{ipe.data.N}\" umbenannt in \"{rename_new}\"", "", NorvidexControls.NorvidexStatusBar.MessageErrorLevel.Info);
+                                    MessageShow($"benannte Gruppe \"{ipe.data.N}\" umbenannt in \"{rename_new}\"", "", calmeno.NorvidexControls.NorvidexStatusBar.MessageErrorLevel.Info);
                                 }
                             }
                         }
@@ -157,7 +156,7 @@ namespace jalradex
                         // written below.
                         if (!IPunktUtilities.pointRename(ref ipe, rename_new)) 
                         {
-                            MessageShow("FEHLER: Punkt Sachdatenfeld N, konnte nicht gesetzt werden!", rename_new, NorvidexControls.NorvidexStatusBar.MessageErrorLevel.Error);
+                            MessageShow("FEHLER: Punkt Sachdatenfeld N, konnte nicht gesetzt werden!", rename_new, calmeno.NorvidexControls.NorvidexStatusBar.MessageErrorLevel.Error);
                             textBox_N.Text = rename_old;
                         }
                         #endregion
@@ -190,7 +189,7 @@ namespace jalradex
                     }
                     if (!punktTagValuesFromTextboxes(ref ipe))
                     {
-                        MessageShow("Fehler beim Schreiben der Sachdatenelemente", "", NorvidexControls.NorvidexStatusBar.MessageErrorLevel.Error);
+                        MessageShow("Fehler beim Schreiben der Sachdatenelemente", "", calmeno.NorvidexControls.NorvidexStatusBar.MessageErrorLevel.Error);
                         // The error marker is placed in front of the existing cell 8 text so the
                         // row stays identifiable in the list.
                         rowActive.Cells[8].Value = "_FEHLER bein Sachdaten Schreiben " + rowActive.Cells[8].Value;
@@ -343,7 +342,7 @@ namespace jalradex
             extraInfo = "";
             // The note " (alle Punkte)" appears when the filter left every row visible.
             if (count == dataGridView_Points.RowCount) extraInfo = " (alle Punkte)";
-            MessageShow(count + " Punkte in der Liste, gesucht: " + allow + " = \"" + SearchString + "\"" + extraInfo, "", NorvidexControls.NorvidexStatusBar.MessageErrorLevel.Info);
+            MessageShow(count + " Punkte in der Liste, gesucht: " + allow + " = \"" + SearchString + "\"" + extraInfo, "", calmeno.NorvidexControls.NorvidexStatusBar.MessageErrorLevel.Info);
             mb.Close();
             mb = null;
         }
@@ -393,7 +392,7 @@ namespace jalradex
                     // Deletion runs only when the dialog returns OK. The count covers points
                     // removed from the drawing, not list rows.
                     i = PointsDelete(pd.onlyInList, pd.dbDelete, pd.ggDelete);
-                    MessageShow($"{i} Punkte gelöscht", $"nur in Liste: {pd.onlyInList}\nmit GraphicGruppe: {pd.ggDelete}\nmit Datenbank: {pd.dbDelete}", NorvidexControls.NorvidexStatusBar.MessageErrorLevel.Info);
+                    MessageShow($"{i} Punkte gelöscht", $"nur in Liste: {pd.onlyInList}\nmit GraphicGruppe: {pd.ggDelete}\nmit Datenbank: {pd.dbDelete}", calmeno.NorvidexControls.NorvidexStatusBar.MessageErrorLevel.Info);
                     
                 }
             }
@@ -714,7 +713,7 @@ namespace jalradex
                 dataGridView_Points.Rows.RemoveAt(row.Index);
             }
             // Refreshes all views so removed elements disappear from the screen.
-            BentleyHelper.SendKeyin("selview all", true);
+            peldabex.Utilities.COM.BentleyHelper.SendKeyin("selview all", true);
             return i;
         }
 

@@ -21,7 +21,7 @@ namespace jalradex
             {
                 // An empty result after the point count (for example "3;") gives two parts and is
                 // reported as OK.
-                peldabex.Utilities.MessageHelper.ShowMessage("Punkte ändern: " + t[0] + " Punkte", c.Replace(';', '\n'), false, peldabex.Enums.StatusEnum.OK);
+                peldabex.Utilities.MessageHelper.ShowMessage("Punkte ändern: " + t[0] + " Punkte", c.Replace(';', '\n'), false, peldabex.Enums.StatusEnum.Ok);
             }
             return c;
         }

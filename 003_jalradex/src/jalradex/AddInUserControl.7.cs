@@ -12,16 +12,15 @@ using EV = jalradex.Views;
 
 
 
-using jalradex.Settings.SettingsManager;
+using jalradex.Settings;
 
 using peldabex;
-using peldabex.Active;
+using static peldabex.Active;
 
 using peldabex.Utilities;
 using peldabex.Extensions;
 using peldabex.Utilities.COM;
 using peldabex.Extensions.COM;
-using peldabex.UI.Values;
 
 using cc_TS_AddIn_Locate_IPoint;
 using cc_TS_AddIn_PlaceCell;
@@ -403,9 +402,9 @@ namespace jalradex
                 // If the cell cannot be activated, the profile's cell library is attached and
                 // activation is tried once more. If either step fails, a message is shown and
                 // placement does not start. An empty CEL skips this whole block.
-                if (BentleyHelper.SendKeyin("ac=" + cel) != BE.MsdCommandResult.Success) 
+                if (peldabex.Utilities.COM.BentleyHelper.SendKeyin("ac=" + cel) != BE.MsdCommandResult.msdCommandResultSuccess) 
                 {
-                    if (BentleyHelper.SendKeyin("rc=" + cellib) != BE.MsdCommandResult.Success)
+                    if (peldabex.Utilities.COM.BentleyHelper.SendKeyin("rc=" + cellib) != BE.MsdCommandResult.msdCommandResultSuccess)
                     {
                         System.Windows.Forms.MessageBox.Show("FEHLER:\ndie Zelle: \"" + cel + "\" wurde nicht gefunden!\nDie Bibliothek ebenso: \"" + cellib + "\"",
                                                             ProgramData.ProgramName);
@@ -413,7 +412,7 @@ namespace jalradex
                     }
                     else
                     {
-                        if (BentleyHelper.SendKeyin("ac=" + cel) != BE.MsdCommandResult.Success)
+                        if (peldabex.Utilities.COM.BentleyHelper.SendKeyin("ac=" + cel) != BE.MsdCommandResult.msdCommandResultSuccess)
                         {
                             System.Windows.Forms.MessageBox.Show("FEHLER:\ndie Zelle: \"" + cel + "\" wurde nicht gefunden!\nBibliothek: \"" + cellib + "\"",
                                                                 ProgramData.ProgramName);
@@ -425,7 +424,7 @@ namespace jalradex
             // The profile's extra key-in runs before placement starts, and only when one is set.
             if (SettingsManager.Program.Data.CurrentSettingsProfile.PKT_NEW_KEYIN != "")
             {
-                BentleyHelper.SendKeyin(SettingsManager.Program.Data.CurrentSettingsProfile.PKT_NEW_KEYIN);
+                peldabex.Utilities.COM.BentleyHelper.SendKeyin(SettingsManager.Program.Data.CurrentSettingsProfile.PKT_NEW_KEYIN);
             }
 
 
@@ -562,7 +561,7 @@ namespace jalradex
                         {
                             MessageShow("Punkt identifizieren: der identifizierte Punkt konnte in der Liste nicht gefunden werden",
                                                 "er ist eventl.ausgeblendet (durch Filter)!",
-                                                 NorvidexStatusBar.MessageErrorLevel.errError);
+                                                 NorvidexStatusBar.MessageErrorLevel.Error);
                             return;
                         }
 
@@ -613,7 +612,7 @@ namespace jalradex
             {
                 // gespeicherter Punkt aus der Liste
                 ipunktElement ipele = (ipunktElement)listView1.Items[i].Tag;
-                BentleyHelper.SendKeyin("XY=" + ipele.p.cc_ToString(
+                peldabex.Utilities.COM.BentleyHelper.SendKeyin("XY=" + ipele.p.cc_ToString(
                     SettingsManager.Program.Data.CurrentSettingsProfile.Rformat,
                     SettingsManager.Program.Data.CurrentSettingsProfile.Hformat,
                     SettingsManager.Program.Data.CurrentSettingsProfile.Zformat, ","));
@@ -765,7 +764,7 @@ namespace jalradex
                         }
 
                     }
-                    if (elements.Current.Type == BE.MsdElementType.Tag)
+                    if (elements.Current.Type == BE.MsdElementType.msdElementTypeTag)
                     {
                         if (elements.Current.AsTagElement().TagSetName.ToUpper() == SettingsManager.Program.Data.CurrentSettingsProfile.Tagset_Name.ToUpper())
                         {
@@ -779,7 +778,7 @@ namespace jalradex
                     if (hit)
                     {
                         zaehler = zaehler + 1;
-                        if (elements.Current.Type == BE.MsdElementType.Tag)
+                        if (elements.Current.Type == BE.MsdElementType.msdElementTypeTag)
                         {
                             var base_ = elements.Current.AsTagElement().BaseElement;
                             if (base_ != null)

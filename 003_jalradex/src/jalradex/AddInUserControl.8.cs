@@ -1,19 +1,11 @@
 using Bentley.Interop.MicroStationDGN;
-using Bentley.MicroStation.WinForms.AddIn;
-using Bentley.MicroStation.WinForms.Core;
-using Bentley.MicroStation.WinForms.Table;
-using Bentley.MicroStation.WinForms.Utilities;
 using calmeno;
 using calmeno.Dialogs;
-using jalradex.Classes;
 using jalradex.Settings;
 using peldabex;
-using peldabex.Associations.COM;
 using peldabex.Enums;
 using peldabex.Extensions.NET;
-using peldabex.Settings;
 using peldabex.Utilities;
-using cc_mstn.user_cc;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -66,7 +58,7 @@ namespace jalradex
             }
 
             //Ziel-Modelromodel suchen
-            peldabex.Extensions.NET.DgnFileExtensions.GetModels(peldabex.Active.DgnFile, IncludeDgnModelTypeEnum.NORMAL_2D_3D);
+            peldabex.Extensions.NET.DgnFileExtensions.GetModels(peldabex.Active.DgnFile, IncludeDgnModelTypeEnum.Normal);
             // Model names are matched without regard to case. The first match is taken as the
             // target.
             bool ok = false;
@@ -154,7 +146,7 @@ namespace jalradex
 
                 // The copy has to finish before the model changes, or the clipboard would still
                 // hold the old content. waitUntilDone makes the key-in synchronous.
-                peldabex.Utilities.COM.BentleyHelper.SendKeyin("clipboard copy", waitUntilDone: true);
+                peldabex.Utilities.COM.BentleyHelper.SendKeyin("clipboard copy", treatLikeKeyboardInput: true);
 
                 //Model wechseln
                 mb.ProgressBarValue(40);
@@ -168,7 +160,7 @@ namespace jalradex
                 //CLIPBOARD.DGN in Models ablegen (expand (für in Model legen: blöcke werden durch Inhalte ersetzt)
                 //expand keyin rf="$(MS_TMP)clipboard.dgn",,clipboard,,,1,,off   Löschen
                 //expand keyin rf="$(MS_TMP)clipboard.dgn",,clipboard,,,1,,on    unklar
-                peldabex.Utilities.COM.BentleyHelper.SendKeyin("expand keyin rf=\"$(MS_TMP)clipboard.dgn\",,clipboard,,,1,,off", waitUntilDone: true);
+                peldabex.Utilities.COM.BentleyHelper.SendKeyin("expand keyin rf=\"$(MS_TMP)clipboard.dgn\",,clipboard,,,1,,off", treatLikeKeyboardInput: true);
 
                 //prüfen, ob in angehängten Dateien das clipboard.dgn vorkommt
 
@@ -202,7 +194,7 @@ namespace jalradex
                 mb.Update();
 
                 //Block oder links
-                peldabex.Utilities.COM.BentleyHelper.SendKeyin("reference merge clipboard", waitUntilDone: true);
+                peldabex.Utilities.COM.BentleyHelper.SendKeyin("reference merge clipboard", treatLikeKeyboardInput: true);
 
                 #endregion
 
@@ -240,7 +232,7 @@ namespace jalradex
 
                     // PointsDelete returns the number it removed. A shortfall is only reported,
                     // not undone.
-                    int deleted = PointsDelete(false, userQuestion: false, mayBeZero: false);
+                    int deleted = PointsDelete(false, withDB: false, withGG: false);
                     if (countSelectedTarget != deleted)
                     {
                         System.Windows.Forms.MessageBox.Show("ACHTUNG Punkte löschen im Ursprungsmodel: " + combotargetModelName +
@@ -331,7 +323,7 @@ namespace jalradex
                             ModelReference modelref = czDesignFile.Models[referenceModel];
                             long czElementID = Extensions.cc_ToLong(idString1);
                             element = modelref.GetElementByID(ref czElementID).Clone(); //wichtig!!! teilweise Modelreferenzen im Hintergrund, also Clone
-                            MessageHelper.ShowMessage("Punkt aus Referenz:", "Datei: " + filename + "\nModel:" + referenceModel, false, StatusEnum.INFO);
+                            MessageHelper.ShowMessage("Punkt aus Referenz:", "Datei: " + filename + "\nModel:" + referenceModel, false, StatusEnum.Info);
                             czDesignFile.Close();
                         }
                         catch
@@ -373,7 +365,7 @@ namespace jalradex
                             ModelReference modelref = czDesignFile.Models[referenceModel];
                             long czElementID = Extensions.cc_ToLong(idString1);
                             element = modelref.GetElementByID(ref czElementID).Clone(); //wichtig!!! teilweise Modelreferenzen im Hintergrund, also Clone
-                            MessageHelper.ShowMessage("Punkt aus Referenz:", "Datei: " + filename + "\nModel:" + referenceModel, false, StatusEnum.INFO);
+                            MessageHelper.ShowMessage("Punkt aus Referenz:", "Datei: " + filename + "\nModel:" + referenceModel, false, StatusEnum.Info);
                             czDesignFile.Close();
                         }
                         catch
@@ -401,7 +393,7 @@ namespace jalradex
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 ProgramData.SettingsFileName = openFileDialog1.FileName;
-                SettingsManager.LoadIni(ProgramData.SettingsFileName);
+                SettingsManager.LoadIni(ProgramData.SettingsFileName, ProgramData.UserSettingsFileName);
                 InitializeControls();
             }
             else return;
@@ -624,7 +616,7 @@ namespace jalradex
             string grps = "";
 
             //Mark
-            peldabex.Utilities.COM.BentleyHelper.SendKeyin("mark", waitUntilDone: true);
+            peldabex.Utilities.COM.BentleyHelper.SendKeyin("mark", treatLikeKeyboardInput: true);
 
             string AusgabeString = "";
             for (int i = 0; i < dataGridView_Aktionen.Rows.Count; i++)
@@ -795,7 +787,7 @@ namespace jalradex
 
                     foreach (string checkTagSet in checkTagSets)
                     {
-                        if (Tools.WildcardDoubleCheck(checkTagSet, tagsetname, RegexOptions.IgnoreCase))
+                        if (cc_tools.WildcardDoubleCheck(checkTagSet, tagsetname, RegexOptions.IgnoreCase))
                         {
                             isSet = true;
                             // setname keeps the last matching set. If no tag matches, it stays "".

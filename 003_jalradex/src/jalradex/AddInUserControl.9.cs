@@ -351,7 +351,7 @@ namespace jalradex
         {
             if (!model.Model_Open())
             {
-                MessageHelper.ShowMessage($"Modell \"{model}\" nicht gefunden!", " ", false, StatusEnum.error);
+                MessageHelper.ShowMessage($"Modell \"{model}\" nicht gefunden!", " ", false, StatusEnum.Error);
             }
         }
     }

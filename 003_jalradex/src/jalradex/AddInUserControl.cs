@@ -9,11 +9,6 @@ using Bentley.MstnPlatformNET;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.DgnPlatformNET.Elements;
 using m = peldabex;
-using mc = cc_mstn;
-using md = cc_mstn.Documents;
-using p = cc_mstn.Points;
-using s = cc_mstn.Settings;
-using u = cc_mstn.Utilities;
 using calmeno.Utilities;
 using peldabex.Extensions.COM;
 using peldabex.Extensions.NET;
@@ -22,17 +17,15 @@ namespace jalradex
 {
     using calmeno.NorvidexControls;
     using calmeno.Dialogs;
-    using Enum;
-    using ips = jalradex.Settings.SettingsManager.Program;
-    using ius = jalradex.Settings.SettingsManager.User;
 
 
-    using state = jalradex.TPROGRAM_STATE;
-    using View = jalradex.TPROGRAM_VIEW;
 
     public partial class AddInUserControl : UserControl
     {
         NorvidexMessageBox mb;
+        // ips/ius: die Programm- und Benutzereinstellungen (SettingsManager.Program/User)
+        static jalradex.Settings.SettingsBase<jalradex.Settings.ProgramSettings> ips => jalradex.Settings.SettingsManager.Program;
+        static jalradex.Settings.SettingsBase<jalradex.Settings.UserSettings> ius => jalradex.Settings.SettingsManager.User;
         public Action<TPROGRAMSETTINGS, String> ActionSettingsKeyin;
         public Action ActionStartScan;
         public Action<String> ActionMitParameter;
@@ -152,7 +145,7 @@ namespace jalradex
                 // reported as an attention message and setup continues.
                 if (System.IO.Path.GetFileName(new_cell).ToUpper() != currCell_02.ToUpper())
                 {
-                    peldabex.Utilities.MessageHelper.ShowMessage("Zellibliothek " + currCellLib + " konnte nicht angehangen werden!", "", false, peldabex.Enums.StatusEnum.attention);
+                    peldabex.Utilities.MessageHelper.ShowMessage("Zellibliothek " + currCellLib + " konnte nicht angehangen werden!", "", false, peldabex.Enums.StatusEnum.Warning);
                 }
             }
 
@@ -190,7 +183,7 @@ namespace jalradex
                 }
                 if (count != 26)
                 {
-                    peldabex.Utilities.MessageHelper.ShowMessage("jalradex - von den 26 Sachdatenfeldern sind " + count.ToString() + " vorhanden!", "Satz: " + ips.Data.CurrentSettingsProfile.Tagset_Name, false, peldabex.Enums.StatusEnum.attention);
+                    peldabex.Utilities.MessageHelper.ShowMessage("jalradex - von den 26 Sachdatenfeldern sind " + count.ToString() + " vorhanden!", "Satz: " + ips.Data.CurrentSettingsProfile.Tagset_Name, false, peldabex.Enums.StatusEnum.Warning);
                 }
             }
 
@@ -342,7 +335,7 @@ namespace jalradex
         private void modelsInListbox(ref String modell)
         {
             // Models of every type are listed, in the order the drawing file returns them.
-            DgnModel[] model_list = peldabex.Active.DgnFile.GetModels(peldabex.Enums.IncludeDgnModelTypeEnum.All);
+            DgnModel[] model_list = peldabex.Active.DgnFile.GetModels(peldabex.Enums.IncludeDgnModelTypeEnum.GroupAll);
             this.comboBox_Models.Items.Clear();
             this.listBox_Models.Items.Clear();
             int selectedItem = -1;
@@ -388,7 +381,7 @@ namespace jalradex
         {
             norvidexStatusBar.AddMessage(Fehler, Meldung, "", null);
             norvidexStatusBar.UpdateStatusBar();
-            MessageType FehlerTyp = MessageType.Information;
+            MessageType FehlerTyp = MessageType.Info;
             // The status bar level is mapped to a message center type. Warning and Error both
             // become Error, Question becomes Warning, and everything else stays Information.
             switch (Fehler)

@@ -10,17 +10,9 @@ using Bentley.MstnPlatformNET.InteropServices;
 using Bentley.MstnPlatformNET.WinForms;
 using Bentley.DgnPlatformNET.Elements;
 using Bentley.DgnPlatformNET;
-using BSR = jalradex.Settings.SettingsManager.Program.Defaults;
 
 using jalradex.Settings;
-using jalradex.CovadisXM;
-using peldabex.CovadisXM;
-using peldabex.CovadisXM.IPunkt;
 using peldabex.Extensions;
-using jalradex.CovadisXM.IPunkt;
-using jalradex.CovadisXM.IPunkt.ExtensionsDeprecated;
-using jalradex.CovadisXM.IPunkt.Extensions;
-using jalradex.CovadisXM.IPunkt.UI;
 using calmeno.NorvidexControls;
 
 
@@ -182,7 +174,7 @@ namespace jalradex
 
             if (session.GetActiveFileName() != eventArgs.Name)
             {
-                _addInUC.MessageShow("Neue Zeichnung", eventArgs.Name, NorvidexStatusBar.MessageErrorLevel.DEBUG);
+                _addInUC.MessageShow("Neue Zeichnung", eventArgs.Name, NorvidexStatusBar.MessageErrorLevel.None);
             }
 
             // If the file name equals the one stored last time, the stored name is cleared and the
@@ -340,9 +332,9 @@ namespace jalradex
             if (doublesCount > 0)
             {
                 if (doublesCount==1)
-                { _addInUC.MessageShow(doublesCount.ToString() + " einen doppelten Punkt gefunden!", "Hinweis=[doppelt]\nPunktnummer rot hinterlegt!", NorvidexStatusBar.MessageErrorLevel.ERROR); }
+                { _addInUC.MessageShow(doublesCount.ToString() + " einen doppelten Punkt gefunden!", "Hinweis=[doppelt]\nPunktnummer rot hinterlegt!", NorvidexStatusBar.MessageErrorLevel.Error); }
                 else
-                { _addInUC.MessageShow(doublesCount.ToString() + " doppelte Punkte gefunden!", "Hinweis=[doppelt]\nPunktnummer rot hinterlegt!", NorvidexStatusBar.MessageErrorLevel.ERROR); }
+                { _addInUC.MessageShow(doublesCount.ToString() + " doppelte Punkte gefunden!", "Hinweis=[doppelt]\nPunktnummer rot hinterlegt!", NorvidexStatusBar.MessageErrorLevel.Error); }
 
 
                 //Doppelte Punktnr ÜBEREINANDER SOLLTEN sehr präsent sein.... 
@@ -365,11 +357,11 @@ namespace jalradex
 
 
             if (foundedCount == 0)
-            { _addInUC.MessageShow("keine Punkte gefunden", "", NorvidexStatusBar.MessageErrorLevel.INFO); }
+            { _addInUC.MessageShow("keine Punkte gefunden", "", NorvidexStatusBar.MessageErrorLevel.Info); }
             else if (foundedCount == 1)
-            { _addInUC.MessageShow("einen Punkt gefunden, Maximalwert: " + Settings.SettingsManager.User.Data.TempMaxPointNumber.ToString(), "", NorvidexStatusBar.MessageErrorLevel.INFO); }
+            { _addInUC.MessageShow("einen Punkt gefunden, Maximalwert: " + Settings.SettingsManager.User.Data.TempMaxPointNumber.ToString(), "", NorvidexStatusBar.MessageErrorLevel.Info); }
             else
-            { _addInUC.MessageShow(foundedCount.ToString() + " Punkte gefunden, Maximalwert: " + Settings.SettingsManager.User.Data.TempMaxPointNumber.ToString(), "", NorvidexStatusBar.MessageErrorLevel.INFO); }
+            { _addInUC.MessageShow(foundedCount.ToString() + " Punkte gefunden, Maximalwert: " + Settings.SettingsManager.User.Data.TempMaxPointNumber.ToString(), "", NorvidexStatusBar.MessageErrorLevel.Info); }
 
 
             //Zeile beim Start auswählen

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using static jalradex.Settings.SettingsManager;
 using Element = Bentley.Interop.MicroStationDGN.Element;
 using calmeno.Utilities;
-using cc.LicenseManager;
 using static jalradex.ProgramData;
 namespace jalradex
 {
@@ -99,9 +98,9 @@ namespace jalradex
         {
             // Normal and shared cells both carry a name. Any other element type gives an empty
             // string, not null.
-            if (element.Type == MsdElementType.CellHeader)
+            if (element.Type == MsdElementType.msdElementTypeCellHeader)
                 return element.AsCellElement().Name;
-            if (element.Type == MsdElementType.SharedCell)
+            if (element.Type == MsdElementType.msdElementTypeSharedCell)
                 return element.AsSharedCellElement().Name;
             return "";
 
@@ -113,9 +112,9 @@ namespace jalradex
         /// </summary>
         public static string Element_Text(Element element)
         {
-            if (element.Type == MsdElementType.Text)
+            if (element.Type == MsdElementType.msdElementTypeText)
                 return element.AsTextElement().Text;
-            if (element.Type == MsdElementType.Tag)
+            if (element.Type == MsdElementType.msdElementTypeTag)
                 return element.AsTagElement().Value.ToString();
             return "";
 
@@ -127,7 +126,7 @@ namespace jalradex
         /// Activates the named model if it exists. Returns false and leaves the active model
         /// unchanged if it does not.
         /// </summary>
-        public static bool Model_Open(string modelName)
+        public static bool Model_Open(this string modelName)
         {
 
             if (peldabex.Active.DesignFile.ModelExist(modelName))

@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using Bentley.Interop.MicroStationDGN;
 using System.Runtime.InteropServices;
-using cc.LicenseManager;
+using static calmeno.LicenseManager;
 using TagElement = Bentley.Interop.MicroStationDGN.TagElement;
 using LineElement = Bentley.Interop.MicroStationDGN.LineElement;
 using peldabex.Extensions;
@@ -56,33 +56,33 @@ namespace jalradex
 
                 switch (element.Type)
                 {
-                    case MsdElementType.Line:
+                    case MsdElementType.msdElementTypeLine:
                         LineElement le = element.AsLineElement();
 
                         // Uses the direction from end point to start point, so a line drawn along
                         // +X gives π rather than 0.
                         return Math.Atan2(le.StartPoint.Y - le.EndPoint.Y, le.StartPoint.X - le.EndPoint.X);
 
-                    case MsdElementType.CellHeader:
+                    case MsdElementType.msdElementTypeCellHeader:
                         res = element.AsCellElement().Rotation.AsNETMatrix3d();
                         break;
-                    case MsdElementType.Text:
+                    case MsdElementType.msdElementTypeText:
                         res = element.AsTextElement().Rotation.AsNETMatrix3d();
                         break;
-                    case MsdElementType.TextNode:
+                    case MsdElementType.msdElementTypeTextNode:
                         res = element.AsTextNodeElement().Rotation.AsNETMatrix3d();
                         break;
-                    case MsdElementType.Tag:
+                    case MsdElementType.msdElementTypeTag:
                         res = element.AsTagElement().Rotation.AsNETMatrix3d();
                         break;
-                    case MsdElementType.SharedCell:
+                    case MsdElementType.msdElementTypeSharedCell:
                         res = element.AsSharedCellElement().Rotation.AsNETMatrix3d();
                         break;
-                    case MsdElementType.Cone:
+                    case MsdElementType.msdElementTypeCone:
                         res = element.AsConeElement().Rotation.AsNETMatrix3d();
 
                         break;
-                    case MsdElementType.Ellipse:
+                    case MsdElementType.msdElementTypeEllipse:
                         // The cast to EllipticalElement gives access to Rotation.
                         res = ((EllipticalElement)element.AsEllipseElement()).Rotation.AsNETMatrix3d();
                         break;
@@ -124,21 +124,21 @@ namespace jalradex
         /// </summary>
         public static string cc_ToString(this MsdTagType tagtype)
         {
-            if (tagtype == MsdTagType.Character)
+            if (tagtype == MsdTagType.msdTagTypeCharacter)
                 return "1";
 
-            if (tagtype == MsdTagType.Binary)
+            if (tagtype == MsdTagType.msdTagTypeBinary)
                 return "5";
 
-            if (tagtype == MsdTagType.Double)
+            if (tagtype == MsdTagType.msdTagTypeDouble)
                 return "4";
 
-            if (tagtype == MsdTagType.LongInteger)
+            if (tagtype == MsdTagType.msdTagTypeLongInteger)
                 return "3";
 
-            if (tagtype == MsdTagType.ShortInteger)
+            if (tagtype == MsdTagType.msdTagTypeShortInteger)
                 return "2";
-            if (tagtype == MsdTagType.WideCharacter)
+            if (tagtype == MsdTagType.msdTagTypeWideCharacter)
                 return "6";
 
             return null;
@@ -165,21 +165,21 @@ namespace jalradex
         public static MsdTagType? cc_ToMsdTagType(this string tagtype)
         {
             if ((tagtype == "1") || (tagtype.ToUpper() == "CHARACTER"))
-                return MsdTagType.Character;
+                return MsdTagType.msdTagTypeCharacter;
 
             if ((tagtype == "5") || (tagtype.ToUpper() == "BINARY"))
-                return MsdTagType.Binary;
+                return MsdTagType.msdTagTypeBinary;
 
             if ((tagtype == "4") || (tagtype.ToUpper() == "DOUBLE"))
-                return MsdTagType.Double;
+                return MsdTagType.msdTagTypeDouble;
 
             if ((tagtype == "3") || (tagtype.ToUpper() == "LONGINTEGER"))
-                return MsdTagType.LongInteger;
+                return MsdTagType.msdTagTypeLongInteger;
 
             if ((tagtype == "2") || (tagtype.ToUpper() == "SHORTINTEGER"))
-                return MsdTagType.ShortInteger;
+                return MsdTagType.msdTagTypeShortInteger;
             if ((tagtype == "6") || (tagtype.ToUpper() == "WIDECHARACTER"))
-                return MsdTagType.WideCharacter;
+                return MsdTagType.msdTagTypeWideCharacter;
 
             return null;
         }
@@ -190,21 +190,21 @@ namespace jalradex
         public static MsdTagType? cc_ToMsdTagType(this int tagtype)
         {
             if (tagtype == 1)
-                return MsdTagType.Character;
+                return MsdTagType.msdTagTypeCharacter;
 
             if (tagtype == 5)
-                return MsdTagType.Binary;
+                return MsdTagType.msdTagTypeBinary;
 
             if (tagtype == 4)
-                return MsdTagType.Double;
+                return MsdTagType.msdTagTypeDouble;
 
             if (tagtype == 3)
-                return MsdTagType.LongInteger;
+                return MsdTagType.msdTagTypeLongInteger;
 
             if (tagtype == 2)
-                return MsdTagType.ShortInteger;
+                return MsdTagType.msdTagTypeShortInteger;
             if (tagtype == 6)
-                return MsdTagType.WideCharacter;
+                return MsdTagType.msdTagTypeWideCharacter;
 
             return null;
         }
@@ -228,34 +228,34 @@ namespace jalradex
             //14	right, bottom
 
             if (justification == 0)
-                return MsdTextJustification.LeftTop;
+                return MsdTextJustification.msdTextJustificationLeftTop;
 
             // Codes follow the table above: the horizontal position is a step of 6 (0, 6, 12) and
             // the vertical position is added (0 top, 1 center, 2 bottom). Values in the gaps, such
             // as 3 to 5, give null.
             if (justification == 1)
-                return MsdTextJustification.LeftCenter;
+                return MsdTextJustification.msdTextJustificationLeftCenter;
 
             if (justification == 2)
-                return MsdTextJustification.LeftBottom;
+                return MsdTextJustification.msdTextJustificationLeftBottom;
 
             if (justification == 6)
-                return MsdTextJustification.CenterTop;
+                return MsdTextJustification.msdTextJustificationCenterTop;
 
             if (justification == 7)
-                return MsdTextJustification.CenterCenter;
+                return MsdTextJustification.msdTextJustificationCenterCenter;
 
             if (justification == 8)
-                return MsdTextJustification.CenterBottom;
+                return MsdTextJustification.msdTextJustificationCenterBottom;
 
             if (justification == 12)
-                return MsdTextJustification.RightTop;
+                return MsdTextJustification.msdTextJustificationRightTop;
 
             if (justification == 13)
-                return MsdTextJustification.RightCenter;
+                return MsdTextJustification.msdTextJustificationRightCenter;
 
             if (justification == 14)
-                return MsdTextJustification.RightBottom;
+                return MsdTextJustification.msdTextJustificationRightBottom;
 
             return null;
         }
@@ -265,36 +265,36 @@ namespace jalradex
             // Two-letter codes with horizontal first, then vertical, in any case. Null input
             // throws.
             if (justification.ToUpper() == "LT")
-                return MsdTextJustification.LeftTop;
+                return MsdTextJustification.msdTextJustificationLeftTop;
 
             if (justification.ToUpper() == "LC")
-                return MsdTextJustification.LeftCenter;
+                return MsdTextJustification.msdTextJustificationLeftCenter;
 
             if (justification.ToUpper() == "LB")
-                return MsdTextJustification.LeftBottom;
+                return MsdTextJustification.msdTextJustificationLeftBottom;
 
             if (justification.ToUpper() == "CT")
-                return MsdTextJustification.CenterTop;
+                return MsdTextJustification.msdTextJustificationCenterTop;
 
             if (justification.ToUpper() == "CC")
-                return MsdTextJustification.CenterCenter;
+                return MsdTextJustification.msdTextJustificationCenterCenter;
 
             if (justification.ToUpper() == "CB")
-                return MsdTextJustification.CenterBottom;
+                return MsdTextJustification.msdTextJustificationCenterBottom;
 
             if (justification.ToUpper() == "RT")
-                return MsdTextJustification.RightTop;
+                return MsdTextJustification.msdTextJustificationRightTop;
 
             if (justification.ToUpper() == "RC")
-                return MsdTextJustification.RightCenter;
+                return MsdTextJustification.msdTextJustificationRightCenter;
 
             if (justification.ToUpper() == "RB")
-                return MsdTextJustification.RightBottom;
+                return MsdTextJustification.msdTextJustificationRightBottom;
 
             return null;
         }
 
-        public static bool isTrueFalse(string iniString)
+        public static bool isTrueFalse(this string iniString)
         {
             // German and English words are accepted. Empty and any unknown text give false. Null
             // throws.
@@ -336,7 +336,7 @@ namespace jalradex
             }
         }
 
-        public static String formatieren(object p, string tagFieldName)
+        public static String formatieren(this object p, string tagFieldName)
         {
             // The profile format list is comma-separated. Index 0 is for R/X, 1 for H/Y, and 2 for
             // Z/W; missing entries fall back to index 0.

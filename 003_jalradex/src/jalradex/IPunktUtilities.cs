@@ -56,7 +56,7 @@ namespace jalradex
                 ee = Bentley.MstnPlatformNET.InteropServices.Utilities.ComApp.ActiveDesignFile.Fence.GetContents(false, true);
 
 
-                peldabex.Utilities.MessageHelper.ShowMessage("jalradex: Zauninhalt durchsucht!", "", false, StatusEnum.Complete);
+                peldabex.Utilities.MessageHelper.ShowMessage("jalradex: Zauninhalt durchsucht!", "", false, StatusEnum.Ok);
 
             }
             else
@@ -167,7 +167,7 @@ namespace jalradex
                             // first pattern that matches is enough.
                             foreach (string iptName in SettingsManager.Program.Data.CurrentSettingsProfile.Tagset_Name.ToUpper().Split(','))
                             {
-                                if (calmeno.Tools.WildcardDoubleCheck(iptName, teTagDefinitionNameUpper, RegexOptions.IgnoreCase))
+                                if (cc_tools.WildcardDoubleCheck(iptName, teTagDefinitionNameUpper, RegexOptions.IgnoreCase))
                                 {
                                     includeCurrentTagSet = true;
                                     break;
@@ -671,7 +671,7 @@ namespace jalradex
 
                     switch (tagType.Value)
                     {
-                        case MsdTagType.CharString:
+                        case MsdTagType.msdTagTypeCharacter:
                         case (MsdTagType)6:
 
                             string ty = te.GetTagDefinition().TagType.ToString();
@@ -688,7 +688,7 @@ namespace jalradex
                             string typ = ((object)te.Value).GetType().ToString();
                             break;
 
-                        case MsdTagType.Double:
+                        case MsdTagType.msdTagTypeDouble:
 
                             string ty2 = val.ToString();
 
@@ -709,8 +709,8 @@ namespace jalradex
 
                             break;
 
-                        case MsdTagType.ShortInteger:
-                        case MsdTagType.LongInteger:
+                        case MsdTagType.msdTagTypeShortInteger:
+                        case MsdTagType.msdTagTypeLongInteger:
 
                             if (val is System.Int32)
                             {
@@ -734,7 +734,7 @@ namespace jalradex
 
                             break;
 
-                        case MsdTagType.Binary:
+                        case MsdTagType.msdTagTypeBinary:
                             return false;
                     }
 
@@ -850,7 +850,7 @@ namespace jalradex
 
                 if (tagDefPara.Length > 2) tagType = tagDefPara[2].cc_ToMsdTagType();
 
-                if (!tagType.HasValue) tagType = MsdTagType.CharString;
+                if (!tagType.HasValue) tagType = MsdTagType.msdTagTypeCharacter;
 
                 MsdTagType tt = tagType.Value;
 
@@ -862,7 +862,7 @@ namespace jalradex
                 if (tagDefPara.Length > 6) defaultValue = tagDefPara[6];
 
 
-                if (tt == MsdTagType.Double)
+                if (tt == MsdTagType.msdTagTypeDouble)
                 {
                     System.Double result = 0;
 
@@ -1014,13 +1014,13 @@ namespace jalradex
 
                         // erst True Type
 
-                        fnt = app.ActiveDesignFile.Fonts.Find(MsdFontType.TrueType, para.ft, null);
+                        fnt = app.ActiveDesignFile.Fonts.Find(MsdFontType.msdFontTypeTrueType, para.ft, null);
 
                         if (fnt == null)
                         {
                             // dann Ms Shapes
 
-                             fnt = app.ActiveDesignFile.Fonts.Find(MsdFontType.Shx, para.ft, null);
+                             fnt = app.ActiveDesignFile.Fonts.Find(MsdFontType.msdFontTypeSHX, para.ft, null);
                             
                         }
 
@@ -1028,7 +1028,7 @@ namespace jalradex
                         {
                             // Dann Rsc Fonts
 
-                            fnt = app.ActiveDesignFile.Fonts.Find(MsdFontType.Rsc, para.ft, null);
+                            fnt = app.ActiveDesignFile.Fonts.Find(MsdFontType.msdFontTypeMicroStation, para.ft, null);
 
                         }
 

@@ -1,6 +1,7 @@
 using System;
 using Bentley.Interop.MicroStationDGN;
 using Bentley.GeometryNET;
+using Point3d = Bentley.Interop.MicroStationDGN.Point3d;
 using peldabex.Extensions.COM;
 using jalradex.Settings;
 using peldabex.Extensions;

@@ -4,10 +4,6 @@ using System.Collections.Generic;
 using Bentley.Interop.MicroStationDGN;    // for application object
 using Bentley.MstnPlatformNET;
 using Bentley.MstnPlatformNET.InteropServices;
-using Bentley.MstnPlatformNET.KeyinBrowser;
-using Bentley.MstnPlatformNET.WindowsForms;
-using Bentley.MstnPlatformNET.WindowsForms.Commands;
-using Bentley.MstnPlatformNET.Windowing;
 using Bentley.DgnPlatformNET;
 
 using System.Windows.Forms;
@@ -17,17 +13,13 @@ using peldabex.Utilities;
 using jalradex.General;
 using jalradex.Views;
 using calmeno;
-using Bentley.MstnPlatformNET.Dialogs;
 using static jalradex.Settings.ProgramSettings;
 using System.Diagnostics;
 using peldabex.Extensions.COM;
-using Bentley.MstnPlatformNET.Internal;
 using System.Collections;
-using peldabex.Utilities.API;
 using peldabex.Enums;
 using Bentley.MstnPlatformNET.WinForms;
 using Microsoft.Win32;
-using peldabex.Utilities.Tags;
 using cc_TS_AddIn_LocateElement_PlaceText;
 
 namespace jalradex
@@ -341,7 +333,7 @@ namespace jalradex
             if (tagSet == null)
             {
                 MessageHelper.ShowMessage("jalradex - Fehler beim Erstellen des Sachdatensatzes",
-                                          SettingsManager.Program.Data.CurrentSettingsProfile.Tagset_Name, false, StatusEnum.StatusError);
+                                          SettingsManager.Program.Data.CurrentSettingsProfile.Tagset_Name, false, StatusEnum.Error);
                 return false;
             }
 
@@ -381,7 +373,7 @@ namespace jalradex
                 else
                 {
                     MessageHelper.ShowMessage("jalradex - Sachdatensatz erstellt, aber ohne Einstellungen! Variante: " + variante + " nicht gefunden!",
-                                               SettingsManager.Program.Data.CurrentSettingsProfile.Tagset_Name, false, StatusEnum.StatusError);
+                                               SettingsManager.Program.Data.CurrentSettingsProfile.Tagset_Name, false, StatusEnum.Error);
 
                 }
             }
@@ -389,7 +381,7 @@ namespace jalradex
 
             // The detail line lists the default values applied, one per line.
             MessageHelper.ShowMessage("jalradex - Sachdatensatz erstellt: " + SettingsManager.Program.Data.CurrentSettingsProfile.Tagset_Name,
-                                      String.Join("\n", tagSetValues), false, StatusEnum.StatusSuccess);
+                                      String.Join("\n", tagSetValues), false, StatusEnum.Ok);
             return true;
         }
 
@@ -434,27 +426,32 @@ namespace jalradex
 
     internal class KeyinCommands
     {
+        [KeyinCommand("jalradex", "BspFunctionA")]
         public static void BspFunctionA(string unparsed)
         {
             System.Windows.Forms.MessageBox.Show("Bsp zenridex Funktion A");
         }
 
+        [KeyinCommand("jalradex", "BspFunctionB")]
         public static void BspFunctionB(string unparsed)
         {
             System.Windows.Forms.MessageBox.Show("Bsp zenridex Funktion B");
         }
 
+        [KeyinCommand("jalradex", "locate_place")]
         public static void locate_place(string unparsed)
         {
             cc_TS_AddIn_LocateElement_PlaceText.TS_LocateElement_PlaceText.StartPlacementCommand(true,  unparsed);
         }
 
+        [KeyinCommand("jalradex", "place_text")]
         public static void place_text(string unparsed)
         {
             cc_TS_AddIn_PlaceText.TS_PlaceText.StartPlacementCommand(true,  unparsed);
         }
 
 
+        [KeyinCommand("jalradex", "Scan")]
         public static void Scan(string unparsed)
         {
             AddinAdapter.StartScan(unparsed);
@@ -464,6 +461,7 @@ namespace jalradex
         /// <summary>
         /// Splits the key-in text on single spaces, so two spaces in a row give an empty entry.
         /// </summary>
+        [KeyinCommand("jalradex", "StartIpunkt")]
         public static void StartIpunkt(string unparsed)
         {
             string[] unparsedArray = unparsed.Split(' ');

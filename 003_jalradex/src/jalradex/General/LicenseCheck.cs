@@ -1,5 +1,5 @@
 using calmeno;
-using static calmeno.Tools;
+using static cc_tools;
 using static calmeno.LicenseManager;
 
 namespace jalradex.General
@@ -16,7 +16,7 @@ namespace jalradex.General
         /// </summary>
         private static bool CheckDllExist()
         {
-            ProgramData.CADProgram = ECADprogram.evolution;
+            ProgramData.CADProgram = ECADprogram.MicroStation;
             System.UriBuilder uri = new System.UriBuilder(System.Reflection.Assembly.GetExecutingAssembly().CodeBase);
             var path = System.Uri.UnescapeDataString(uri.Path);
             string dirPath = System.IO.Path.GetDirectoryName(path);
@@ -45,7 +45,7 @@ namespace jalradex.General
 
             // On success the licence data is copied into ProgramData, and the INI path is set from
             // it.
-            if (LicenseManager.CheckLicense(8922, "", ProgramData.ProgramName, ProgramData.ProgramPath, ProgramData.VersionNr, ProgramData.CADProgram, ref lic_Data) | isLicence)
+            if (LicenseManager.CheckLicense(8922, "", ProgramData.ProgramName, ProgramData.ProgramPath, ProgramData.VersionNr, ProgramData.CADProgram, out lic_Data) | isLicence)
             {
                 ProgramData.LICCompanyName = lic_Data.companyName;                                          //Gibt den im PList (Lizenzdatei) hinterlegten Lizenzinhaber an
                 ProgramData.LICDemoEndDate = lic_Data.demoEndDate;                                          //Gibt das Lizenzablaufdatum im Format TT.MM.yyyy an
@@ -54,7 +54,7 @@ namespace jalradex.General
                 ProgramData.LICPCName = lic_Data.pc_Name;                                                   //Lizenzierter Rechnername
                 ProgramData.SettingsFileName = GetINIPath(ProgramData.ProgramName, ProgramData.ProgramPath); //INI Pfad
                 System.Windows.Forms.Application.EnableVisualStyles();
-                if (ProgramData.CADProgram == ECADprogram.microstation) System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
+                if (ProgramData.CADProgram == ECADprogram.MicroStation) System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
                 string Demo = "";
                 if (ProgramData.LICIsDemo) Demo = "Demoversion - ";
                 // Example for a demo licence: "Demoversion - <name> V <version> - <description>

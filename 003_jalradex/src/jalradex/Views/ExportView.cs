@@ -6,11 +6,10 @@ using System.Linq;
 using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
-using jalradex.Settings.SettingsManager;
-using jalradex.Settings.ProgramSettings;
+using static jalradex.Settings.SettingsManager;
+using static jalradex.Settings.ProgramSettings;
 using peldabex;
 using peldabex.Extensions;
-using peldabex.Forms.Validations;
 using peldabex.Utilities;
 using peldabex.Enums;
 
@@ -710,7 +709,7 @@ namespace jalradex.Views
 
             if (userIniOrMainIni)
             {
-                cc_ini cc_ini = new cc_ini(ProgramData.ProgramName, userSettingsFileName, makeNew: true);
+                cc_ini cc_ini = new cc_ini(ProgramData.ProgramName, userSettingsFileName, userini: true);
                 // The section is cleared before writing so that tag rows from an earlier, longer
                 // save do not remain.
                 cc_ini.ClearSection(exportVario_Name);
@@ -722,7 +721,7 @@ namespace jalradex.Views
             }
             else
             {
-                cc_ini cc_ini = new cc_ini(ProgramData.ProgramName, settingsFileName, makeNew: true);
+                cc_ini cc_ini = new cc_ini(ProgramData.ProgramName, settingsFileName, userini: true);
 
                 cc_ini.ClearSection(exportVario_Name);
 

@@ -1,11 +1,4 @@
-using Bentley.DgnPlatformNET;
-using Bentley.DgnPlatformNET.DgnEC;
-using Bentley.MstnPlatformNET;
-using Bentley.Geometry;
-using Bentley.GeometryNET;
-using MDM;
-
-namespace zenridex
+namespace jalradex
 {
     public partial class AddInUserControl : System.Windows.Forms.UserControl
     {
@@ -43,7 +36,11 @@ namespace zenridex
             this.checkBox_Info = new System.Windows.Forms.CheckBox();
             this.checkBox_ShowAll = new System.Windows.Forms.CheckBox();
             this.checkBox_PointsModelsVisible = new System.Windows.Forms.CheckBox();
-            this.button_FunktionB = new System.Windows.Forms.Button();
+            this.tableLayoutPanel17 = new System.Windows.Forms.TableLayoutPanel();
+            this.radioButton_N = new System.Windows.Forms.RadioButton();
+            this.radioButton_A = new System.Windows.Forms.RadioButton();
+            this.button_filtern = new System.Windows.Forms.Button();
+            this.buttonKorrektur = new System.Windows.Forms.Button();
             this.checkBox_ColFit = new System.Windows.Forms.CheckBox();
             this.tableLayoutPanel4 = new System.Windows.Forms.TableLayoutPanel();
             this.checkBox_PointDataVisible = new System.Windows.Forms.CheckBox();
@@ -73,8 +70,13 @@ namespace zenridex
             this.label3 = new System.Windows.Forms.Label();
             this.tableLayoutPanel11 = new System.Windows.Forms.TableLayoutPanel();
             this.button_in_Model = new System.Windows.Forms.Button();
-            this.checkBox_Move = new System.Windows.Forms.CheckBox();
-            this.checkBox_models_ref = new System.Windows.Forms.CheckBox();
+            this.radioButtonCopy = new System.Windows.Forms.RadioButton();
+            this.radioButtonMove = new System.Windows.Forms.RadioButton();
+            this.checkBoxCopyMoveWithGG = new System.Windows.Forms.CheckBox();
+            this.button2 = new System.Windows.Forms.Button();
+            this.buttonModelsScan = new System.Windows.Forms.Button();
+            this.columnHeader10 = new System.Windows.Forms.ColumnHeader();
+            this.columnHeader11 = new System.Windows.Forms.ColumnHeader();
             this.tableLayoutPanel_PointData = new System.Windows.Forms.TableLayoutPanel();
             this.label6 = new System.Windows.Forms.Label();
             this.groupBox_PoinData = new System.Windows.Forms.GroupBox();
@@ -212,13 +214,13 @@ namespace zenridex
             this.checkBox_insertTop = new System.Windows.Forms.CheckBox();
             this.button_delSelected = new System.Windows.Forms.Button();
             this.label5 = new System.Windows.Forms.Label();
-            this.button1 = new System.Windows.Forms.Button();
-            this.norvidexStatusBar = new cc_interface.UC_NorvidexStatusBar();
+            this.buttonPointsCollectClose = new System.Windows.Forms.Button();
+            this.norvidexStatusBar = new calmeno.NorvidexControls.NorvidexStatusBar();
             this.panel_Main = new System.Windows.Forms.Panel();
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
-            this.norvidexMenuStrip1 = new cc_interface.NorvidexMenuStrip();
+            this.norvidexMenuStrip1 = new calmeno.NorvidexControls.NorvidexMenuStrip();
             this.dateiToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
             this.einstellungenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -250,6 +252,7 @@ namespace zenridex
             this.tableLayoutPanel_TopParameter.SuspendLayout();
             this.tableLayoutPanel2.SuspendLayout();
             this.tableLayoutPanel3.SuspendLayout();
+            this.tableLayoutPanel17.SuspendLayout();
             this.tableLayoutPanel4.SuspendLayout();
             this.menuStrip_PointList.SuspendLayout();
             this.tableLayoutPanelinModels.SuspendLayout();
@@ -299,7 +302,6 @@ namespace zenridex
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 60F));
             this.tableLayoutPanel1.Size = new System.Drawing.Size(1417, 1275);
             this.tableLayoutPanel1.TabIndex = 1;
-            this.tableLayoutPanel1.Paint += new System.Windows.Forms.PaintEventHandler(this.tableLayoutPanel1_Paint);
             // 
             // tableLayoutPanel_Main
             // 
@@ -496,7 +498,8 @@ namespace zenridex
             this.tableLayoutPanel_TopParameter.Controls.Add(this.tableLayoutPanel2, 2, 0);
             this.tableLayoutPanel_TopParameter.Controls.Add(this.tableLayoutPanel3, 3, 0);
             this.tableLayoutPanel_TopParameter.Controls.Add(this.checkBox_PointsModelsVisible, 8, 0);
-            this.tableLayoutPanel_TopParameter.Controls.Add(this.button_FunktionB, 7, 0);
+            this.tableLayoutPanel_TopParameter.Controls.Add(this.button_filtern, 5, 0);
+            this.tableLayoutPanel_TopParameter.Controls.Add(this.tableLayoutPanel17, 7, 0);
             this.tableLayoutPanel_TopParameter.Controls.Add(this.checkBox_ColFit, 4, 0);
             this.tableLayoutPanel_TopParameter.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel_TopParameter.Location = new System.Drawing.Point(0, 0);
@@ -626,15 +629,51 @@ namespace zenridex
             this.checkBox_PointsModelsVisible.UseVisualStyleBackColor = true;
             this.checkBox_PointsModelsVisible.CheckedChanged += new System.EventHandler(this.checkBox_PointsModelsVisible_CheckedChanged);
             // 
-            // button_FunktionB
+            // button_filtern
             // 
-            this.button_FunktionB.Location = new System.Drawing.Point(603, 3);
-            this.button_FunktionB.Name = "button_FunktionB";
-            this.button_FunktionB.Size = new System.Drawing.Size(1, 24);
-            this.button_FunktionB.TabIndex = 0;
-            this.button_FunktionB.Text = "Keyin";
-            this.button_FunktionB.UseVisualStyleBackColor = true;
-            this.button_FunktionB.Click += new System.EventHandler(this.buttonB_Click);
+            this.button_filtern.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.button_filtern.Name = "button_filtern";
+            this.button_filtern.TabIndex = 6;
+            this.button_filtern.Text = "F";
+            this.toolTip1.SetToolTip(this.button_filtern, "Liste nach dem Suchtext filtern");
+            this.button_filtern.UseVisualStyleBackColor = true;
+            this.button_filtern.Click += new System.EventHandler(this.button_filtern_Click);
+            // 
+            // tableLayoutPanel17
+            // 
+            this.tableLayoutPanel17.ColumnCount = 1;
+            this.tableLayoutPanel17.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel17.Controls.Add(this.radioButton_N, 0, 0);
+            this.tableLayoutPanel17.Controls.Add(this.radioButton_A, 0, 1);
+            this.tableLayoutPanel17.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel17.Margin = new System.Windows.Forms.Padding(0);
+            this.tableLayoutPanel17.Name = "tableLayoutPanel17";
+            this.tableLayoutPanel17.RowCount = 2;
+            this.tableLayoutPanel17.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanel17.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanel17.TabIndex = 7;
+            // 
+            // radioButton_N
+            // 
+            this.radioButton_N.AutoSize = true;
+            this.radioButton_N.Checked = true;
+            this.radioButton_N.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.radioButton_N.Name = "radioButton_N";
+            this.radioButton_N.TabIndex = 0;
+            this.radioButton_N.TabStop = true;
+            this.radioButton_N.Text = "Punktnummer (N)";
+            this.radioButton_N.UseVisualStyleBackColor = true;
+            this.radioButton_N.CheckedChanged += new System.EventHandler(this.radioButton_N_CheckedChanged);
+            // 
+            // radioButton_A
+            // 
+            this.radioButton_A.AutoSize = true;
+            this.radioButton_A.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.radioButton_A.Name = "radioButton_A";
+            this.radioButton_A.TabIndex = 1;
+            this.radioButton_A.Text = "Punktart (A)";
+            this.radioButton_A.UseVisualStyleBackColor = true;
+            this.radioButton_A.CheckedChanged += new System.EventHandler(this.radioButton_A_CheckedChanged);
             // 
             // checkBox_ColFit
             // 
@@ -675,6 +714,7 @@ namespace zenridex
             this.tableLayoutPanel4.Controls.Add(this.button_dat_rhz, 9, 0);
             this.tableLayoutPanel4.Controls.Add(this.button_up, 10, 0);
             this.tableLayoutPanel4.Controls.Add(this.button_down, 11, 0);
+            this.tableLayoutPanel4.Controls.Add(this.buttonKorrektur, 12, 0);
             this.tableLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel4.Location = new System.Drawing.Point(0, 570);
             this.tableLayoutPanel4.Margin = new System.Windows.Forms.Padding(0);
@@ -826,6 +866,17 @@ namespace zenridex
             this.button_down.UseVisualStyleBackColor = true;
             this.button_down.Click += new System.EventHandler(this.button_down_Click);
             // 
+            // buttonKorrektur
+            // 
+            this.buttonKorrektur.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.buttonKorrektur.Margin = new System.Windows.Forms.Padding(0);
+            this.buttonKorrektur.Name = "buttonKorrektur";
+            this.buttonKorrektur.TabIndex = 12;
+            this.buttonKorrektur.Text = "Korrektur";
+            this.toolTip1.SetToolTip(this.buttonKorrektur, "fehlende Sachdatenfelder A..Z der gewählten Punkte ergänzen");
+            this.buttonKorrektur.UseVisualStyleBackColor = true;
+            this.buttonKorrektur.Click += new System.EventHandler(this.buttonKorrektur_Click);
+            // 
             // menuStrip_PointList
             // 
             this.menuStrip_PointList.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -907,17 +958,19 @@ namespace zenridex
             this.tableLayoutPanelinModels.Controls.Add(this.comboBox_Models, 0, 2);
             this.tableLayoutPanelinModels.Controls.Add(this.label3, 0, 0);
             this.tableLayoutPanelinModels.Controls.Add(this.tableLayoutPanel11, 0, 6);
-            this.tableLayoutPanelinModels.Controls.Add(this.checkBox_models_ref, 0, 5);
+            this.tableLayoutPanelinModels.Controls.Add(this.button2, 0, 5);
+            this.tableLayoutPanelinModels.Controls.Add(this.buttonModelsScan, 0, 7);
             this.tableLayoutPanelinModels.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanelinModels.Location = new System.Drawing.Point(905, 0);
             this.tableLayoutPanelinModels.Margin = new System.Windows.Forms.Padding(0);
             this.tableLayoutPanelinModels.Name = "tableLayoutPanelinModels";
-            this.tableLayoutPanelinModels.RowCount = 7;
+            this.tableLayoutPanelinModels.RowCount = 8;
             this.tableLayoutPanelinModels.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 45F));
             this.tableLayoutPanelinModels.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 30F));
             this.tableLayoutPanelinModels.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 30F));
             this.tableLayoutPanelinModels.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20F));
             this.tableLayoutPanelinModels.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanelinModels.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 30F));
             this.tableLayoutPanelinModels.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 30F));
             this.tableLayoutPanelinModels.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 30F));
             this.tableLayoutPanelinModels.Size = new System.Drawing.Size(300, 600);
@@ -980,11 +1033,15 @@ namespace zenridex
             // 
             // tableLayoutPanel11
             // 
-            this.tableLayoutPanel11.ColumnCount = 2;
-            this.tableLayoutPanel11.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 60F));
+            this.tableLayoutPanel11.ColumnCount = 4;
             this.tableLayoutPanel11.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 40F));
+            this.tableLayoutPanel11.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 20F));
+            this.tableLayoutPanel11.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 20F));
+            this.tableLayoutPanel11.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 20F));
             this.tableLayoutPanel11.Controls.Add(this.button_in_Model, 0, 0);
-            this.tableLayoutPanel11.Controls.Add(this.checkBox_Move, 1, 0);
+            this.tableLayoutPanel11.Controls.Add(this.radioButtonCopy, 1, 0);
+            this.tableLayoutPanel11.Controls.Add(this.radioButtonMove, 2, 0);
+            this.tableLayoutPanel11.Controls.Add(this.checkBoxCopyMoveWithGG, 3, 0);
             this.tableLayoutPanel11.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel11.Location = new System.Drawing.Point(0, 570);
             this.tableLayoutPanel11.Margin = new System.Windows.Forms.Padding(0);
@@ -997,8 +1054,6 @@ namespace zenridex
             // button_in_Model
             // 
             this.button_in_Model.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.button_in_Model.Enabled = false;
-            this.button_in_Model.ForeColor = System.Drawing.Color.Red;
             this.button_in_Model.Location = new System.Drawing.Point(3, 3);
             this.button_in_Model.Name = "button_in_Model";
             this.button_in_Model.Size = new System.Drawing.Size(174, 24);
@@ -1007,31 +1062,52 @@ namespace zenridex
             this.button_in_Model.UseVisualStyleBackColor = true;
             this.button_in_Model.Click += new System.EventHandler(this.button_in_Model_Click);
             // 
-            // checkBox_Move
+            // radioButtonCopy
             // 
-            this.checkBox_Move.AutoSize = true;
-            this.checkBox_Move.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.checkBox_Move.Enabled = false;
-            this.checkBox_Move.ForeColor = System.Drawing.Color.Red;
-            this.checkBox_Move.Location = new System.Drawing.Point(183, 3);
-            this.checkBox_Move.Name = "checkBox_Move";
-            this.checkBox_Move.Size = new System.Drawing.Size(114, 24);
-            this.checkBox_Move.TabIndex = 1;
-            this.checkBox_Move.Text = "verschieben";
-            this.checkBox_Move.UseVisualStyleBackColor = true;
+            this.radioButtonCopy.AutoSize = true;
+            this.radioButtonCopy.Checked = true;
+            this.radioButtonCopy.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.radioButtonCopy.Name = "radioButtonCopy";
+            this.radioButtonCopy.TabIndex = 1;
+            this.radioButtonCopy.TabStop = true;
+            this.radioButtonCopy.Text = "kopieren";
+            this.radioButtonCopy.UseVisualStyleBackColor = true;
             // 
-            // checkBox_models_ref
+            // radioButtonMove
             // 
-            this.checkBox_models_ref.AutoSize = true;
-            this.checkBox_models_ref.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.checkBox_models_ref.Enabled = false;
-            this.checkBox_models_ref.ForeColor = System.Drawing.Color.Red;
-            this.checkBox_models_ref.Location = new System.Drawing.Point(3, 543);
-            this.checkBox_models_ref.Name = "checkBox_models_ref";
-            this.checkBox_models_ref.Size = new System.Drawing.Size(294, 24);
-            this.checkBox_models_ref.TabIndex = 6;
-            this.checkBox_models_ref.Text = "Modelle referenzieren (sichtbar machen)";
-            this.checkBox_models_ref.UseVisualStyleBackColor = true;
+            this.radioButtonMove.AutoSize = true;
+            this.radioButtonMove.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.radioButtonMove.Name = "radioButtonMove";
+            this.radioButtonMove.TabIndex = 2;
+            this.radioButtonMove.Text = "verschieben";
+            this.radioButtonMove.UseVisualStyleBackColor = true;
+            // 
+            // checkBoxCopyMoveWithGG
+            // 
+            this.checkBoxCopyMoveWithGG.AutoSize = true;
+            this.checkBoxCopyMoveWithGG.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.checkBoxCopyMoveWithGG.Name = "checkBoxCopyMoveWithGG";
+            this.checkBoxCopyMoveWithGG.TabIndex = 3;
+            this.checkBoxCopyMoveWithGG.Text = "mit GG";
+            this.checkBoxCopyMoveWithGG.UseVisualStyleBackColor = true;
+            // 
+            // button2
+            // 
+            this.button2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.button2.Name = "button2";
+            this.button2.TabIndex = 6;
+            this.button2.Text = "Modelle referenzieren (sichtbar machen)";
+            this.button2.UseVisualStyleBackColor = true;
+            this.button2.Click += new System.EventHandler(this.button2_Click);
+            // 
+            // buttonModelsScan
+            // 
+            this.buttonModelsScan.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.buttonModelsScan.Name = "buttonModelsScan";
+            this.buttonModelsScan.TabIndex = 7;
+            this.buttonModelsScan.Text = "Modelle neu lesen";
+            this.buttonModelsScan.UseVisualStyleBackColor = true;
+            this.buttonModelsScan.Click += new System.EventHandler(this.buttonModelsScan_Click);
             // 
             // tableLayoutPanel_PointData
             // 
@@ -2166,6 +2242,9 @@ namespace zenridex
             // 
             // listView_TagSets
             // 
+            this.listView_TagSets.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.columnHeader10,
+            this.columnHeader11});
             this.listView_TagSets.Dock = System.Windows.Forms.DockStyle.Fill;
             this.listView_TagSets.HideSelection = false;
             this.listView_TagSets.Location = new System.Drawing.Point(950, 23);
@@ -2173,6 +2252,17 @@ namespace zenridex
             this.listView_TagSets.Size = new System.Drawing.Size(246, 298);
             this.listView_TagSets.TabIndex = 3;
             this.listView_TagSets.UseCompatibleStateImageBehavior = false;
+            this.listView_TagSets.View = System.Windows.Forms.View.Details;
+            // 
+            // columnHeader10
+            // 
+            this.columnHeader10.Text = "Satz";
+            this.columnHeader10.Width = 100;
+            // 
+            // columnHeader11
+            // 
+            this.columnHeader11.Text = "Felder";
+            this.columnHeader11.Width = 140;
             // 
             // listView_AktionFields
             // 
@@ -2236,7 +2326,7 @@ namespace zenridex
             this.button_Change_ok.TabIndex = 3;
             this.button_Change_ok.Text = "Punkte ändern";
             this.button_Change_ok.UseVisualStyleBackColor = true;
-            this.button_Change_ok.Click += new System.EventHandler(this.button1_Click);
+            this.button_Change_ok.Click += new System.EventHandler(this.button1_Click_1);
             // 
             // label10
             // 
@@ -2531,7 +2621,7 @@ namespace zenridex
             this.tableLayoutPanel_PiontCatch.Controls.Add(this.checkBox_insertTop, 0, 2);
             this.tableLayoutPanel_PiontCatch.Controls.Add(this.button_delSelected, 0, 3);
             this.tableLayoutPanel_PiontCatch.Controls.Add(this.label5, 0, 0);
-            this.tableLayoutPanel_PiontCatch.Controls.Add(this.button1, 0, 6);
+            this.tableLayoutPanel_PiontCatch.Controls.Add(this.buttonPointsCollectClose, 0, 6);
             this.tableLayoutPanel_PiontCatch.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel_PiontCatch.Location = new System.Drawing.Point(3, 3);
             this.tableLayoutPanel_PiontCatch.Name = "tableLayoutPanel_PiontCatch";
@@ -2645,16 +2735,16 @@ namespace zenridex
             this.label5.Text = "Punkte sammeln...";
             this.label5.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // button1
+            // buttonPointsCollectClose
             // 
-            this.button1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.button1.Location = new System.Drawing.Point(3, 1156);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(188, 24);
-            this.button1.TabIndex = 11;
-            this.button1.Text = "fertig...schließen";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click_1);
+            this.buttonPointsCollectClose.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.buttonPointsCollectClose.Location = new System.Drawing.Point(3, 1156);
+            this.buttonPointsCollectClose.Name = "buttonPointsCollectClose";
+            this.buttonPointsCollectClose.Size = new System.Drawing.Size(188, 24);
+            this.buttonPointsCollectClose.TabIndex = 11;
+            this.buttonPointsCollectClose.Text = "fertig...schließen";
+            this.buttonPointsCollectClose.UseVisualStyleBackColor = true;
+            this.buttonPointsCollectClose.Click += new System.EventHandler(this.buttonPointsCollectClose_Click);
             // 
             // norvidexStatusBar
             // 
@@ -2665,11 +2755,11 @@ namespace zenridex
             this.norvidexStatusBar.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
             this.norvidexStatusBar.MessageIconSize = 25;
             this.norvidexStatusBar.Name = "norvidexStatusBar";
-            this.norvidexStatusBar.ShowAllMessageSortOrder = cc_interface.UC_NorvidexStatusBar.SortOrder.LastError;
+            this.norvidexStatusBar.ShowAllMessageSortOrder = calmeno.NorvidexControls.NorvidexStatusBar.SortOrder.Descending;
             this.norvidexStatusBar.ShowExceptions = false;
             this.norvidexStatusBar.ShowGroups = true;
             this.norvidexStatusBar.ShowMessageIcon = true;
-            this.norvidexStatusBar.ShowMessageStyle = cc_interface.UC_NorvidexStatusBar.MessageStyle.CurrentGroup;
+            this.norvidexStatusBar.ShowMessageStyle = calmeno.NorvidexControls.NorvidexStatusBar.MessageStyle.ShowGrouped;
             this.norvidexStatusBar.ShowMessageStyleInContextMenu = true;
             this.norvidexStatusBar.ShowProgressBar = true;
             this.norvidexStatusBar.Size = new System.Drawing.Size(1409, 50);
@@ -2899,6 +2989,8 @@ namespace zenridex
             this.tableLayoutPanel2.PerformLayout();
             this.tableLayoutPanel3.ResumeLayout(false);
             this.tableLayoutPanel3.PerformLayout();
+            this.tableLayoutPanel17.ResumeLayout(false);
+            this.tableLayoutPanel17.PerformLayout();
             this.tableLayoutPanel4.ResumeLayout(false);
             this.tableLayoutPanel4.PerformLayout();
             this.menuStrip_PointList.ResumeLayout(false);
