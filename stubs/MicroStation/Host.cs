@@ -60,6 +60,13 @@ namespace Ustation
         /// <summary>Loaded add-ins by their MdlTaskID.</summary>
         public static readonly Dictionary<string, AddIn> AddIns = new Dictionary<string, AddIn>(StringComparer.OrdinalIgnoreCase);
         public static IActiveCommand ActiveCommand;
+        /// <summary>Values of C expressions (tcb->..., userPrefsP->...) that GetCExpressionValue reads and
+        /// SetCExpressionValue writes; the host holds them for the session, with their type.</summary>
+        public static readonly Dictionary<string, object> CExpressions = new Dictionary<string, object>();
+        /// <summary>The selection set.</summary>
+        public static readonly List<ElementData> Selection = new List<ElementData>();
+
+        static Host() { MdlBridge.Register(); }
 
         // key-in "task name" of a loaded add-in -> its method and the task that bound it
         static readonly List<Tuple<string, MethodInfo, string>> commands = new List<Tuple<string, MethodInfo, string>>();
@@ -102,8 +109,11 @@ namespace Ustation
         /// <summary>Makes the design file at path the active one (a missing file starts empty).</summary>
         public static void Open(string path)
         {
+            MdlBridge.DesignFileChanged(Dgn.Path, 0);
             Dgn = path != null && File.Exists(path) ? DgnData.Load(path) : DgnData.New(path);
+            Selection.Clear();
             foreach (AddIn a in AddIns.Values.ToList()) a.RaiseNewDesignFile(Dgn.Path ?? "");
+            MdlBridge.DesignFileChanged(Dgn.Path, 1);
         }
 
         /// <summary>Runs one key-in as described at the top of this file.</summary>

@@ -18,5 +18,16 @@ namespace Bentley.MstnPlatformNET.WinForms
         {
             AttachedAddIn = addIn;
         }
+
+        /// <summary>As a top-level window (the host keeps no window positions, so the name is not used).</summary>
+        public void AttachAsTopLevelForm(AddIn addIn, bool useMicroStationPositioning, string windowName) { AttachedAddIn = addIn; }
+
+        /// <summary>Below the tool settings, as a dockable or as a popup: the host shows each as an ordinary window.</summary>
+        public void AttachToToolSettings(AddIn addIn) { AttachedAddIn = addIn; Show(); }
+        public void AttachAsGuiDockable(AddIn addIn, string windowName) { AttachedAddIn = addIn; Show(); }
+        public void AttachToPopupWindow(AddIn addIn) { AttachedAddIn = addIn; Show(); }
+
+        /// <summary>The panel leaves the host: it is closed.</summary>
+        public void DetachFromMicroStation() { AttachedAddIn = null; Close(); }
     }
 }

@@ -1,6 +1,11 @@
 // Stand-in for MicroStation's Bentley.MstnPlatformNET API (add-in base class, session, message center, key-in
-// attribute): only the members the built code calls, working on the host's state (see Host.cs).
+// attribute, active text settings, element templates): only the members the built code calls, working on the
+// host's state (see Host.cs).
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using Bentley.DgnPlatformNET;
+using Bentley.MstnPlatformNET.XDataTree;
 using Ustation;
 
 namespace Bentley.MstnPlatformNET
@@ -88,11 +93,19 @@ namespace Bentley.MstnPlatformNET
         public string GetActiveWorkflowName() { return ""; }
 
         public static string ExpandEmbeddedVariables(string text) { return Host.Expand(text); }
+
+        public DgnFile GetActiveDgnFile() { return DgnFile.Of(Host.Dgn); }
+
+        public DgnModel GetActiveDgnModel() { return DgnModel.Of(Host.Dgn.ActiveModel); }
+
+        /// <summary>The host keeps no deleted elements: compressing writes the design file.</summary>
+        public void CompressDgnFile() { Host.Save(); }
     }
 
-    public enum MessageType { Info }
+    public enum MessageType { Info, Warning, Error, OldStyle }
 
-    public enum MessageAlert { None }
+    /// <summary>The host shows no balloons or dialogs: every message goes to standard output.</summary>
+    public enum MessageAlert { None, Balloon, Dialog }
 
     /// <summary>Messages go to standard output.</summary>
     public class MessageCenter
@@ -101,8 +114,82 @@ namespace Bentley.MstnPlatformNET
 
         public void ShowMessage(MessageType messageType, string briefMessage, string detailedMessage, MessageAlert alert)
         {
-            Host.Print("message [" + messageType + "]: " + briefMessage + (string.IsNullOrEmpty(detailedMessage) ? "" : " - " + detailedMessage));
+            Host.Print("message [" + messageType + (alert == MessageAlert.None ? "" : ", " + alert) + "]: " + briefMessage
+                       + (string.IsNullOrEmpty(detailedMessage) ? "" : " - " + detailedMessage));
         }
+
+        string message, prompt, command, warning;
+        public string StatusMessage { get { return message; } set { Host.Print("status: " + (message = value)); } }
+        public string StatusPrompt { get { return prompt; } set { Host.Print("prompt: " + (prompt = value)); } }
+        public string StatusCommand { get { return command; } set { Host.Print("command: " + (command = value)); } }
+        public string StatusWarning { get { return warning; } set { Host.Print("warning: " + (warning = value)); } }
+    }
+
+    /// <summary>The active text settings in units of resolution of the active model (the design file's active
+    /// text.height, text.width, text.linespacing are master units).</summary>
+    public static class Settings
+    {
+        static double Uor { get { return Host.Dgn.ActiveModel.Props.D("uor", 1); } }
+        public static double TextHeight { get { return Host.Dgn.Active.D("text.height", 1) * Uor; } set { Host.Dgn.Active.Set("text.height", value / Uor); } }
+        public static double TextWidth { get { return Host.Dgn.Active.D("text.width", 1) * Uor; } set { Host.Dgn.Active.Set("text.width", value / Uor); } }
+        public static double LineSpacing { get { return Host.Dgn.Active.D("text.linespacing", 1) * Uor; } set { Host.Dgn.Active.Set("text.linespacing", value / Uor); } }
+        public static TextElementJustification TextJustification
+        {
+            get { return (TextElementJustification)Host.Dgn.Active.I("text.just", 2); }
+            set { Host.Dgn.Active.Set("text.just", (int)value); }
+        }
+    }
+
+    /// <summary>Element templates: the design file's "template" entries (name = path with \ between the groups;
+    /// level, color, weight, style the values they give an element); the active one is the active "template".</summary>
+    public static class ElementTemplateMgr
+    {
+        public static string ActiveElementTemplatePath
+        {
+            get { return Host.Dgn.Active.Get("template", ""); }
+            set { Host.Dgn.Active.Set("template", value); }
+        }
+
+        public static IEnumerable<SimpleDataTreeNode> GenerateTreeOfAvailableTemplates(DgnFile file)
+        {
+            return file.D.Entries("template").Select(e => new SimpleDataTreeNode(e)).ToList();
+        }
+
+        /// <summary>The template of the path (any case) in the active design file, null if there is none.</summary>
+        public static SimpleDataTreeNode FindTemplateByPath(string path)
+        {
+            Entry e = Host.Dgn.Entries("template").FirstOrDefault(t => string.Equals(t.Name, path, StringComparison.OrdinalIgnoreCase));
+            return e == null ? null : new SimpleDataTreeNode(e);
+        }
+
+        /// <summary>Gives the element the template's values (and the template's path if asked).</summary>
+        public static bool ApplyTemplateDefaultsToElement(ref Bentley.DgnPlatformNET.Elements.Element element, SimpleDataTreeNode template, bool addTemplateReference)
+        {
+            if (element == null || template == null) return false;
+            ElementData d = element.D;
+            Dictionary<string, string> t = template.E.Props;
+            d.Level = t.Get("level", d.Level);
+            d.Color = t.I("color", d.Color);
+            d.Weight = t.I("weight", d.Weight);
+            d.Style = t.I("style", d.Style);
+            if (addTemplateReference) d.Props.Set("template", template.E.Name);
+            return true;
+        }
+    }
+}
+
+namespace Bentley.MstnPlatformNET.XDataTree
+{
+    /// <summary>A node of a data tree: an element template (its path is the entry's name).</summary>
+    public class SimpleDataTreeNode
+    {
+        internal readonly Entry E;
+        internal SimpleDataTreeNode(Entry e) { E = e; }
+
+        public string Name { get { return E.Name.Split('\\').Last(); } }
+
+        /// <summary>The path from the root, the names joined by the separator.</summary>
+        public string FullPath(string separator) { return string.Join(separator, E.Name.Split('\\')); }
     }
 }
 

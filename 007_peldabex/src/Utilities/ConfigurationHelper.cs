@@ -46,7 +46,7 @@ namespace peldabex.Utilities
             var foundPath = Path.GetDirectoryName(foundFile);
             // Case-insensitive match on the whole name, so a wildcard pattern can list many files
             // but only the exact name is returned.
-            if (foundFile.ToUpper() == foundPath.ToUpper() + @"\" + filename.ToUpper())
+            if (foundFile.ToUpper() == Path.Combine(foundPath, filename).ToUpper())
             {
               return foundFile;
             }

@@ -9,7 +9,7 @@ namespace peldabex.Utilities
     /// </summary>
     public static class Tcb
     {
-        private static readonly Application ComApp = InteropServices.Utilities.ComApp;
+        private static readonly Application ComApp = Bentley.MstnPlatformNET.InteropServices.Utilities.ComApp;
 
         /// <summary>
         /// Any failure from the host is swallowed, so a setter with a wrong expression or a failed

@@ -11,7 +11,7 @@ namespace peldabex.Utilities
 {
   public static class Tools
   {
-    public static string PropertyToStringFormat(object o, string format)
+    public static string PropertyToStringFormat(this object o, string format)
     {
       var s = format;
       var type = o.GetType();

@@ -8,7 +8,7 @@ namespace peldabex.Utilities
     /// </summary>
     public static class Upf
     {
-        private static readonly Application ComApp = InteropServices.Utilities.ComApp;
+        private static readonly Application ComApp = Bentley.MstnPlatformNET.InteropServices.Utilities.ComApp;
 
         public static class Flags
         {

@@ -51,7 +51,7 @@ namespace peldabex.Extensions.COM
 
             try
             {
-                var elees = Active.Application.GetRegionUnion(ref elements, ref elements, null, MsdFillMode.MsdFillModeNotFilled).BuildArrayFromContents();
+                var elees = Active.Application.GetRegionUnion(ref elements, ref elements, null, MsdFillMode.msdFillModeNotFilled).BuildArrayFromContents();
                 if (elees.Length == 1)
                     return elees[0];
             }

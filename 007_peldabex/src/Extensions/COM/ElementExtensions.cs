@@ -1,5 +1,4 @@
 using Bentley.Interop.MicroStationDGN;
-using peldabex.Converter;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -9,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Media.Media3D;
 using peldabex.Utilities;
 using peldabex.Utilities.COM;
-using peldabex.Utilities.MS;
 using Font = Bentley.Interop.MicroStationDGN.Font;
 using Point3d = Bentley.Interop.MicroStationDGN.Point3d;
 using Vector3d = Bentley.Interop.MicroStationDGN.Vector3d;

@@ -500,7 +500,7 @@ namespace peldabex.Extensions.COM
 
       public static void SetTag(this Element element, string tagSetName, string tagName, string tagValue, Point3d? tagPosition, string level, string color, string font, string justification, double tagScale, double tagAngle, bool? isHidden)
       {
-         element.SetTag(tagSetName, tagName, tagValue, tagPosition, level.GetLevel(), color.cc_GetBentleyInternalColor(), font.GetFont(), justification.GetTextJustification(), BentleyHelper.GetPoint3d(tagScale, tagScale, tagScale), tagAngle, isHidden);
+         element.SetTag(tagSetName, tagName, tagValue, tagPosition, BentleyHelper.GetLevel(level), color.cc_GetBentleyInternalColor(), BentleyHelper.GetFont(font), BentleyHelper.GetTextJustification(justification), BentleyHelper.GetPoint3d(tagScale, tagScale, tagScale), tagAngle, isHidden);
       }
 
 

@@ -95,23 +95,23 @@ namespace peldabex.Extensions.COM
                 // A justification with no German case falls through to the English forms below.
                 switch (justification)
                 {
-                    case (MsdTextJustification.CenterBottom):
+                    case (MsdTextJustification.msdTextJustificationCenterBottom):
                         return "mitte unten";
-                    case (MsdTextJustification.CenterCenter):
+                    case (MsdTextJustification.msdTextJustificationCenterCenter):
                         return "mitte mitte";
-                    case (MsdTextJustification.CenterTop):
+                    case (MsdTextJustification.msdTextJustificationCenterTop):
                         return "mitte oben";
-                    case (MsdTextJustification.LeftBottom):
+                    case (MsdTextJustification.msdTextJustificationLeftBottom):
                         return "links unten";
-                    case (MsdTextJustification.LeftCenter):
+                    case (MsdTextJustification.msdTextJustificationLeftCenter):
                         return "links mitte";
-                    case (MsdTextJustification.LeftTop):
+                    case (MsdTextJustification.msdTextJustificationLeftTop):
                         return "links oben";
-                    case (MsdTextJustification.RightBottom):
+                    case (MsdTextJustification.msdTextJustificationRightBottom):
                         return "rechts unten";
-                    case (MsdTextJustification.RightCenter):
+                    case (MsdTextJustification.msdTextJustificationRightCenter):
                         return "rechts mitte";
-                    case (MsdTextJustification.RightTop):
+                    case (MsdTextJustification.msdTextJustificationRightTop):
                         return "rechts oben";
                 }
             }
@@ -121,7 +121,7 @@ namespace peldabex.Extensions.COM
                 return justification.ToString();
 
             string returnValue = "";
-            string stringToCheck = justification.ToString();
+            string stringToCheck = justification.ToString().Replace("msdTextJustification", "");
 
             // Keeping only the capital letters turns CenterTop into "CT"; an enum name with more
             // than two capitals gives a longer result.

@@ -17,7 +17,6 @@ using peldabex.Utilities;
 using peldabex.Extensions.COM;
 using System.Drawing.Imaging;
 using Color = System.Drawing.Color;
-using RangeExtensions = peldabex.Extensions.NET.SystemTypes.RangeExtensions;
 
 
 namespace peldabex.Extensions.NET
@@ -856,10 +855,10 @@ namespace peldabex.Extensions.NET
 
 		}
 
-		public static string GetTagsFormatted(this Element element)
+		public static string GetTagsFormatted(this Element element, string format = "$(TagDefinitionName)=$(Value)")
 		{
 			var eleCom = element.GetElementCom();
-			return string.Join("//", eleCom.GetTagsFormatted());
+			return string.Join("//", eleCom.GetTagsFormatted(format));
 		}
 
 		public static bool LineStyleFound(this Element element)

@@ -8,7 +8,7 @@ using peldabex.Extensions.COM;
 using peldabex.Utilities;
 
 using Bentley.Interop.MicroStationDGN;
-using Bentley.MstnPlatformNET.InteropServices.Utilities;
+using static Bentley.MstnPlatformNET.InteropServices.Utilities;
 
 namespace peldabex.Utilities.COM
 {
@@ -104,7 +104,7 @@ namespace peldabex.Utilities.COM
 						level.Number = createLevelNumber;
 						if (level.Number != createLevelNumber)
 						{
-							MessageHelper.ShowMessage(Localisation.Extensions_Message_LevelNumberNotAssigned, string.Format(Localisation.Extensions_Message_LevelNumberNotAssigned, levelName, createLevelNumber), true, Enums.StatusEnum.Error);
+							MessageHelper.ShowMessage(Localisation.Extensions_Message_LevelNumberNotAssigned, string.Format(Localisation.Extensions_Message_LevelNumberNotAssignedInfo, levelName, createLevelNumber), true, Enums.StatusEnum.Error);
 						}
 					}
 					// New levels take their symbology directly, with every override flag off.
