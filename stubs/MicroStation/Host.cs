@@ -1,10 +1,19 @@
 // Stand-in for the CAD host MicroStation: a plain host program (ustation.exe), not a rebuilt MicroStation.
 //
 // What it stands in for: the program that loads the add-ins (cc_menu, cc_batch, jalradex, norlera) and the
-// API they call. The API lives in the other files of this folder, one file per Bentley namespace or area:
-//   MstnPlatformNET.cs (AddIn, Session, MessageCenter, key-in attribute, InteropServices.Utilities),
-//   MstnPlatformNET.WinForms.cs (Adapter), Windowing.cs (WindowManager), DgnPlatformNET.cs (ConfigurationManager),
-//   Interop.MicroStationDGN.cs (the COM object model). Each holds only the members that the built code calls.
+// API they and the helper library peldabex call. The API lives in the other files of this folder, one file per
+// Bentley namespace or area; each holds only the members that the built code calls:
+//   MstnPlatformNET.cs (AddIn, Session, MessageCenter, key-in attribute, InteropServices.Utilities, Settings,
+//     ElementTemplateMgr, XDataTree), MstnPlatformNET.WinForms.cs (Adapter), Windowing.cs (WindowManager),
+//   DgnPlatformNET.cs (ConfigurationManager, DgnFile, DgnModel, level cache, text/dimension/line styles, item
+//     types, named groups, design libraries, attachments, copy context, text blocks), DgnPlatformNET.Elements.cs
+//     (the .NET elements), DgnEC.cs (EC properties of elements), GeometryNET.cs (Bentley.GeometryNET values),
+//   Interop.MicroStationDGN.cs (the COM application, value types, enums, active settings, command state, key-in
+//     queue, transient elements), Interop.MicroStationDGN.Elements.cs (the COM elements, scans),
+//     Interop.MicroStationDGN.DesignFile.cs (the COM design file, models, attachments, levels, line styles, fonts,
+//     text styles, tag sets, dimension styles, colour table, fence),
+//   Geometry.cs (the geometry the API needs, on the stored points), MdlBridge.cs (the MDL functions of
+//     USTATION.DLL/stdmdlbltin.dll: C stand-ins in stubs/native/ustation forward to callbacks registered there).
 //
 // State: one active design file in memory (DesignFileState.cs: models, levels, line styles, fonts, tag sets,
 //   named groups and other table entries, elements with id, type, symbology, points, text, tags). Its file format
@@ -12,7 +21,12 @@
 //   `filedesign` and at `exit`. A cell library is such a file too (its models are the cells). The COM objects
 //   (Bentley.Interop.MicroStationDGN) and the .NET objects (Bentley.DgnPlatformNET...) are views of this one state:
 //   they hold a reference to a DgnData/ModelData/ElementData (or an element id) and read and write it there, so
-//   an element has one id in both. Nothing is drawn.
+//   an element has one id in both. Nothing is drawn. The COM API works in master units, the .NET API in units of
+//   resolution (master units times the model's "uor", 1 if not given). Native code gets handles (Handles, in
+//   MdlBridge.cs) for elements and models. The session also holds the values of C expressions (CExpressions, what
+//   SetCExpressionValue wrote; reading another one is an error) and the selection set (Selection).
+// Not done by the host: drawing (DrawToEnhancedMetafile refuses), region booleans (GetRegionUnion refuses),
+//   geographic coordinate systems (there are none), line style geometry (the line styles have no components).
 //
 // Start: mono ustation.exe [designfile] [-s<keyin file>]
 //   Opens the design file (a missing one is created at the first save), runs the key-ins of the -s file, then
@@ -22,12 +36,14 @@
 //                         class with an IntPtr and calls Run with {dll path, NAME, args...} (the add-ins read their
 //                         start parameters from index 2 on); loading a loaded add-in again raises its ReloadEvent.
 //   mdl unload NAME       OnUnloading, then UnloadedEvent; its key-ins are unbound.
-//   xy=x,y[,z] / reset    a data point / a reset to the active primitive or locate command (Host.ActiveCommand).
+//   xy=x,y[,z] / reset    a data point / a reset to the active primitive or locate command (Host.ActiveCommand; a
+//                         locate offers the elements whose range is within 1 unit of the point, one after another).
 //   filedesign            saves the design file.   exit: unloads the add-ins, saves the design file and ends.
 //   TASK NAME [text]      a method of a loaded add-in marked [KeyinCommand("TASK","NAME")], called with the text.
 //   Every other key-in is printed as `keyin: TEXT` (the host does not run it).
 // Configuration variables: those set in Host.Variables (AddConfigurationVariable), then the environment (as on
-//   Windows, a name is also looked up in upper case), so `CC_DEF=/x/ mono ustation.exe` works.
+//   Windows, a name is also looked up in upper case), so `CC_DEF=/x/ mono ustation.exe` works. The design
+//   libraries are the files of MS_DGNLIBLIST; the cell library is the design file's active "celllib".
 // Messages, prompts and status are printed on standard output. Panels (WinForms.Adapter, a Form) are shown as
 //   ordinary windows.
 using System;

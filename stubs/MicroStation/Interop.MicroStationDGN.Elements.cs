@@ -5,6 +5,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Ustation;
 
@@ -353,13 +354,15 @@ namespace Bentley.Interop.MicroStationDGN
                                                                    && string.Equals(t.Name, TagDefinitionName, StringComparison.OrdinalIgnoreCase)); }
         }
 
-        /// <summary>A number for a tag of type double, else text.</summary>
+        /// <summary>A number for a tag of type double (0 if it holds none), else text.</summary>
         public object Value
         {
             get
             {
                 Entry def = Definition;
-                if (def != null && def.Props.I("type") == (int)MsdTagType.msdTagTypeDouble) return D.Props.D("value");
+                double d;
+                if (def != null && def.Props.I("type") == (int)MsdTagType.msdTagTypeDouble)
+                    return double.TryParse(D.Props.Get("value"), NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : 0.0;
                 return D.Props.Get("value", "");
             }
             set { D.Props.Set("value", value); }

@@ -40,7 +40,7 @@ namespace peldabex.Utilities
           var file = Path.GetFileName(path);
 
           if (!Directory.Exists(searchPath)) continue;
-          var files = Directory.GetFiles(searchPath, file);
+          var files = Directory.GetFiles(searchPath, file == "" ? "*" : file);
           foreach (var foundFile in files)
           {
             var foundPath = Path.GetDirectoryName(foundFile);
