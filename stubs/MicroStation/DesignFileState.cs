@@ -89,6 +89,17 @@ namespace Ustation
         }
     }
 
+    /// <summary>A read-only list of API views (foreach, Count, index from 0).</summary>
+    public class ViewList<T> : IEnumerable<T>
+    {
+        protected readonly List<T> Items;
+        internal ViewList(IEnumerable<T> items) { Items = items.ToList(); }
+        public int Count { get { return Items.Count; } }
+        public T this[int index] { get { return Items[index]; } }
+        public IEnumerator<T> GetEnumerator() { return Items.GetEnumerator(); }
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return Items.GetEnumerator(); }
+    }
+
     /// <summary>Typed access to the Props of elements, entries and the active settings.</summary>
     public static class PropsExtensions
     {

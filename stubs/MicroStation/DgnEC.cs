@@ -3,7 +3,6 @@
 // length and area, text height, width and justification, origin and range, hatch fields); lengths are units of
 // resolution. Only the members the built code calls.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -30,12 +29,9 @@ namespace Bentley.DgnPlatformNET.DgnEC
 
     public interface IDgnECInstance : IEnumerable<IECPropertyValue> { }
 
-    public class DgnECInstanceCollection : IEnumerable<IDgnECInstance>, IDisposable
+    public class DgnECInstanceCollection : ViewList<IDgnECInstance>, IDisposable
     {
-        readonly List<IDgnECInstance> instances;
-        internal DgnECInstanceCollection(IEnumerable<IDgnECInstance> instances) { this.instances = instances.ToList(); }
-        public IEnumerator<IDgnECInstance> GetEnumerator() { return instances.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return instances.GetEnumerator(); }
+        internal DgnECInstanceCollection(IEnumerable<IDgnECInstance> instances) : base(instances) { }
         public void Dispose() { }
     }
 
@@ -48,7 +44,7 @@ namespace Bentley.DgnPlatformNET.DgnEC
         {
             ElementData d = element.D;
             double uor = element.Uor;
-            var p = new List<Value>
+            var p = new List<IECPropertyValue>
             {
                 new Value("ElementType", d.Type), new Value("ID", d.Id), new Value("Level", d.Level),
                 new Value("Color", d.Color), new Value("Weight", d.Weight), new Value("LineStyle", d.Style),
@@ -75,12 +71,9 @@ namespace Bentley.DgnPlatformNET.DgnEC
 
         static string Xyz(double[] v, double uor) { return string.Join(",", v.Select(c => (c * uor).ToString("R", CultureInfo.InvariantCulture))); }
 
-        class Instance : IDgnECInstance
+        class Instance : ViewList<IECPropertyValue>, IDgnECInstance
         {
-            readonly List<Value> values;
-            public Instance(List<Value> values) { this.values = values; }
-            public IEnumerator<IECPropertyValue> GetEnumerator() { return values.Cast<IECPropertyValue>().GetEnumerator(); }
-            IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+            public Instance(IEnumerable<IECPropertyValue> values) : base(values) { }
         }
 
         class Value : IECPropertyValue

@@ -197,13 +197,10 @@ namespace Bentley.DgnPlatformNET
         }
     }
 
-    public class ModelElementsCollection : IEnumerable<Element>
+    public class ModelElementsCollection : ViewList<Element>
     {
-        readonly List<Element> elements;
-        internal ModelElementsCollection(IEnumerable<Element> elements) { this.elements = elements.ToList(); }
-        public bool IsEmpty { get { return elements.Count == 0; } }
-        public IEnumerator<Element> GetEnumerator() { return elements.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return elements.GetEnumerator(); }
+        internal ModelElementsCollection(IEnumerable<Element> elements) : base(elements) { }
+        public bool IsEmpty { get { return Items.Count == 0; } }
     }
 
     /// <summary>The model's units (model fields: uor, origin in master units, master/sub/storage labels, lsscale, lsmode).</summary>
@@ -278,12 +275,9 @@ namespace Bentley.DgnPlatformNET
         internal FileLevelCache(DgnData d) : base(d) { }
     }
 
-    public class LevelHandleCollection : IEnumerable<LevelHandle>
+    public class LevelHandleCollection : ViewList<LevelHandle>
     {
-        readonly List<LevelHandle> handles;
-        internal LevelHandleCollection(IEnumerable<LevelHandle> handles) { this.handles = handles.ToList(); }
-        public IEnumerator<LevelHandle> GetEnumerator() { return handles.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return handles.GetEnumerator(); }
+        internal LevelHandleCollection(IEnumerable<LevelHandle> handles) : base(handles) { }
     }
 
     /// <summary>A level (fields of the "level" entry: color weight style, override ostyle, hidden display access
@@ -514,12 +508,9 @@ namespace Bentley.DgnPlatformNET
         public LsMapEntry GetLineStyleEntry(int number) { return entries.FirstOrDefault(e => e.StyleNumber == number); }
     }
 
-    public class LsMapEntriesCollection : IEnumerable<LsMapEntry>
+    public class LsMapEntriesCollection : ViewList<LsMapEntry>
     {
-        readonly List<LsMapEntry> entries;
-        internal LsMapEntriesCollection(IEnumerable<LsMapEntry> entries) { this.entries = entries.ToList(); }
-        public IEnumerator<LsMapEntry> GetEnumerator() { return entries.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return entries.GetEnumerator(); }
+        internal LsMapEntriesCollection(IEnumerable<LsMapEntry> entries) : base(entries) { }
     }
 
     public class LsMapEntry
@@ -584,12 +575,9 @@ namespace Bentley.DgnPlatformNET
         public string GetName() { return name; }
     }
 
-    public class MultilineStyleCollection : IEnumerable<MultilineStyle>
+    public class MultilineStyleCollection : ViewList<MultilineStyle>
     {
-        readonly List<MultilineStyle> styles;
-        internal MultilineStyleCollection(IEnumerable<MultilineStyle> styles) { this.styles = styles.ToList(); }
-        public IEnumerator<MultilineStyle> GetEnumerator() { return styles.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return styles.GetEnumerator(); }
+        internal MultilineStyleCollection(IEnumerable<MultilineStyle> styles) : base(styles) { }
     }
 
     public class ViewGroup { public string Name { get; internal set; } }

@@ -12,17 +12,6 @@ using Ustation;
 
 namespace Bentley.Interop.MicroStationDGN
 {
-    /// <summary>A read-only list of views (foreach, Count, index from 0).</summary>
-    public class ComList<T> : IEnumerable<T>
-    {
-        protected readonly List<T> Items;
-        internal ComList(IEnumerable<T> items) { Items = items.ToList(); }
-        public int Count { get { return Items.Count; } }
-        public T this[int index] { get { return Items[index]; } }
-        public IEnumerator<T> GetEnumerator() { return Items.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return Items.GetEnumerator(); }
-    }
-
     public class DesignFile
     {
         internal readonly DgnData D;
@@ -34,13 +23,13 @@ namespace Bentley.Interop.MicroStationDGN
 
         public string FullName { get { return D.Path ?? ""; } }
         public bool IsActive { get { return D == Host.Dgn; } }
-        public ComList<ModelReference> Models { get { return new ComList<ModelReference>(D.Models.Select(ModelReference.Of)); } }
+        public ViewList<ModelReference> Models { get { return new ViewList<ModelReference>(D.Models.Select(ModelReference.Of)); } }
         public TagSets TagSets { get { return new TagSets(D); } }
         public TextStyles TextStyles { get { return new TextStyles(D.Entries("textstyle").Select(e => new TextStyle(D, e.Props, "", e))); } }
-        public ComList<DimensionStyle> DimensionStyles { get { return new ComList<DimensionStyle>(D.Entries("dimstyle").Select(e => DimensionStyle.Of(D, e))); } }
+        public ViewList<DimensionStyle> DimensionStyles { get { return new ViewList<DimensionStyle>(D.Entries("dimstyle").Select(e => DimensionStyle.Of(D, e))); } }
         public Levels Levels { get { return new Levels(D); } }
-        public ComList<LineStyle> LineStyles { get { return new ComList<LineStyle>(LineStyle.All(D)); } }
-        public ComList<Font> Fonts { get { return new ComList<Font>(Font.All(D)); } }
+        public ViewList<LineStyle> LineStyles { get { return new ViewList<LineStyle>(LineStyle.All(D)); } }
+        public ViewList<Font> Fonts { get { return new ViewList<Font>(Font.All(D)); } }
         public Fence Fence { get { return fence ?? (fence = new Fence(D)); } }
 
         public ColorTable ExtractColorTable() { return new ColorTable(D); }
@@ -217,7 +206,7 @@ namespace Bentley.Interop.MicroStationDGN
         }
     }
 
-    public class Attachments : ComList<Attachment>
+    public class Attachments : ViewList<Attachment>
     {
         internal Attachments(IEnumerable<Attachment> items) : base(items) { }
 
@@ -260,7 +249,7 @@ namespace Bentley.Interop.MicroStationDGN
         public bool UsingOverrideLineWeight { get { return E.Props.B("useweight"); } set { E.Props.Set("useweight", value); } }
     }
 
-    public class Levels : ComList<Level>
+    public class Levels : ViewList<Level>
     {
         internal Levels(DgnData d) : base(d.Entries("level").Select(e => Level.Of(d, e))) { }
 
@@ -353,12 +342,12 @@ namespace Bentley.Interop.MicroStationDGN
         public int BackgroundFillColor { get { return p.I(k + "fillcolor"); } }
     }
 
-    public class TextStyles : ComList<TextStyle>
+    public class TextStyles : ViewList<TextStyle>
     {
         internal TextStyles(IEnumerable<TextStyle> styles) : base(styles) { }
     }
 
-    public class TagSets : ComList<TagSet>
+    public class TagSets : ViewList<TagSet>
     {
         readonly DgnData d;
 
@@ -395,7 +384,7 @@ namespace Bentley.Interop.MicroStationDGN
         public TagDefinitions TagDefinitions { get { return new TagDefinitions(d, this); } }
     }
 
-    public class TagDefinitions : ComList<TagDefinition>
+    public class TagDefinitions : ViewList<TagDefinition>
     {
         readonly DgnData d;
         readonly TagSet set;
