@@ -120,7 +120,7 @@ namespace Bentley.DgnPlatformNET
 
         public ModelId DefaultModelId { get { return (ModelId)0; } }
 
-        public IEnumerable<ModelIndex> GetModelIndexCollection() { return D.Models.Select((m, i) => new ModelIndex { Id = (ModelId)i, Name = m.Name }).ToList(); }
+        public IEnumerable<ModelIndex> GetModelIndexCollection() { return D.Models.Select((m, i) => new ModelIndex { Id = (ModelId)i }).ToList(); }
 
         public DgnModel LoadRootModelById(out StatusInt status, ModelId id)
         {
@@ -163,7 +163,6 @@ namespace Bentley.DgnPlatformNET
     public class ModelIndex
     {
         public ModelId Id { get; internal set; }
-        public string Name { get; internal set; }
     }
 
     public class DgnModelRef

@@ -245,10 +245,7 @@ namespace Bentley.Interop.MicroStationDGN
     public class ArcElement : ChainableElement
     {
         internal ArcElement(ElementData d) : base(d) { }
-        public Point3d CenterPoint { get { return Origin0; } }
         public double PrimaryRadius { get { return D.Props.D("r1"); } }
-        public double SecondaryRadius { get { return D.Props.D("r2", PrimaryRadius); } }
-        public Matrix3d Rotation { get { return Rot; } }
     }
 
     public class CurveElement : ChainableElement { internal CurveElement(ElementData d) : base(d) { } }
@@ -265,8 +262,6 @@ namespace Bentley.Interop.MicroStationDGN
     {
         internal EllipticalElement(ElementData d) : base(d) { }
         public Point3d CenterPoint { get { return Origin0; } }
-        public double PrimaryRadius { get { return D.Props.D("r1"); } }
-        public double SecondaryRadius { get { return D.Props.D("r2", PrimaryRadius); } }
         public Matrix3d Rotation { get { return Rot; } }
     }
 

@@ -312,7 +312,7 @@ namespace Bentley.Interop.MicroStationDGN
     public class View
     {
         internal View(int index) { Index = index; }
-        public int Index { get; private set; }
+        internal int Index { get; private set; }
         public double ActiveDepthDistanceFromGlobalOrigin { get { return Host.Dgn.Active.D("depth"); } }
     }
 
@@ -350,16 +350,15 @@ namespace Bentley.Interop.MicroStationDGN
         public MsdCommandResult CommandResult { get; internal set; }
         /// <summary>The host runs no measure commands: the design file's active "measure" value.</summary>
         public double MeasureResult1 { get { return Host.Dgn.Active.D("measure"); } }
-        public bool AccuSnapEnabled { get; private set; }
-        public bool DynamicsStarted { get; private set; }
 
         public View LastView() { return new View(1); }
         public LocateCriteria CreateLocateCriteria(bool replaceCurrent) { return new LocateCriteria(); }
         public void SetLocateCriteria(LocateCriteria criteria) { }
         public void SetLocateCursor() { }
-        public void EnableAccuSnap() { AccuSnapEnabled = true; }
-        public void StartDynamics() { DynamicsStarted = true; }
-        public void StopDynamics() { DynamicsStarted = false; }
+        /// <summary>The host has no snaps and draws no dynamics.</summary>
+        public void EnableAccuSnap() { }
+        public void StartDynamics() { }
+        public void StopDynamics() { }
 
         public void StartPrimitive(IPrimitiveCommandEvents command, bool wantKeyins = false)
         {
@@ -423,7 +422,7 @@ namespace Bentley.Interop.MicroStationDGN
     /// <summary>Elements shown for a while; the host draws nothing, it holds the copies until Reset.</summary>
     public class TransientElementContainer
     {
-        public readonly List<Element> Elements = new List<Element>();
+        internal readonly List<Element> Elements = new List<Element>();
 
         public void AppendCopyOfElement1(Element element, bool isHighlighted = false) { Elements.Add(element.Clone()); }
 
