@@ -171,6 +171,16 @@ namespace Bentley.DgnPlatformNET
         internal DgnModelRef(ModelData m) { M = m; }
         public DgnFile GetDgnFile() { return DgnFile.Of(M.Dgn); }
         public LevelCache GetLevelCache() { return new FileLevelCache(M.Dgn); }
+
+        public DgnAttachmentCollection GetDgnAttachments()
+        {
+            return new DgnAttachmentCollection(M.Dgn.Entries("attachment").Where(a => a.Props.Get("parent", M.Name) == M.Name).Select(a => new DgnAttachment(M.Dgn, a)));
+        }
+    }
+
+    public class DgnAttachmentCollection : ViewList<DgnAttachment>
+    {
+        internal DgnAttachmentCollection(IEnumerable<DgnAttachment> items) : base(items) { }
     }
 
     public class DgnModel : DgnModelRef
@@ -189,11 +199,6 @@ namespace Bentley.DgnPlatformNET
 
         /// <summary>The element of the id in this model (components too); null if there is none.</summary>
         public Element FindElementById(ElementId id) { return Element.Of(M.All().FirstOrDefault(e => e.Id == (long)id)); }
-
-        public IEnumerable<DgnAttachment> GetDgnAttachments()
-        {
-            return M.Dgn.Entries("attachment").Where(a => a.Props.Get("parent", M.Name) == M.Name).Select(a => new DgnAttachment(M.Dgn, a)).ToList();
-        }
     }
 
     public class ModelElementsCollection : ViewList<Element>

@@ -39,6 +39,12 @@
 //   xy=x,y[,z] / reset    a data point / a reset to the active primitive or locate command (Host.ActiveCommand; a
 //                         locate offers the elements whose range is within 1 unit of the point, one after another).
 //   filedesign            saves the design file.   exit: unloads the add-ins, saves the design file and ends.
+//   rc=FILE / ac=NAME     attaches the cell library (a design file; the active "celllib") / makes its model NAME the
+//                         active cell (the active "cell"); one that is not there gives a command result other than 0.
+//   clipboard copy        writes the selected elements of the active model, with their tags, to $(MS_TMP)clipboard.dgn.
+//   rf=FILE,MODEL,LOGICAL attaches the model of FILE to the active model (an "attachment" entry).
+//   reference merge LOG   copies the elements of the attachment LOG into the active model and detaches it.
+//   expand keyin TEXT     runs TEXT with its $(...) variables expanded.
 //   TASK NAME [text]      a method of a loaded add-in marked [KeyinCommand("TASK","NAME")], called with the text.
 //   Every other key-in is printed as `keyin: TEXT` (the host does not run it).
 // Configuration variables: those set in Host.Variables (AddConfigurationVariable), then the environment (as on
@@ -125,6 +131,7 @@ namespace Ustation
         /// <summary>Makes the design file at path the active one (a missing file starts empty).</summary>
         public static void Open(string path)
         {
+            foreach (AddIn a in AddIns.Values.ToList()) a.RaiseBeforeNewDesignFile(path ?? "");
             MdlBridge.DesignFileChanged(Dgn.Path, 0);
             Dgn = path != null && File.Exists(path) ? DgnData.Load(path) : DgnData.New(path);
             Selection.Clear();
@@ -145,6 +152,11 @@ namespace Ustation
             else if (first.StartsWith("xy=")) DataPoint(text.Substring(3));
             else if (first == "reset") { if (ActiveCommand != null) ActiveCommand.Reset(); }
             else if (first == "filedesign") Save();
+            else if (first.StartsWith("rc=") || first.StartsWith("ac=")) Cell(first.Substring(0, 2), text.Substring(3).Trim());
+            else if (first == "expand" && w.Length > 2 && w[1].ToLowerInvariant() == "keyin") Keyin(Expand(text.Substring(text.IndexOf(w[1]) + 5)));
+            else if (first == "clipboard" && w.Length > 1 && w[1].ToLowerInvariant() == "copy") ClipboardCopy();
+            else if (first.StartsWith("rf=")) Attach(text.Substring(3).Split(','));
+            else if (first == "reference" && w.Length > 2 && w[1].ToLowerInvariant() == "merge") Merge(w[2]);
             else if (first == "exit") Exit();
             else if (!RunCommand(text)) Print("keyin: " + text);
         }
@@ -154,6 +166,63 @@ namespace Ustation
             double[] p = coords.Split(',').Select(s => double.Parse(s, CultureInfo.InvariantCulture)).ToArray();
             if (ActiveCommand == null) Print("xy: no active command");
             else ActiveCommand.DataPoint(p[0], p[1], p.Length > 2 ? p[2] : 0);
+        }
+
+        /// <summary>rc=FILE attaches the cell library, ac=NAME makes a cell of it the active cell; a library or a cell that
+        /// is not there leaves the setting as it was, and the command result is not success.</summary>
+        static void Cell(string kind, string value)
+        {
+            string lib = kind == "rc" ? Expand(value) : Dgn.Active.Get("celllib");
+            if (File.Exists(lib) && (kind == "rc" || DgnData.Load(lib).Models.Any(m => string.Equals(m.Name, value, StringComparison.OrdinalIgnoreCase))))
+                Dgn.Active[kind == "rc" ? "celllib" : "cell"] = kind == "rc" ? Path.GetFullPath(lib) : value;
+            else
+            {
+                Print(kind + "=: " + value + " not found");
+                Bentley.MstnPlatformNET.InteropServices.Utilities.ComApp.CommandState.CommandResult = (Bentley.Interop.MicroStationDGN.MsdCommandResult)1;
+            }
+        }
+
+        /// <summary>`clipboard copy`: the selected elements of the active model, with their tags, into $(MS_TMP)clipboard.dgn.</summary>
+        static void ClipboardCopy()
+        {
+            DgnData clip = DgnData.New(Path.Combine(GetVariable("MS_TMP") ?? Path.GetTempPath(), "clipboard.dgn"));
+            CopyWithTags(Dgn.ActiveModel, Selection.Where(e => e.Model == Dgn.ActiveModel), clip, clip.Models[0]);
+            clip.Save(clip.Path);
+        }
+
+        /// <summary>`rf=FILE,MODEL,LOGICAL,...`: attaches the model of the file to the active model.</summary>
+        static void Attach(string[] f)
+        {
+            Entry e = Dgn.Add(new Entry { Kind = "attachment", Name = f.Length > 2 ? f[2] : "" });
+            e.Props["file"] = f[0].Trim('"');
+            e.Props["model"] = f.Length > 1 && f[1] != "" ? f[1] : DgnData.Load(f[0].Trim('"')).Models[0].Name;
+            e.Props["logical"] = e.Name;
+            e.Props["parent"] = Dgn.ActiveModel.Name;
+        }
+
+        /// <summary>`reference merge LOGICAL`: copies the elements of the attachment into the active model and detaches it.</summary>
+        static void Merge(string logical)
+        {
+            Entry e = Dgn.Entries("attachment").FirstOrDefault(a => a.Props.Get("logical") == logical && a.Props.Get("parent", Dgn.ActiveModel.Name) == Dgn.ActiveModel.Name);
+            if (e == null) { Print("reference merge: no attachment " + logical); return; }
+            ModelData m = DgnData.Load(e.Props["file"]).Models.First(x => x.Name == e.Props["model"]);
+            CopyWithTags(m, m.Elements, Dgn, Dgn.ActiveModel);
+            Dgn.Table.Remove(e);
+        }
+
+        /// <summary>Copies the elements into the model, each with the tags that name it as their host.</summary>
+        static void CopyWithTags(ModelData from, IEnumerable<ElementData> elements, DgnData to, ModelData into)
+        {
+            foreach (ElementData e in elements.Where(x => x.Type != 37).ToList())
+            {
+                ElementData c = to.Add(into, e.Copy());
+                foreach (ElementData t in from.Elements.Where(t => t.Type == 37 && t.Props.Get("host") == e.Id.ToString()).ToList())
+                {
+                    ElementData k = t.Copy();
+                    k.Props.Set("host", c.Id);
+                    to.Add(into, k);
+                }
+            }
         }
 
         static bool RunCommand(string text)

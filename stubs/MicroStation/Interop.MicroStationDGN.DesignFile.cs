@@ -23,13 +23,15 @@ namespace Bentley.Interop.MicroStationDGN
 
         public string FullName { get { return D.Path ?? ""; } }
         public bool IsActive { get { return D == Host.Dgn; } }
-        public ViewList<ModelReference> Models { get { return new ViewList<ModelReference>(D.Models.Select(ModelReference.Of)); } }
+        public ModelReferences Models { get { return new ModelReferences(D.Models.Select(ModelReference.Of)); } }
         public TagSets TagSets { get { return new TagSets(D); } }
         public TextStyles TextStyles { get { return new TextStyles(D.Entries("textstyle").Select(e => new TextStyle(D, e.Props, "", e))); } }
         public ViewList<DimensionStyle> DimensionStyles { get { return new ViewList<DimensionStyle>(D.Entries("dimstyle").Select(e => DimensionStyle.Of(D, e))); } }
         public Levels Levels { get { return new Levels(D); } }
-        public ViewList<LineStyle> LineStyles { get { return new ViewList<LineStyle>(LineStyle.All(D)); } }
-        public ViewList<Font> Fonts { get { return new ViewList<Font>(Font.All(D)); } }
+        public LineStyles LineStyles { get { return new LineStyles(LineStyle.All(D)); } }
+        public Fonts Fonts { get { return new Fonts(Font.All(D)); } }
+        /// <summary>The views 1 to 8 (index from 1).</summary>
+        public Views Views { get { return new Views(); } }
         public Fence Fence { get { return fence ?? (fence = new Fence(D)); } }
 
         public ColorTable ExtractColorTable() { return new ColorTable(D); }
@@ -81,9 +83,42 @@ namespace Bentley.Interop.MicroStationDGN
         public double UORsPerMasterUnit { get { return M.Props.D("uor", 1); } }
         /// <summary>The global origin in units of resolution (the model's "origin" is in master units).</summary>
         public Point3d GlobalOrigin { get { return Geo.Scale(M.Props.V("origin") ?? Geo.V(0, 0, 0), UORsPerMasterUnit).P(); } }
-        public Attachments Attachments { get { return new Attachments(M.Dgn.Entries("attachment").Where(a => a.Props.Get("parent", M.Name) == M.Name).Select(a => Attachment.Of(M.Dgn, a))); } }
+        public Attachments Attachments { get { return new Attachments(M.Dgn.Entries("attachment").Where(a => a.Props.Get("parent", M.Name) == M.Name).Select(a => Attachment.Of(M.Dgn, a))) { Parent = M }; } }
 
         public long MdlModelRefP() { return Handles.Of(M); }
+
+        public bool Is3D { get { return M.Is3D; } }
+        public bool IsReadOnly { get { return M.Dgn.ReadOnly; } }
+
+        public void AddElement(Element element) { M.Dgn.Add(M, element.D); }
+
+        /// <summary>Removes the element with its tags.</summary>
+        public void RemoveElement(Element element)
+        {
+            string id = element.ID.ToString();
+            foreach (ElementData t in M.Elements.Where(t => t.Type == 37 && t.Props.Get("host") == id).ToList()) M.Dgn.Remove(t);
+            M.Dgn.Remove(element.D);
+            Host.Selection.Remove(element.D);
+        }
+
+        // The selection set (Host.Selection)
+        public bool AnyElementsSelected { get { return Host.Selection.Any(e => e.Model == M); } }
+        public void SelectElement(Element element, bool displayAsSelected = true) { if (!Host.Selection.Contains(element.D)) Host.Selection.Add(element.D); }
+        public void UnselectAllElements() { Host.Selection.RemoveAll(e => e.Model == M); }
+
+        // Named groups: the design file's "namedgroup" entries (see NamedGroupElement)
+        public NamedGroupElement GetNamedGroup(string name) { return NamedGroupElement.Of(M, M.Dgn.Entries("namedgroup").FirstOrDefault(g => g.Name == name)); }
+
+        public NamedGroupElement AddNewNamedGroup(string name, string description = "")
+        {
+            if (GetNamedGroup(name) != null) throw new ArgumentException("the named group " + name + " exists");
+            Entry e = M.Dgn.Add(new Entry { Kind = "namedgroup", Name = name });
+            e.Props.Set("description", description);
+            return NamedGroupElement.Of(M, e);
+        }
+
+        /// <summary>The control elements of the model: its named groups.</summary>
+        public ElementCache ControlElementCache { get { return new ElementCache(M.Dgn.Entries("namedgroup").Select(e => (Element)NamedGroupElement.Of(M, e))); } }
 
         /// <summary>Makes the model the active one of the active design file.</summary>
         public void Activate()
@@ -100,6 +135,7 @@ namespace Bentley.Interop.MicroStationDGN
             return e;
         }
 
+        public Element GetElementByID(long id) { return GetElementByID(ref id); }
         public Element GetElementByID64(long id) { return GetElementByID(ref id); }
 
         public ElementEnumerator Scan(ElementScanCriteria criteria = null)
@@ -167,6 +203,8 @@ namespace Bentley.Interop.MicroStationDGN
         }
 
         public override bool IsAttachment { get { return true; } }
+        public bool IsMissingFile { get { return !File.Exists(AttachName); } }
+        public bool IsMissingModel { get { return IsMissingFile || !DgnData.Load(AttachName).Models.Any(m => m.Name == AttachModelName); } }
         public string AttachName { get { return E.Props.Get("file", ""); } }
         public string AttachModelName { get { return E.Props.Get("model", ""); } }
         public string LogicalName { get { return E.Props.Get("logical", ""); } }
@@ -208,6 +246,7 @@ namespace Bentley.Interop.MicroStationDGN
 
     public class Attachments : ViewList<Attachment>
     {
+        internal ModelData Parent;
         internal Attachments(IEnumerable<Attachment> items) : base(items) { }
 
         /// <summary>The attachment of the logical name (or, if none has it, of the attached model's name).</summary>
@@ -220,6 +259,36 @@ namespace Bentley.Interop.MicroStationDGN
                 return a;
             }
         }
+
+        /// <summary>Attaches the model of the file to the model at its own coordinates (an "attachment" entry).</summary>
+        public Attachment AddCoincident(string fileName, string modelName, string logicalName, string description, bool displayImmediately)
+        {
+            Entry e = Parent.Dgn.Add(new Entry { Kind = "attachment", Name = logicalName });
+            e.Props.Set("file", fileName); e.Props.Set("model", modelName); e.Props.Set("logical", logicalName);
+            e.Props.Set("description", description); e.Props.Set("parent", Parent.Name);
+            return Attachment.Of(Parent.Dgn, e);
+        }
+    }
+
+    public class ModelReferences : ViewList<ModelReference>
+    {
+        internal ModelReferences(IEnumerable<ModelReference> items) : base(items) { }
+
+        /// <summary>The model of the name (any case); an unknown name gives an error.</summary>
+        public ModelReference this[string name]
+        {
+            get
+            {
+                ModelReference m = Items.FirstOrDefault(x => string.Equals(x.Name, name, StringComparison.OrdinalIgnoreCase));
+                if (m == null) throw new ArgumentException("no model " + name);
+                return m;
+            }
+        }
+    }
+
+    public class Views
+    {
+        public View this[int index] { get { if (index < 1 || index > 8) throw new ArgumentOutOfRangeException("index"); return new View(index); } }
     }
 
     public class Level
@@ -282,6 +351,18 @@ namespace Bentley.Interop.MicroStationDGN
         }
     }
 
+    public class LineStyles : ViewList<LineStyle>
+    {
+        internal LineStyles(IEnumerable<LineStyle> items) : base(items) { }
+        public LineStyle Find(string name, object designFile = null) { return Items.FirstOrDefault(l => string.Equals(l.Name, name, StringComparison.OrdinalIgnoreCase)); }
+    }
+
+    public class Fonts : ViewList<Font>
+    {
+        internal Fonts(IEnumerable<Font> items) : base(items) { }
+        public Font Find(MsdFontType type, string name, object designFile = null) { return Items.FirstOrDefault(f => f.Type == type && string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase)); }
+    }
+
     /// <summary>A font: the host's font 0 (STANDARD) or a "font" entry (number, type = MsdFontType).</summary>
     public class Font
     {
@@ -333,7 +414,7 @@ namespace Bentley.Interop.MicroStationDGN
         public int NodeLineLength { get { return p.I(k + "linelength"); } }
         public double NodeLineSpacing { get { return Dbl("linespacing"); } }
         /// <summary>Radians.</summary>
-        public double Slant { get { return Dbl("slant"); } }
+        public double Slant { get { return Dbl("slant"); } set { p.Set(k + "slant", value); } }
         public Point2d BorderMargins { get { double[] m = p.V(k + "margins") ?? new double[2]; return new Point2d { X = m[0], Y = m[1] }; } }
         public bool BorderAndBackgroundVisible { get { return Flag("background"); } }
         public int BorderColor { get { return p.I(k + "bordercolor"); } }
@@ -417,6 +498,8 @@ namespace Bentley.Interop.MicroStationDGN
         public MsdTagType TagType { get { return (MsdTagType)E.Props.I("type", 1); } }
         public bool IsHidden { get { return E.Props.B("hidden"); } set { E.Props.Set("hidden", value); } }
         public bool IsConstant { get { return E.Props.B("constant"); } set { E.Props.Set("constant", value); } }
+        public string Prompt { get { return E.Props.Get("prompt", ""); } set { E.Props.Set("prompt", value); } }
+        public object DefaultValue { get { return E.Props.Get("value", ""); } set { E.Props.Set("value", value); } }
     }
 
     /// <summary>A dimension style entry (text.* its text values, just = MsdDimTextJustification, font).</summary>

@@ -152,6 +152,37 @@ namespace Bentley.Interop.MicroStationDGN
 
         public TagElement[] AddTags(TagSet tagSet) { return tagSet.TagDefinitions.Cast<TagDefinition>().Select(AddTag).ToArray(); }
 
+        public void Transform(Transform3d transform) { Transform(ref transform); }
+        /// <summary>The host draws nothing.</summary>
+        public void Redraw(MsdDrawingMode drawMode = MsdDrawingMode.Normal) { }
+        /// <summary>Still in its model.</summary>
+        public bool IsValid { get { return D.Model != null && D.Model.All().Contains(D); } }
+        /// <summary>In a model of another design file than the active one (a reference).</summary>
+        public bool IsFromAttachment { get { return D.Model != null && D.Model.Dgn != Host.Dgn; } }
+        /// <summary>The element's engineering link ("url"), empty if it has none.</summary>
+        public string URL { get { return D.Props.Get("url", ""); } }
+
+        // XData ("xdata": application,type,value;...) and database links ("dblinks": type,entity,mslink;...)
+        IEnumerable<string[]> Records(string key) { return (D.Props.Get(key) ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(r => r.Split(',')); }
+        public bool HasAnyXData() { return Records("xdata").Any(); }
+        public XDatum[] GetXData(string applicationName) { return Records("xdata").Where(r => r[0] == applicationName).Select(r => new XDatum(int.Parse(r[1]), r[2])).ToArray(); }
+        /// <summary>The links of the type (0: any) and the entity (0: any).</summary>
+        public DatabaseLink[] GetDatabaseLinks(MsdDatabaseLinkage type = 0, int entityNumber = 0)
+        {
+            return Records("dblinks").Select(r => new DatabaseLink(int.Parse(r[0]), int.Parse(r[1]), int.Parse(r[2])))
+                                     .Where(l => (type == 0 || (int)type == l.DatabaseType) && (entityNumber == 0 || entityNumber == l.EntityNumber)).ToArray();
+        }
+        public bool HasAnyDatabaseLinks(MsdDatabaseLinkage type = 0, int entityNumber = 0) { return GetDatabaseLinks(type, entityNumber).Any(); }
+
+        // Named groups
+        public bool IsNamedGroupElement() { return D.Type == 66; }
+        public NamedGroupElement AsNamedGroupElement() { return As<NamedGroupElement>(); }
+        public NamedGroupElement[] GetContainingNamedGroups()
+        {
+            return D.Model == null ? new NamedGroupElement[0]
+                : Dgn.Entries("namedgroup").Select(e => NamedGroupElement.Of(D.Model, e)).Where(g => g.Members.Contains(D.Id)).ToArray();
+        }
+
         // Kinds and typed views
         public bool IsTextElement() { return D.Type == 17; }
         public bool IsTextNodeElement() { return D.Type == 7; }
@@ -371,6 +402,9 @@ namespace Bentley.Interop.MicroStationDGN
         public double Width { get { return D.Props.D("width", 1); } set { D.Props.Set("width", value); } }
         public double InterCharacterSpacing { get { return D.Props.D("charspace"); } set { D.Props.Set("charspace", value); } }
         public bool Slant { get { return D.Props.B("italic"); } set { D.Props.Set("italic", value); } }
+        /// <summary>Radians.</summary>
+        public double SlantValue { get { return D.Props.D("slant"); } set { D.Props.Set("slant", value); } }
+        public bool IsUnderlined { get { return D.Props.B("underline"); } set { D.Props.Set("underline", value); } }
         public Font Font { get { return Font.Of(Dgn, D.Props.I("font")); } set { D.Props.Set("font", value.ID); } }
         public MsdTextJustification Justification { get { return (MsdTextJustification)D.Props.I("just", 2); } set { D.Props.Set("just", (int)value); } }
     }
@@ -419,6 +453,56 @@ namespace Bentley.Interop.MicroStationDGN
         public Matrix3d Rotation { get { return Rot; } }
     }
 
+    /// <summary>A named group of a model: a view of the design file's "namedgroup" entry (description, members = the
+    /// element ids), as the .NET NamedGroup sees it.</summary>
+    public class NamedGroupElement : Element
+    {
+        internal readonly Entry E;
+
+        NamedGroupElement(ModelData m, Entry e) : base(new ElementData { Id = e.Id, Type = 66, Model = m }) { E = e; }
+
+        internal static NamedGroupElement Of(ModelData m, Entry e) { return e == null ? null : e.Views.Of(() => new NamedGroupElement(m, e)); }
+
+        public string Name { get { return E.Name; } set { E.Name = value; } }
+
+        internal List<long> Members { get { return (E.Props.V("members") ?? new double[0]).Select(x => (long)x).ToList(); } }
+
+        public void AddMember(Element member)
+        {
+            List<long> ids = Members;
+            if (!ids.Contains(member.ID)) ids.Add(member.ID);
+            E.Props.Set("members", string.Join(",", ids));
+        }
+
+        public ElementEnumerator GetElements(bool includeAllMembers, MsdMemberTraverseType traverseType, bool traverseNested)
+        {
+            return new ElementEnumerator(Members.Select(id => Of(Dgn.FindElement(id))).Where(x => x != null));
+        }
+    }
+
+    public class XDatum
+    {
+        internal XDatum(int type, string value) { Type = type; Value = value; }
+        public int Type { get; private set; }
+        public object Value { get; private set; }
+    }
+
+    public class DatabaseLink
+    {
+        internal DatabaseLink(int type, int entity, int mslink) { DatabaseType = type; EntityNumber = entity; Mslink = mslink; }
+        public int DatabaseType { get; private set; }
+        public int EntityNumber { get; private set; }
+        public int Mslink { get; private set; }
+    }
+
+    /// <summary>The control elements of a model (its named groups).</summary>
+    public class ElementCache
+    {
+        readonly Element[] elements;
+        internal ElementCache(IEnumerable<Element> elements) { this.elements = elements.ToArray(); }
+        public ElementEnumerator Scan(ElementScanCriteria criteria = null) { return new ElementEnumerator(elements); }
+    }
+
     /// <summary>A list of elements walked with MoveNext/Current.</summary>
     public class ElementEnumerator : IEnumerator
     {
@@ -441,16 +525,19 @@ namespace Bentley.Interop.MicroStationDGN
         internal HashSet<int> Types;
         internal bool GraphicalOnly;
         internal Range3d? Within;
+        internal int? GraphicGroup;
 
         public void ExcludeNonGraphical() { GraphicalOnly = true; }
         public void ExcludeAllTypes() { Types = new HashSet<int>(); }
         public void IncludeType(MsdElementType type) { if (Types != null) Types.Add((int)type); }
         public void IncludeOnlyWithinRange(ref Range3d range) { Within = range; }
+        public void IncludeOnlyGraphicGroup(int graphicGroup) { GraphicGroup = graphicGroup; }
 
         internal bool Accepts(Element e)
         {
             if (Types != null && !Types.Contains((int)e.Type)) return false;
             if (GraphicalOnly && !e.IsGraphical) return false;
+            if (GraphicGroup != null && e.GraphicGroup != GraphicGroup) return false;
             if (Within == null) return true;
             Range3d w = Within.Value, r = e.Range;
             return r.Low.X <= w.High.X && r.High.X >= w.Low.X && r.Low.Y <= w.High.Y && r.High.Y >= w.Low.Y && r.Low.Z <= w.High.Z && r.High.Z >= w.Low.Z;

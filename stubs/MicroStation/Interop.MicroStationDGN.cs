@@ -58,7 +58,7 @@ namespace Bentley.Interop.MicroStationDGN
     }
 
     public enum MsdFillMode { msdFillModeUseActive = -1, msdFillModeNotFilled = 0, msdFillModeFilled = 1, msdFillModeFilledWithOutline = 2 }
-    public enum MsdTagType { msdTagTypeCharacter = 1, msdTagTypeDouble = 5 }
+    public enum MsdTagType { msdTagTypeCharacter = 1, msdTagTypeBinary = 2, msdTagTypeShortInteger = 3, msdTagTypeLongInteger = 4, msdTagTypeDouble = 5, msdTagTypeWideCharacter = 6 }
     public enum MsdDimType { msdDimTypeAngleSize = 5 }
     public enum MsdDrawingMode { Normal = 0, Hilite = 2, Temporary = 5 }
     [Flags] public enum MsdTransientFlags { DynamicUpdate = 2 }
@@ -66,7 +66,10 @@ namespace Bentley.Interop.MicroStationDGN
     public enum MsdViewMask { All = 255 }
     public enum MsdModelType { Normal = 0, Sheet = 1 }
     /// <summary>0: the host took the key-in.</summary>
-    public enum MsdCommandResult { }
+    public enum MsdCommandResult { msdCommandResultSuccess = 0 }
+    public enum MsdMemberTraverseType { MemberChain }
+    /// <summary>No member is called: the default (0) is any linkage.</summary>
+    public enum MsdDatabaseLinkage { }
 
     /// <summary>Conversions between the COM value types and the stand-in's vectors.</summary>
     internal static class Conv
@@ -271,6 +274,48 @@ namespace Bentley.Interop.MicroStationDGN
         public Transform3d Transform3dFromXYZ(double x, double y, double z) { return Geo.Identity.Concat(new[] { x, y, z }).ToArray().T(); }
         public Transform3d Transform3dFromMatrix3dAndFixedPoint3d(ref Matrix3d m, ref Point3d fixedPoint) { return Geo.Transform(m.A(), fixedPoint.A(), Geo.V(0, 0, 0)).T(); }
         public Transform3d Transform3dFromTransform3dTimesTransform3d(ref Transform3d a, ref Transform3d b) { return Geo.MulT(a.A(), b.A()).T(); }
+
+        public void ShowPrompt(string prompt) { Bentley.MstnPlatformNET.MessageCenter.Instance.StatusPrompt = prompt; }
+        public Matrix3d Matrix3dIdentity() { return Geo.Identity.M(); }
+        public Point3d Point3dAdd(ref Point3d a, ref Point3d b) { return Point3dAdd(a, b); }
+        public Transform3d Transform3dFromMatrix3dPoint3d(ref Matrix3d m, ref Point3d translation) { return m.A().Concat(translation.A()).ToArray().T(); }
+
+        /// <summary>The inverse transform (the matrix's columns are the cross products of its rows over the determinant).</summary>
+        public Transform3d Transform3dInverse(ref Transform3d t)
+        {
+            double[] a = t.A(), r0 = Geo.V(a[0], a[1], a[2]), r1 = Geo.V(a[3], a[4], a[5]), r2 = Geo.V(a[6], a[7], a[8]);
+            double det = Geo.Det(a.Take(9).ToArray());
+            double[] inv = Geo.Transpose(Geo.Cross(r1, r2).Concat(Geo.Cross(r2, r0)).Concat(Geo.Cross(r0, r1)).ToArray()).Select(c => c / det).ToArray();
+            return inv.Concat(Geo.Scale(Geo.Apply(inv, Geo.V(a[9], a[10], a[11])), -1)).ToArray().T();
+        }
+
+        /// <summary>The next graphic group number (the design file's active "gg" counts up).</summary>
+        public int UpdateGraphicGroupNumber() { int gg = Host.Dgn.Active.I("gg") + 1; Host.Dgn.Active.Set("gg", gg); return gg; }
+
+        /// <summary>A cell of the cell library (a model of the active "celllib" design file), its elements placed by the
+        /// scale, the rotation and the origin; a cell that the library does not hold gives an error.</summary>
+        public CellElement CreateCellElement2(string cellName, ref Point3d origin, ref Point3d scale, bool trueScale, ref Matrix3d rotation)
+        {
+            string lib = Host.Dgn.Active.Get("celllib");
+            ModelData cell = lib != null && System.IO.File.Exists(lib)
+                ? DgnData.Load(lib).Models.FirstOrDefault(m => string.Equals(m.Name, cellName, StringComparison.OrdinalIgnoreCase)) : null;
+            if (cell == null) throw new ArgumentException("the cell library holds no cell " + cellName);
+            ElementData e = New(null, 2);
+            e.Points.Add(Geo.V(0, 0, 0));
+            e.Props.Set("name", cell.Name);
+            e.Props.Set("scale", Geo.V(1, 1, 1));
+            foreach (ElementData c in cell.Elements) { ElementData k = c.Copy(); k.Owner = e; e.Children.Add(k); }
+            double[] m = Geo.Mul(rotation.A(), new[] { scale.X, 0, 0, 0, scale.Y, 0, 0, 0, scale.Z });
+            Geo.Transform(e, m.Concat(origin.A()).ToArray());
+            return (CellElement)Element.Of(e);
+        }
+
+        public CellElement CreateCellElement3(string cellName, ref Point3d origin, bool trueScale)
+        {
+            Point3d scale = new Point3d { X = 1, Y = 1, Z = 1 };
+            Matrix3d rotation = Matrix3dIdentity();
+            return CreateCellElement2(cellName, ref origin, ref scale, trueScale, ref rotation);
+        }
     }
 
     /// <summary>The active settings: views of the design file's active record (Host.Dgn.Active).</summary>
@@ -293,18 +338,27 @@ namespace Bentley.Interop.MicroStationDGN
         public bool FenceClip { get { return A.B("fence.clip"); } set { A.Set("fence.clip", value); } }
         public bool FenceOverlap { get { return A.B("fence.overlap"); } set { A.Set("fence.overlap", value); } }
         public bool FenceVoid { get { return A.B("fence.void"); } set { A.Set("fence.void", value); } }
+        /// <summary>Radians.</summary>
+        public double Angle { get { return A.D("angle"); } set { A.Set("angle", value); } }
+        public Point3d Scale { get { return (A.V("scale") ?? Geo.V(1, 1, 1)).P(); } set { A.Set("scale", value.A()); } }
+        /// <summary>The active cell (key-in ac=).</summary>
+        public string CellName { get { return A.Get("cell", ""); } set { A.Set("cell", value); } }
     }
 
-    /// <summary>The host's workspace; no member is called.</summary>
-    public class Workspace { }
+    /// <summary>The host's workspace: its configuration variables (Host.Variables, then the environment).</summary>
+    public class Workspace
+    {
+        public void AddConfigurationVariable(string name, string value, bool locked = false) { Host.Variables[name] = value; }
+        public bool IsConfigurationVariableDefined(string name) { return Host.IsVariableDefined(name); }
+    }
 
     /// <summary>Key-ins sent by the program go to the host (Host.Keyin).</summary>
     public class CadInputQueue
     {
         public void SendCommand(string command, bool treatLikeKeyboardInput = false)
         {
-            Host.Keyin(command);
             Bentley.MstnPlatformNET.InteropServices.Utilities.ComApp.CommandState.CommandResult = 0;
+            Host.Keyin(command);
         }
     }
 
@@ -314,6 +368,18 @@ namespace Bentley.Interop.MicroStationDGN
         internal View(int index) { Index = index; }
         internal int Index { get; private set; }
         public double ActiveDepthDistanceFromGlobalOrigin { get { return Host.Dgn.Active.D("depth"); } }
+
+        /// <summary>Centres the view on the point and zooms by the factor: the design file's active "view1.center" and
+        /// "view1.zoom" (the product of the factors).</summary>
+        public void ZoomAboutPoint(ref Point3d point, double factor)
+        {
+            string k = "view" + Index + ".";
+            Host.Dgn.Active.Set(k + "center", point.A());
+            Host.Dgn.Active.Set(k + "zoom", Host.Dgn.Active.D(k + "zoom", 1) * factor);
+        }
+
+        /// <summary>The host draws nothing.</summary>
+        public void Redraw() { }
     }
 
     public interface ILocateCommandEvents

@@ -23,7 +23,7 @@ namespace Bentley.MstnPlatformNET.WinForms
         public void AttachAsTopLevelForm(AddIn addIn, bool useMicroStationPositioning, string windowName) { AttachedAddIn = addIn; }
 
         /// <summary>Below the tool settings, as a dockable or as a popup: the host shows each as an ordinary window.</summary>
-        public void AttachToToolSettings(AddIn addIn) { AttachedAddIn = addIn; Show(); }
+        public void AttachToToolSettings(Bentley.ResourceManagement.IMatchLifetime addIn) { AttachedAddIn = addIn as AddIn; Show(); }
         public void AttachAsGuiDockable(AddIn addIn, string windowName) { AttachedAddIn = addIn; Show(); }
         public void AttachToPopupWindow(AddIn addIn) { AttachedAddIn = addIn; Show(); }
 

@@ -26,9 +26,12 @@ namespace Bentley.MstnPlatformNET
     }
 
     /// <summary>Base class of an add-in; the host calls Run after creating it, OnUnloading at `mdl unload`.</summary>
-    public abstract class AddIn
+    public abstract class AddIn : Bentley.ResourceManagement.IMatchLifetime
     {
-        protected AddIn(IntPtr mdlDesc) { }
+        readonly IntPtr mdlDesc;
+        protected AddIn(IntPtr mdlDesc) { this.mdlDesc = mdlDesc; }
+
+        public IntPtr GetMdlDescriptor() { return mdlDesc; }
 
         internal string TaskId;
 
@@ -39,10 +42,12 @@ namespace Bentley.MstnPlatformNET
         public event ReloadEventHandler ReloadEvent;
         public event UnloadedEventHandler UnloadedEvent;
         public event NewDesignFileEventHandler NewDesignFileEvent;
+        public event BeforeNewDesignFileEventHandler BeforeNewDesignFileEvent;
 
         public delegate void ReloadEventHandler(AddIn sender, ReloadEventArgs eventArgs);
         public delegate void UnloadedEventHandler(AddIn sender, UnloadedEventArgs eventArgs);
         public delegate void NewDesignFileEventHandler(AddIn sender, NewDesignFileEventArgs eventArgs);
+        public delegate void BeforeNewDesignFileEventHandler(AddIn sender, BeforeNewDesignFileEventArgs eventArgs);
 
         public class UnloadingEventArgs : EventArgs { }
         public class UnloadedEventArgs : EventArgs { }
@@ -57,6 +62,11 @@ namespace Bentley.MstnPlatformNET
             public When WhenCode { get; internal set; }
         }
 
+        public class BeforeNewDesignFileEventArgs : EventArgs
+        {
+            public string Name { get; internal set; }
+        }
+
         internal void HostRun(string[] commandLine) { Run(commandLine); }
 
         internal void RaiseReload(string[] commandLine)
@@ -68,6 +78,11 @@ namespace Bentley.MstnPlatformNET
         {
             if (NewDesignFileEvent != null)
                 NewDesignFileEvent(this, new NewDesignFileEventArgs { Name = name, WhenCode = NewDesignFileEventArgs.When.AfterDesignFileOpen });
+        }
+
+        internal void RaiseBeforeNewDesignFile(string name)
+        {
+            if (BeforeNewDesignFileEvent != null) BeforeNewDesignFileEvent(this, new BeforeNewDesignFileEventArgs { Name = name });
         }
 
         internal void HostUnload()
@@ -88,6 +103,9 @@ namespace Bentley.MstnPlatformNET
         public string GetActiveFileName() { return Host.Dgn.Path ?? ""; }
 
         public string GetMasterFileName() { return Host.Dgn.Path ?? ""; }
+
+        /// <summary>The host opens a design file only after the last one is closed: never during an add-in's call.</summary>
+        public bool IsMasterFileClosing { get { return false; } }
 
         /// <summary>The host has no workflows: empty.</summary>
         public string GetActiveWorkflowName() { return ""; }
@@ -129,6 +147,9 @@ namespace Bentley.MstnPlatformNET
     /// text.height, text.width, text.linespacing are master units).</summary>
     public static class Settings
     {
+        /// <summary>The attached cell library (the design file's active "celllib", key-in rc=).</summary>
+        public static string CellLibraryName { get { return Host.Dgn.Active.Get("celllib", ""); } }
+
         static double Uor { get { return Host.Dgn.ActiveModel.Props.D("uor", 1); } }
         public static double TextHeight { get { return Host.Dgn.Active.D("text.height", 1) * Uor; } set { Host.Dgn.Active.Set("text.height", value / Uor); } }
         public static double TextWidth { get { return Host.Dgn.Active.D("text.width", 1) * Uor; } set { Host.Dgn.Active.Set("text.width", value / Uor); } }

@@ -1,6 +1,6 @@
-// Stand-in for MicroStation's Bentley.ResourceManagement namespace, which the add-ins import but whose types
-// they do not call.
+// Stand-in for MicroStation's Bentley.ResourceManagement namespace: an add-in is an IMatchLifetime (the owner a
+// tool settings panel is attached to).
 namespace Bentley.ResourceManagement
 {
-    internal static class NamespaceOnly { }
+    public interface IMatchLifetime { }
 }

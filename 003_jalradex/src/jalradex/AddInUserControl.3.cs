@@ -1,4 +1,5 @@
 using Bentley.GeometryNET;
+using Point3d = Bentley.Interop.MicroStationDGN.Point3d;
 using Bentley.Interop.MicroStationDGN;
 using jalradex.Settings;
 using static jalradex.Settings.SettingsManager;
