@@ -185,7 +185,7 @@ namespace Ustation
         /// <summary>`clipboard copy`: the selected elements of the active model, with their tags, into $(MS_TMP)clipboard.dgn.</summary>
         static void ClipboardCopy()
         {
-            DgnData clip = DgnData.New(Path.Combine(GetVariable("MS_TMP") ?? Path.GetTempPath(), "clipboard.dgn"));
+            DgnData clip = DgnData.New(Expand("$(MS_TMP)clipboard.dgn"));
             CopyWithTags(Dgn.ActiveModel, Selection.Where(e => e.Model == Dgn.ActiveModel), clip, clip.Models[0]);
             clip.Save(clip.Path);
         }

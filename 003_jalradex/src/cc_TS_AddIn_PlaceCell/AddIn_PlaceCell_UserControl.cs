@@ -19,7 +19,7 @@ namespace cc_TS_AddIn_PlaceCell
         readonly ComboBox comboBox_PunktArt = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
         readonly ComboBox comboBox_Variante = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
         public readonly ComboBox comboBox_PointPrefix = new ComboBox { Dock = DockStyle.Fill };
-        public readonly TextBox textBox_Point = new TextBox { Dock = DockStyle.Fill, Text = "1" };
+        public readonly TextBox textBox_Point = new TextBox { Dock = DockStyle.Fill };
         public readonly ComboBox comboBox_PointSuffix = new ComboBox { Dock = DockStyle.Fill };
         public readonly TextBox textBox_TagSetField = new TextBox { Dock = DockStyle.Fill };
         public readonly CheckBox checkBox_Round = new CheckBox { Text = "runden", AutoSize = true };
@@ -53,6 +53,8 @@ namespace cc_TS_AddIn_PlaceCell
             Controls.Add(table);
             Size = new Size(460, 190);
 
+            // die nächste Nummer nach der höchsten der letzten Suche
+            textBox_Point.Text = Math.Max(1, SettingsManager.User.Data.TempMaxPointNumber + 1).ToString();
             comboBox_PunktArt.Items.Add("");
             foreach (var art in profile.PArt_CSV_Values ?? new System.Collections.Generic.KeyValuePair<string, string>[0])
                 comboBox_PunktArt.Items.Add(art.Value + " - " + art.Key);

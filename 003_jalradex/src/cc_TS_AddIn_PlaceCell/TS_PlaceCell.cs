@@ -636,7 +636,9 @@ namespace cc_TS_AddIn_PlaceCell
             if (m_TransientElement != null) {
                 // Release the COM wrapper at once rather than waiting for the finalizer. The field
                 // is set to null so that Dynamics and DataPoint return early afterwards.
-                Marshal.ReleaseComObject (m_TransientElement);
+                // only a COM object can be released (the host stand-in's elements are managed objects)
+                if (Marshal.IsComObject (m_TransientElement))
+                    Marshal.ReleaseComObject (m_TransientElement);
                 m_TransientElement = null;
             }
 
