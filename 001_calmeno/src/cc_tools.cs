@@ -221,20 +221,20 @@ public class cc_tools
             //INI im Programmpfad suchen, wenn nicht gefunden, dann unter c:\users\%benutzername%\appdata\local\Temp
 
 
-            if (cc_tools.IsStringSet(cc_VariableManager.GetVariable("CC_DEF").name))
+            if (cc_tools.IsStringSet(calmeno.Utilities.VariableManager.GetVariable("CC_DEF").name))
             {
                 //Env Var CC_DEF ist gesetzt
-                string text = "CC_DEF Variable gefunden: " + cc_VariableManager.GetVariable("CC_DEF").name + " = " + cc_VariableManager.GetVariable("CC_DEF").parsed;
+                string text = "CC_DEF Variable gefunden: " + calmeno.Utilities.VariableManager.GetVariable("CC_DEF").name + " = " + calmeno.Utilities.VariableManager.GetVariable("CC_DEF").parsed;
                 cc_LogManager.AddLogText(false, text);
                 
                 // When this folder is missing, ret stays "", and the write test below then falls
                 // through to TEMP.
-                if (Directory.Exists(cc_VariableManager.GetVariable("CC_DEF").parsed))
+                if (Directory.Exists(calmeno.Utilities.VariableManager.GetVariable("CC_DEF").parsed))
                 {
                     //CC_DEF Pfad vorhanden
                     //Suche nach INI im Unterordner mit Programname
                     //z.B. CC_DEF = c:\config, Programmname = MeinProgramm, gesucht wird "c:\config\MeinProgramm\MeinProgramm.ini"
-                    string programfolderpath = Path.Combine(cc_VariableManager.GetVariable("CC_DEF").parsed, ProgramName);
+                    string programfolderpath = Path.Combine(calmeno.Utilities.VariableManager.GetVariable("CC_DEF").parsed, ProgramName);
                     string programfolderfilepath = Path.Combine(programfolderpath, filename);
                     cc_LogManager.AddLogText(false, "Suche Konfigurationsdatei: " + programfolderfilepath);
 
@@ -263,7 +263,7 @@ public class cc_tools
                         //Unterordner nicht vorhanden
                         cc_LogManager.AddLogText(false, "\tOrdner " + programfolderpath + "\\ nicht vorhanden.");
                         //Suche nach Konfigurationsdatei in Ordner CC_DEF
-                        string ccdefpath = Path.Combine(cc_VariableManager.GetVariable("CC_DEF").parsed, filename);
+                        string ccdefpath = Path.Combine(calmeno.Utilities.VariableManager.GetVariable("CC_DEF").parsed, filename);
                         cc_LogManager.AddLogText(false, "Suche Konfigurationsdatei: " + ccdefpath);
                         if (File.Exists(ccdefpath))
                         {

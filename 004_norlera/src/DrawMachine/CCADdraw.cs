@@ -461,7 +461,7 @@ namespace DrawMachine
                     {
                         // Rows whose key is "*" are skipped. Matching is by wildcard and ignores
                         // case, and every matching row is applied, not just the first.
-                        if (csvdata.Rows[i].ItemArray[0].ToString() != "*" && calmeno.Tools.WildcardDoubleCheck(iCode, csvdata.Rows[i].ItemArray[0].ToString(), System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+                        if (csvdata.Rows[i].ItemArray[0].ToString() != "*" && cc_tools.WildcardDoubleCheck(iCode, csvdata.Rows[i].ItemArray[0].ToString(), System.Text.RegularExpressions.RegexOptions.IgnoreCase))
                         {
                             codeFound = true;
                             //additional text in csv file

@@ -6,8 +6,7 @@ using System.Windows.Forms;
 using Bentley.Interop.MicroStationDGN;
 using norlera;
 using norlera.ConversionResults;
-using norlera.Core;
-using norlera.Data;
+using static norlera.Core;
 using norlera.IniManager;
 using calmeno;
 using peldabex.Extensions.COM;
@@ -26,15 +25,15 @@ namespace DrawMachine
         private Bentley.Interop.MicroStationDGN.Application app;
         private Settings settings;
 
-        public event EventHandler<allevikFeedbackEventArgs> drawMSFeedback;
+        public event EventHandler<cc_toolsFeedbackEventArgs> drawMSFeedback;
         protected void OndrawMSFeedback(CErrorCodes data)
         {
             // The delegate is copied to a local first, so a handler removed between the null check
             // and the call cannot cause a null call.
-            EventHandler<allevikFeedbackEventArgs> handler = drawMSFeedback;
+            EventHandler<cc_toolsFeedbackEventArgs> handler = drawMSFeedback;
             if (handler != null)
             {
-                handler(this, new allevikFeedbackEventArgs(data));
+                handler(this, new cc_toolsFeedbackEventArgs(data));
             }
         }
 
@@ -105,7 +104,7 @@ namespace DrawMachine
            
             CElementMS CEMS = null;
             CIpoint CIP = null;
-            Cinimanager.dmthing elementOpType = ini.program.inivariants[variant].ElementOperationType;
+            Cinimanager.dmthing elementOpType = (Cinimanager.dmthing)ini.program.inivariants[variant].ElementOperationType;
 
             ListViewItem item;
             for (int i = 0; i < listOfPoints.Items.Count; i++)
@@ -284,12 +283,12 @@ namespace DrawMachine
         private void chooseMSelement(string elementType, CIpoint ipoint, int variant , CElementMS element)
         {
         		// override as code element
-        		if (ini.program.inivariants[variant].ElementOperationType == Cinimanager.dmthing.dt_onlykeycodelist && elementType.ToUpper() == "CODE"){
+        		if ((Cinimanager.dmthing)ini.program.inivariants[variant].ElementOperationType == Cinimanager.dmthing.dt_onlykeycodelist && elementType.ToUpper() == "CODE"){
         			drawMSCode(ipoint, variant, element );
         		}
         		
         		// process variant settings
-        		if (ini.program.inivariants[variant].ElementOperationType == Cinimanager.dmthing.dt_standardelements ){
+        		if ((Cinimanager.dmthing)ini.program.inivariants[variant].ElementOperationType == Cinimanager.dmthing.dt_standardelements ){
                     // just use element type set by user for the placement
                     switch (elementType.ToUpper())
                     {
@@ -581,7 +580,7 @@ namespace DrawMachine
                     // when no other pattern matched.
                     if (csvdata.Rows[i].ItemArray[0].ToString() != "*")
                     {
-                        if (calmeno.Tools.WildcardDoubleCheck(srchstring, csvdata.Rows[i].ItemArray[0].ToString(), System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+                        if (cc_tools.WildcardDoubleCheck(srchstring, csvdata.Rows[i].ItemArray[0].ToString(), System.Text.RegularExpressions.RegexOptions.IgnoreCase))
                         {
                             codefound = true;
                             for (int ip = 2; ip < csvdata.Rows[i].ItemArray.Length; ip++)
@@ -1299,7 +1298,7 @@ namespace DrawMachine
             {
                 // "REPLACE,source,"search","replacement"" replaces text in the resolved source.
                 // Fewer than four parameters, or another keyword, keep the raw value.
-                string[] pars = calmeno.Tools.GetParameters(newmember.Value, ',');
+                string[] pars = cc_tools.GetParameters(newmember.Value, ',');
                 if (pars.Length >= 4)
                 {
                     if (pars[1].Length == 1) pars[1] = "_" + pars[1];
@@ -1367,7 +1366,7 @@ namespace DrawMachine
             if (taginfo.Length > 9 && taginfo[9] != "")
             {
                 // The angle is given in degrees and stored in radians, as ScaleRotateMove expects.
-                newmember.AA = calmeno.Tools.Deg2Rad(GetDouble(taginfo[9]));
+                newmember.AA = cc_tools.Deg2Rad(GetDouble(taginfo[9]));
             }            
             
             newmember.LV = null;

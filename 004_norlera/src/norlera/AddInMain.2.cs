@@ -134,7 +134,7 @@ namespace norlera
     {
       // Only variables defined in the host configuration are registered; missing ones are skipped
       // without error.
-      string[] vars = { "CC_USERLICENSE", "CC", "CC_DEF", "MS_TMP" };
+      string[] vars = { "CC_USERLICENSE", "CC", "CC_DEF", "CC_DEF_USER", "MS_TMP" };
 
       for (int i = 0; i < vars.Length; i++)
       {

@@ -55,7 +55,7 @@ namespace norlera
 
             this.Text = this.Text = ProgramData.FormHeadline.Replace("{DIALOGNAME}", "Punktverarbeitung");
 
-            if (ProgramData.CADProgram == calmeno.LicenseManager.ECADprogram.categoryCADBasic)
+            if (ProgramData.CADProgram == calmeno.LicenseManager.ECADprogram.CoordTransfer)
             {
                 this.button_DrawInCAD.Text = "Transferiere Punkte";                
             }
@@ -365,7 +365,7 @@ namespace norlera
             // Every CAD target except categoryCADBasic draws straight from the list views.
             // categoryCADBasic instead collects the points into TransferedPointsList for the
             // caller to pick up.
-            if (ProgramData.CADProgram != calmeno.LicenseManager.ECADprogram.categoryCADBasic)
+            if (ProgramData.CADProgram != calmeno.LicenseManager.ECADprogram.CoordTransfer)
             {
                 for (var i = 0; i < tabControl_Variants.TabCount; i++)
                 {
@@ -380,7 +380,7 @@ namespace norlera
             }
 
             var tempresult = new List<KeyValuePair<double[], string[]>>();
-            if (ProgramData.CADProgram == calmeno.LicenseManager.ECADprogram.categoryCADBasic)  // CADbasic soll die Punkte in einer Funktion bekommen
+            if (ProgramData.CADProgram == calmeno.LicenseManager.ECADprogram.CoordTransfer)  // CADbasic soll die Punkte in einer Funktion bekommen
             {
                 for (var i = 0; i < tabControl_Variants.TabCount; i++)
                 {
@@ -525,7 +525,7 @@ namespace norlera
                             // + 1 keeps the step from being 0 for files under 100 lines.
                             if (currentlinenr % ((linesinfile / 100) + 1) == 0)
                             {
-                                Core.WaitService.SetProgress(-1, (int)(currentlinenr));
+                                Core.WaitService.SetProgress(-1, (int)(currentlinenr), null);
                                 if (Core.WaitService.IsCanceled == true) break;
                             }
 
@@ -745,7 +745,7 @@ namespace norlera
                             line = line + @" "; // wegen Länge bei letztem Element
                             if (currentlinenr % ((linesinfile / 100) + 1) == 0)
                             {
-                                Core.WaitService.SetProgress(-1, (int)(currentlinenr));
+                                Core.WaitService.SetProgress(-1, (int)(currentlinenr), null);
                                 if (Core.WaitService.IsCanceled == true) break;
                             }
 
@@ -1026,7 +1026,7 @@ namespace norlera
 
                             if (currentlinenr % ((linesinfile / 100) + 1) == 0)
                             {
-                                Core.WaitService.SetProgress(-1, (int)(currentlinenr));
+                                Core.WaitService.SetProgress(-1, (int)(currentlinenr), null);
                                 if (Core.WaitService.IsCanceled == true) break;
                             }
 

@@ -64,7 +64,7 @@ namespace norlera
 
       // Dockable Window
       s_current.AutoOpen = false;
-      s_current.AutoOpenKeyin = "mdl load zenridex";
+      s_current.AutoOpenKeyin = "mdl load norlera";
       s_current.NETDockable = true;
       var wm = Bentley.Windowing.WindowManager.GetForMicroStation();
       s_current.m_windowContent = wm.DockPanel(s_current, s_current.Name, s_current.Name, DockLocation.Floating);

@@ -2,8 +2,6 @@ using calmeno;
 using calmeno.Dialogs;
 using calmeno.NorvidexControls;
 using norlera.IniManager;
-using norlera.Koordinaten_Datei;
-using norlera.Structures;
 using Microsoft.Win32;
 using System;
 using System.Collections;
@@ -16,7 +14,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
-using LicenseManager = cc.LicenseManager;
+using LicenseManager = calmeno.LicenseManager;
 
 namespace norlera
 {
@@ -170,7 +168,7 @@ namespace norlera
             try
             {
                 // A logo that cannot be loaded leaves the picture box empty.
-                pictureBox1.Image = calmeno.Constants.cc_norvidex_logo_small;
+                pictureBox1.Image = cc_constants.cc_norvidex_logo_small;
                 pictureBox1.SizeMode = PictureBoxSizeMode.Zoom;
             }
             catch
@@ -333,7 +331,7 @@ namespace norlera
             // NO_PROGRAM take precedence over it. ACAD and UST keep the state set there.
             switch (ProgramData.CADProgram)
             {
-                case LicenseManager.ECADprogram.GENERIC:
+                case LicenseManager.ECADprogram.CoordTransfer:
                     label_StartedFrom.Text = "Gestartet für Koordinatentransfer";
                     button_MonitoredStart.Enabled = true;
                     button_Start.Enabled = true;
@@ -343,24 +341,24 @@ namespace norlera
                     toolTipLong.SetToolTip(button_MonitoredStart, "Verarbeite Koordinatendateien und überwache den Transfer der Punkte.");
                     break;
 
-                case LicenseManager.ECADprogram.NO_PROGRAM:
+                case LicenseManager.ECADprogram.None:
                     label_StartedFrom.Text = "Gestartet als eigenständige Anwendung";
                     button_MonitoredStart.Enabled = true;
                     button_Start.Enabled = false;
                     break;
 
-                case LicenseManager.ECADprogram.ACAD:
+                case LicenseManager.ECADprogram.AutoCAD:
                     label_StartedFrom.Text = "Gestartet aus AutoCAD";
                     break;
 
-                case LicenseManager.ECADprogram.UST:
+                case LicenseManager.ECADprogram.MicroStation:
                     label_StartedFrom.Text = "Gestartet aus MicroStation";
                     break;
             }
 
             // Outside standalone mode, the two program lists are hidden and the table is cut to
             // its first three rows.
-            if (ProgramData.CADProgram != LicenseManager.ECADprogram.NO_PROGRAM)
+            if (ProgramData.CADProgram != LicenseManager.ECADprogram.None)
             {
                 this.groupBox_InstalledPrograms.Hide();
                 this.groupBox_RunningPrograms.Hide();
@@ -664,7 +662,7 @@ namespace norlera
                 // Identical to button_Start_Click except that false is passed here where that
                 // handler passes true.
                 FormImportPoints importedPointsWindow = new FormImportPoints(this.listView_ImportedFiles.Items, this.ini, false);
-                if (ProgramData.CADProgram != LicenseManager.ECADprogram.NO_PROGRAM)
+                if (ProgramData.CADProgram != LicenseManager.ECADprogram.None)
                 {
                     // Grows the import window by however far this control is taller than its
                     // minimum height for the current mode. Example: standalone at 700 high adds 60
@@ -682,7 +680,7 @@ namespace norlera
                 importedPointsWindow.ShowDialog();
 
                 // Transferiere die Punktdaten an das aufgabenlösende Programm.
-                if (ProgramData.CADProgram == LicenseManager.ECADprogram.GENERIC)
+                if (ProgramData.CADProgram == LicenseManager.ECADprogram.CoordTransfer)
                 {
                     // Replaced only in GENERIC mode and only after the modal import window has
                     // closed. Otherwise TransferPointsList keeps its previous value.
@@ -932,7 +930,7 @@ namespace norlera
                 Point temp_loc = this.Location;
                 temp_loc.Y += 20;
                 FormImportPoints importedPointsWindow = new FormImportPoints(this.listView_ImportedFiles.Items, this.ini, true);
-                if (ProgramData.CADProgram != LicenseManager.ECADprogram.NO_PROGRAM)
+                if (ProgramData.CADProgram != LicenseManager.ECADprogram.None)
                 {
                     importedPointsWindow.Size = new System.Drawing.Size(this.Width, importedPointsWindow.Height + this.Size.Height - 320);
                 }
@@ -947,7 +945,7 @@ namespace norlera
                 importedPointsWindow.ShowDialog();
 
                 // Transferiere die Punktdaten an das aufgabenlösende Programm.
-                if (ProgramData.CADProgram == LicenseManager.ECADprogram.GENERIC)
+                if (ProgramData.CADProgram == LicenseManager.ECADprogram.CoordTransfer)
                 {
                     // Wertrückgabe der Punkte.
                     this.TransferPointsList = importedPointsWindow.TransferedPointsList;
@@ -2255,7 +2253,7 @@ namespace norlera
             this.ini.user.usersettings.UserChoiceScale = this.comboBox_Scale.Text;
             this.ini.user.usersettings.ZoomOnLastImport = this.checkBox_ZoomAroundLastImport.Checked;
 
-            if (ProgramData.CADProgram != LicenseManager.ECADprogram.NO_PROGRAM)
+            if (ProgramData.CADProgram != LicenseManager.ECADprogram.None)
             {
                 // Counterpart of the 320 subtracted in the constructor. In standalone mode the
                 // height is not written back at all.

@@ -41,7 +41,7 @@ namespace norlera
     /// Example: with MS_TMP parsed as C:\tmp\ this gives C:\tmp\norlera.log.
     /// </summary>
     public static string LogFileFullName { get { return Path.Combine (LogFilePath, LogFileName); } }
-    public static string ProgramPath { get; } = calmeno.Utilities.AssemblyInfo.Location;
+    public static string ProgramPath { get; } = Path.GetDirectoryName (calmeno.Utilities.AssemblyInfo.Location);
     public static string VersionNr { get; } = calmeno.Utilities.AssemblyInfo.AssemblyVersion;
 
 
@@ -60,7 +60,7 @@ namespace norlera
     /// {DIALOGNAME} is a placeholder token that stays in the string for callers to substitute.
     /// </summary>
     public static string FormHeadline { get; } = ProgramName + " -  ({DIALOGNAME})";
-    public static LicenseManager.ECADprogram CADProgram = LicenseManager.ECADprogram.MS_XM;
+    public static LicenseManager.ECADprogram CADProgram = LicenseManager.ECADprogram.MicroStation;
     public static string LICCompanyName = "for Norvidex";
     public static string LICPCName = "HAL 9000";
     public static string LICDemoEndDate = "12.01.1997";

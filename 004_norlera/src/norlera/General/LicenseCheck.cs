@@ -31,7 +31,7 @@ namespace norlera.General
                 // example "<temp>\<ProgramName>_user.ini".
                 ProgramData.IniUserFileName = Path.Combine(Path.GetTempPath(), ProgramData.ProgramName + "_user.ini");
                 ProgramData.IniUserFileFound = File.Exists(ProgramData.IniUserFileName);
-                ProgramData.IniProgramFileName = Tools.GetINIPath(ProgramData.ProgramName, ProgramData.ProgramPath);
+                ProgramData.IniProgramFileName = cc_tools.GetINIPath(ProgramData.ProgramName, ProgramData.ProgramPath);
                 ProgramData.IniProgramFileFound = File.Exists(ProgramData.IniProgramFileName);
 
                 Application.EnableVisualStyles();

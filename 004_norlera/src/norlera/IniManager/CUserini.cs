@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using calmeno.Utilities;
-using cc_mstn.Utilities;
 
 namespace norlera.IniManager
 {

@@ -7,6 +7,12 @@ namespace norlera.IniManager
     public CProgramini program;
     public CUserini user;
 
+    /// <summary>
+    /// Values of TVARIANTS.ElementOperationType: 0 block placement (the variant's element rules), 1 only the
+    /// code list (elements of type CODE).
+    /// </summary>
+    public enum dmthing { dt_standardelements = 0, dt_onlykeycodelist = 1 }
+
     public Cinimanager(string programName, string iniSettingsFileName, string iniVariantsFileName)
     {
       program = new CProgramini(iniVariantsFileName);

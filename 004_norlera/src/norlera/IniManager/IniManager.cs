@@ -5,11 +5,6 @@ using calmeno.Utilities;
 
 namespace norlera.IniManager
 {
-    /// <summary>
-    /// GSI handling values are stored by member name in the GSI subsections and parsed back by
-    /// name, so renaming a member makes existing entries fall back to FullGSIword.
-    /// </summary>
-    public enum GSI_handling { FullGSIword, NumberPart, TextPart };
 
     /// <summary>
     /// The == and != operators compare parameter, startindex and value field by field, with ordinal
