@@ -1,5 +1,4 @@
 using Bentley.MstnPlatformNET;
-using Bentley.MstnPlatformNET.Interop;
 using System.Runtime.InteropServices;
 
 namespace norlera

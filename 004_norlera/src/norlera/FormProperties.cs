@@ -1790,7 +1790,8 @@ namespace norlera
 
         private void cop_formtextedit_LostFocus(object sender, EventArgs e)
         {
-            this.cop_formtextedit.Close();
+            // Closing disposes the editor, which takes the focus from it once more.
+            if (!this.cop_formtextedit.Disposing) this.cop_formtextedit.Close();
         }
 
         private void cop_textBox_Edit_DeletePressed(object sender, KeyEventArgs e)
@@ -2151,7 +2152,8 @@ namespace norlera
 
         private void gsi_formtextedit_LostFocus(object sender, EventArgs e)
         {
-            this.gsi_formtextedit.Close();
+            // Closing disposes the editor, which takes the focus from it once more.
+            if (!this.gsi_formtextedit.Disposing) this.gsi_formtextedit.Close();
         }
 
         private void gsi_textBox_Edit_DeletePressed(object sender, KeyEventArgs e)
@@ -2614,7 +2616,8 @@ namespace norlera
 
         private void formtextedit_LostFocus(object sender, EventArgs e)
         {
-            this.formtextedit.Close();
+            // Closing disposes the editor, which takes the focus from it once more.
+            if (!this.formtextedit.Disposing) this.formtextedit.Close();
         }
 
         private void textBox_Edit_DeletePressed(object sender, KeyEventArgs e)

@@ -1285,7 +1285,7 @@ namespace norlera
 
                 // Relies on the row layout from button_LoadFile_Click: sub-item 1 is the file name
                 // and sub-item 2 its directory. Only the first selected row is opened.
-                string pathToFile = this.listView_ImportedFiles.Items[index].SubItems[2].Text + @"\" + this.listView_ImportedFiles.Items[index].SubItems[1].Text;
+                string pathToFile = Path.Combine(this.listView_ImportedFiles.Items[index].SubItems[2].Text, this.listView_ImportedFiles.Items[index].SubItems[1].Text);
                 if (File.Exists(pathToFile))
                 {
                     Process proc = new System.Diagnostics.Process();
