@@ -40,13 +40,13 @@ namespace peldabex.Utilities
           var file = Path.GetFileName(path);
 
           if (!Directory.Exists(searchPath)) continue;
-          var files = Directory.GetFiles(searchPath, file);
+          var files = Directory.GetFiles(searchPath, file == "" ? "*" : file);
           foreach (var foundFile in files)
           {
             var foundPath = Path.GetDirectoryName(foundFile);
             // Case-insensitive match on the whole name, so a wildcard pattern can list many files
             // but only the exact name is returned.
-            if (foundFile.ToUpper() == foundPath.ToUpper() + @"\" + filename.ToUpper())
+            if (foundFile.ToUpper() == Path.Combine(foundPath, filename).ToUpper())
             {
               return foundFile;
             }

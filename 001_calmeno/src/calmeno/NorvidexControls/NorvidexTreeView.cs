@@ -193,10 +193,10 @@ namespace calmeno.NorvidexControls
                 return;
             }
 
-            if (DefFont.Style == FontStyle.Bold)
+            if (DefFont.Style == FontStyle.Bold || _ZoomFactor != 1f)
             {
-                // Bold text is wider than the bounds TreeView computed, so the width is measured
-                // again to avoid clipping.
+                // Bold or zoomed text is wider than the bounds TreeView computed, so the width is
+                // measured again to avoid clipping.
                 r.Width = TextRenderer.MeasureText(Label, BoldFont).Width;
             }
             Rectangle r2 = r;
@@ -211,6 +211,8 @@ namespace calmeno.NorvidexControls
                 if (this.Focused)
                 {
                     ForeColor = SystemColors.HighlightText;
+                    // Windows paints the highlight under owner-drawn text itself, Mono does not.
+                    e.Graphics.FillRectangle(SystemBrushes.Highlight, r);
                 }
                 byte BackColorAlpha = 255;
                 if (!this.Focused && !HideSelection)
@@ -361,7 +363,7 @@ namespace calmeno.NorvidexControls
                     if (l.Trim() == "") continue;
                 }
                 lineValue = l;
-                if (l.Contains('#') && !l.EndsWith("-"))
+                if (l.TrimStart('#').Contains('#') && !l.EndsWith("-"))
                 {
                     menuName = l.Split('#').Last();
                     if (menuName != string.Empty)
