@@ -9,9 +9,9 @@
 //     types, named groups, design libraries, attachments, copy context, text blocks), DgnPlatformNET.Elements.cs
 //     (the .NET elements), DgnEC.cs (EC properties of elements), GeometryNET.cs (Bentley.GeometryNET values),
 //   Interop.MicroStationDGN.cs (the COM application, value types, enums, active settings, command state, key-in
-//     queue, transient elements), Interop.MicroStationDGN.Elements.cs (the COM elements, scans),
+//     queue, message center, transient elements), Interop.MicroStationDGN.Elements.cs (the COM elements, scans),
 //     Interop.MicroStationDGN.DesignFile.cs (the COM design file, models, attachments, levels, line styles, fonts,
-//     text styles, tag sets, dimension styles, colour table, fence),
+//     text styles, tag sets, named groups, dimension styles, colour table, fence, views),
 //   Geometry.cs (the geometry the API needs, on the stored points), MdlBridge.cs (the MDL functions of
 //     USTATION.DLL/stdmdlbltin.dll: C stand-ins in stubs/native/ustation forward to callbacks registered there).
 //

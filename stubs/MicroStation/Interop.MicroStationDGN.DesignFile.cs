@@ -28,7 +28,8 @@ namespace Bentley.Interop.MicroStationDGN
         public TextStyles TextStyles { get { return new TextStyles(D.Entries("textstyle").Select(e => new TextStyle(D, e.Props, "", e))); } }
         public ViewList<DimensionStyle> DimensionStyles { get { return new ViewList<DimensionStyle>(D.Entries("dimstyle").Select(e => DimensionStyle.Of(D, e))); } }
         public Levels Levels { get { return new Levels(D); } }
-        public ViewList<LineStyle> LineStyles { get { return new ViewList<LineStyle>(LineStyle.All(D)); } }
+        public LineStyles LineStyles { get { return new LineStyles(LineStyle.All(D)); } }
+        public Views Views { get { return new Views(); } }
         public ViewList<Font> Fonts { get { return new ViewList<Font>(Font.All(D)); } }
         public Fence Fence { get { return fence ?? (fence = new Fence(D)); } }
 
@@ -84,6 +85,36 @@ namespace Bentley.Interop.MicroStationDGN
         public Attachments Attachments { get { return new Attachments(M.Dgn.Entries("attachment").Where(a => a.Props.Get("parent", M.Name) == M.Name).Select(a => Attachment.Of(M.Dgn, a))); } }
 
         public long MdlModelRefP() { return Handles.Of(M); }
+        public bool Is3D { get { return M.Is3D; } }
+
+        /// <summary>Adds the element (with its components) to the model.</summary>
+        public void AddElement(Element element)
+        {
+            if (element.D.Model != null) throw new InvalidOperationException("the element is in a model");
+            M.Dgn.Add(M, element.D);
+        }
+
+        public void RemoveElement(Element element)
+        {
+            if (element.D.Model != M) throw new InvalidOperationException("the element is not in this model");
+            M.Dgn.Remove(element.D);
+            element.D.Model = null;
+        }
+
+        /// <summary>The named group of the name (entry "namedgroup"), null if there is none.</summary>
+        public NamedGroupElement GetNamedGroup(string name)
+        {
+            Entry e = M.Dgn.Entries("namedgroup").FirstOrDefault(g => g.Name == name);
+            return e == null ? null : NamedGroupElement.Of(e);
+        }
+
+        public NamedGroupElement AddNewNamedGroup(string name = "", string description = "")
+        {
+            if (GetNamedGroup(name) != null) throw new ArgumentException("the named group " + name + " exists");
+            Entry e = M.Dgn.Add(new Entry { Kind = "namedgroup", Name = name });
+            e.Props.Set("description", description);
+            return NamedGroupElement.Of(e);
+        }
 
         /// <summary>Makes the model the active one of the active design file.</summary>
         public void Activate()
@@ -206,6 +237,28 @@ namespace Bentley.Interop.MicroStationDGN
         }
     }
 
+    /// <summary>A named group (entry "namedgroup": description, members = element ids); a member added is in it at once.</summary>
+    public class NamedGroupElement
+    {
+        readonly Entry e;
+
+        NamedGroupElement(Entry e) { this.e = e; }
+
+        internal static NamedGroupElement Of(Entry e) { return e.Views.Of(() => new NamedGroupElement(e)); }
+
+        public string Name { get { return e.Name; } }
+
+        public void AddMember(Element member)
+        {
+            if (member.ID == 0) throw new InvalidOperationException("the element is in no model");
+            List<long> ids = (e.Props.V("members") ?? new double[0]).Select(m => (long)m).ToList();
+            if (!ids.Contains(member.ID)) ids.Add(member.ID);
+            e.Props.Set("members", string.Join(",", ids));
+        }
+
+        public void Rewrite() { e.Props.Set("modified", DateTime.Now.ToString("o")); }
+    }
+
     public class Attachments : ViewList<Attachment>
     {
         internal Attachments(IEnumerable<Attachment> items) : base(items) { }
@@ -258,6 +311,9 @@ namespace Bentley.Interop.MicroStationDGN
         {
             return Items.FirstOrDefault(l => string.Equals(l.Name, name, StringComparison.OrdinalIgnoreCase));
         }
+
+        /// <summary>Level changes are in the design file at once: nothing is left to write.</summary>
+        public void Rewrite() { }
     }
 
     /// <summary>A line style: the host's numbered styles 0 to 7, ByLevel, ByCell, or a "linestyle" entry (number).</summary>
@@ -280,6 +336,25 @@ namespace Bentley.Interop.MicroStationDGN
             if (number == int.MaxValue - 1) return new LineStyle("ByCell", number);
             return All(d).FirstOrDefault(s => s.Number == number) ?? new LineStyle(number.ToString(), number);
         }
+    }
+
+    public class LineStyles : ViewList<LineStyle>
+    {
+        internal LineStyles(IEnumerable<LineStyle> items) : base(items) { }
+
+        /// <summary>The line style of the name (any case), null if there is none.</summary>
+        public LineStyle Find(string name, object designFile = null)
+        {
+            return Items.FirstOrDefault(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase));
+        }
+    }
+
+    /// <summary>The views 1 to 8 of the design file (the host draws none).</summary>
+    public class Views
+    {
+        public int Count { get { return 8; } }
+        /// <summary>View 1 is the first.</summary>
+        public View this[int index] { get { if (index < 1 || index > Count) throw new ArgumentOutOfRangeException("index"); return new View(index); } }
     }
 
     /// <summary>A font: the host's font 0 (STANDARD) or a "font" entry (number, type = MsdFontType).</summary>
@@ -340,6 +415,16 @@ namespace Bentley.Interop.MicroStationDGN
         public int BorderLineWeight { get { return p.I(k + "borderweight"); } }
         public LineStyle BorderLineStyle { get { return LineStyle.Of(d, p.I(k + "borderstyle")); } }
         public int BackgroundFillColor { get { return p.I(k + "fillcolor"); } }
+
+        static readonly string[] Keys = ("height width font just bold italic underline overline fractions fixed superscript subscript charspace "
+                                         + "linelength linespacing slant margins background bordercolor borderweight borderstyle fillcolor textstyle").Split(' ');
+
+        /// <summary>Writes the style's values into props under the prefix (those it does not hold are removed there).</summary>
+        internal void CopyTo(Dictionary<string, string> props, string prefix)
+        {
+            if (props == p && prefix == k) return;
+            foreach (string key in Keys) props.Set(prefix + key, p.Get(k + key));
+        }
     }
 
     public class TextStyles : ViewList<TextStyle>

@@ -68,6 +68,8 @@ namespace Bentley.Interop.MicroStationDGN
         public int GraphicGroup { get { return D.Props.I("gg"); } set { D.Props.Set("gg", value); } }
         public bool IsLocked { get { return D.Props.B("locked"); } set { D.Props.Set("locked", value); } }
         public bool IsHidden { get { return D.Props.B("hidden"); } set { D.Props.Set("hidden", value); } }
+        /// <summary>Snappable unless set otherwise.</summary>
+        public bool IsSnappable { get { return D.Props.Get("snappable") != "0"; } set { D.Props.Set("snappable", value); } }
         public bool IsGraphical { get { return new[] { 2, 3, 4, 6, 7, 11, 12, 13, 14, 15, 16, 17, 18, 19, 23, 24, 27, 33, 35, 36, 37 }.Contains(D.Type); } }
         public Range3d Range { get { double[][] r = Geo.Range(D); return r[0] == null ? new Range3d() : r.R(); } }
 
@@ -294,6 +296,32 @@ namespace Bentley.Interop.MicroStationDGN
     public class CellElement : ComplexElement
     {
         internal CellElement(ElementData d) : base(d) { }
+
+        // the walk over the components (depth first) that MoveToNextElement and CopyCurrentElement make
+        List<Tuple<ElementData, int>> walk;
+        int at;
+
+        public void ResetElementEnumeration() { walk = null; at = -1; }
+
+        /// <summary>Goes to the next component (into nested ones if asked); nesting is its depth (0: a direct one).</summary>
+        public bool MoveToNextElement(bool enterNested, ref int nesting)
+        {
+            if (walk == null)
+            {
+                walk = new List<Tuple<ElementData, int>>();
+                Action<ElementData, int> add = null;
+                add = (x, depth) => { foreach (ElementData c in x.Children) { walk.Add(Tuple.Create(c, depth)); if (enterNested) add(c, depth + 1); } };
+                add(D, 0);
+            }
+            if (++at >= walk.Count) return false;
+            nesting = walk[at].Item2;
+            return true;
+        }
+
+        public Element CopyCurrentElement() { return Of(walk[at].Item1.Copy()); }
+
+        /// <summary>The components as elements of their own (copies in no model).</summary>
+        public ElementEnumerator Drop() { return new ElementEnumerator(D.Children.Select(c => Of(c.Copy()))); }
         public string Name { get { return D.Props.Get("name", ""); } }
         public Point3d Origin { get { return Origin0; } }
         public Matrix3d Rotation { get { return Rot; } }
@@ -332,6 +360,15 @@ namespace Bentley.Interop.MicroStationDGN
         public Point3d Origin { get { return Origin0; } }
         public Matrix3d Rotation { get { return Rot; } }
         public int TextLinesCount { get { return D.Children.Count(c => c.Type == 17); } }
+
+        /// <summary>Adds a line: a text with the node's symbology and text values, at the node's origin.</summary>
+        public void AddTextLine(string text)
+        {
+            var line = new ElementData { Type = 17, Level = D.Level, Color = D.Color, Weight = D.Weight, Style = D.Style, Text = text, Owner = D };
+            line.Points.Add(Origin.A());
+            foreach (var kv in D.Props) line.Props[kv.Key] = kv.Value;
+            if (D.Model != null) D.Model.Dgn.Add(D.Model, line, D); else D.Children.Add(line);
+        }
         /// <summary>Line 1 is the first.</summary>
         public string get_TextLine(int index) { return D.Children.Where(c => c.Type == 17).ElementAt(index - 1).Text ?? ""; }
     }

@@ -54,7 +54,7 @@ namespace Bentley.Interop.MicroStationDGN
     public enum MsdFontType
     {
         msdFontTypeUnknown = -1, msdFontTypeMicroStation = 0, msdFontTypeSHX = 1, msdFontTypeWindowsTrueType = 2,
-        msdFontTypeTrueType = 2, msdFontTypeWindows = 3,
+        msdFontTypeTrueType = 2, msdFontTypeWindows = 3, msdFontTypeDontCare = 4,
     }
 
     public enum MsdFillMode { msdFillModeUseActive = -1, msdFillModeNotFilled = 0, msdFillModeFilled = 1, msdFillModeFilledWithOutline = 2 }
@@ -65,6 +65,7 @@ namespace Bentley.Interop.MicroStationDGN
     public enum MsdV7Action { MsdV7ActionWorkmode = 2 }
     public enum MsdViewMask { All = 255 }
     public enum MsdModelType { Normal = 0, Sheet = 1 }
+    public enum MsdMessageCenterPriority { msdMessageCenterPriorityError = 10, msdMessageCenterPriorityWarning = 11, msdMessageCenterPriorityInfo = 12 }
     /// <summary>0: the host took the key-in.</summary>
     public enum MsdCommandResult { }
 
@@ -102,6 +103,74 @@ namespace Bentley.Interop.MicroStationDGN
         public CadInputQueue CadInputQueue { get; } = new CadInputQueue();
         public CommandState CommandState { get; } = new CommandState();
         public RasterManager RasterManager { get; } = new RasterManager();
+        public MessageCenter MessageCenter { get; } = new MessageCenter();
+        public string Version { get { return "ustation stand-in " + typeof(Host).Assembly.GetName().Version; } }
+
+        /// <summary>A new graphic group number: the design file's next one (active "nextgg"), counted up.</summary>
+        public int UpdateGraphicGroupNumber()
+        {
+            int gg = Host.Dgn.Active.I("nextgg", 1);
+            Host.Dgn.Active.Set("nextgg", gg + 1);
+            return gg;
+        }
+
+        public double Degrees(double radians) { return radians * 180 / Math.PI; }
+        public Matrix3d Matrix3dIdentity() { return Geo.Identity.M(); }
+
+        /// <summary>An empty text node with the active text settings; AddTextLine gives it its lines.</summary>
+        public TextNodeElement CreateTextNodeElement1(Element template, ref Point3d origin, ref Matrix3d rotation)
+        {
+            ElementData e = New(template, 7);
+            e.Points.Add(origin.A());
+            e.Props.Set("rot", rotation.A());
+            foreach (var kv in Host.Dgn.Active.Where(kv => kv.Key.StartsWith("text."))) e.Props[kv.Key.Substring(5)] = kv.Value;
+            return (TextNodeElement)Element.Of(e);
+        }
+
+        public EllipseElement CreateEllipseElement2(Element template, ref Point3d origin, double primaryRadius, double secondaryRadius, ref Matrix3d rotation, MsdFillMode fillMode)
+        {
+            ElementData e = New(template, 15);
+            e.Points.Add(origin.A());
+            e.Props.Set("rot", rotation.A()); e.Props.Set("r1", primaryRadius); e.Props.Set("r2", secondaryRadius); e.Props.Set("fill", (int)fillMode);
+            return (EllipseElement)Element.Of(e);
+        }
+
+        /// <summary>A cell of the cell library (the design file's active "celllib": a model of that name) placed with its
+        /// origin at origin; an unknown cell gives an error. A shared cell names the cell instead of holding its elements.</summary>
+        public CellElement CreateCellElement3(string cellName, ref Point3d origin, bool trueScale)
+        {
+            ElementData e = CellOf(cellName, 2, origin);
+            foreach (ElementData c in CellModel(cellName).Elements)
+            {
+                ElementData k = c.Copy();
+                Geo.Transform(k, Geo.Identity.Concat(origin.A()).ToArray());
+                k.Owner = e;
+                e.Children.Add(k);
+            }
+            return (CellElement)Element.Of(e);
+        }
+
+        public SharedCellElement CreateSharedCellElement3(string cellName, ref Point3d origin, bool trueScale)
+        {
+            CellModel(cellName);
+            return (SharedCellElement)Element.Of(CellOf(cellName, 35, origin));
+        }
+
+        static ElementData CellOf(string name, int type, Point3d origin)
+        {
+            ElementData e = New(null, type);
+            e.Points.Add(origin.A());
+            e.Props.Set("name", name);
+            return e;
+        }
+
+        static ModelData CellModel(string name)
+        {
+            string lib = Host.Dgn.Active.Get("celllib");
+            ModelData m = lib != null && System.IO.File.Exists(lib) ? DgnData.Load(lib).Models.FirstOrDefault(x => string.Equals(x.Name, name, StringComparison.OrdinalIgnoreCase)) : null;
+            if (m == null) throw new ArgumentException("the cell library holds no cell " + name);
+            return m;
+        }
 
         // The host's symbology values for "by level" and "by cell"
         public int ByLevelColor() { return -1; }
@@ -165,6 +234,8 @@ namespace Bentley.Interop.MicroStationDGN
             e.Points = vertices.Select(p => p.A()).ToList();
             return (LineElement)Element.Of(e);
         }
+
+        public LineElement CreateLineElement1(Element template, Point3d[] vertices) { return CreateLineElement1(template, ref vertices); }
 
         public LineElement CreateLineElement2(Element template, ref Point3d startPoint, ref Point3d endPoint)
         {
@@ -288,15 +359,31 @@ namespace Bentley.Interop.MicroStationDGN
         public int LineWeight { get { return A.I("weight"); } set { A.Set("weight", value); } }
         public LineStyle LineStyle { get { return LineStyle.Of(Host.Dgn, A.I("style")); } set { A.Set("style", value.Number); } }
         public Font Font { get { return TextStyle.Font; } set { TextStyle.Font = value; } }
-        /// <summary>The active text settings (keys text.*).</summary>
-        public TextStyle TextStyle { get { return new TextStyle(Host.Dgn, A, "text.", null); } }
+        /// <summary>The active text settings (keys text.*); setting it takes over the given style's values.</summary>
+        public TextStyle TextStyle { get { return new TextStyle(Host.Dgn, A, "text.", null); } set { value.CopyTo(A, "text."); } }
+        /// <summary>The active angle (radians) and scale.</summary>
+        public double Angle { get { return A.D("angle"); } set { A.Set("angle", value); } }
+        public Point3d Scale { get { return (A.V("scale") ?? Geo.V(1, 1, 1)).P(); } set { A.Set("scale", value.A()); } }
         public bool FenceClip { get { return A.B("fence.clip"); } set { A.Set("fence.clip", value); } }
         public bool FenceOverlap { get { return A.B("fence.overlap"); } set { A.Set("fence.overlap", value); } }
         public bool FenceVoid { get { return A.B("fence.void"); } set { A.Set("fence.void", value); } }
     }
 
-    /// <summary>The host's workspace; no member is called.</summary>
-    public class Workspace { }
+    /// <summary>The host's workspace: its configuration variables.</summary>
+    public class Workspace
+    {
+        public string ExpandConfigurationVariable(string text) { return Host.Expand(text); }
+    }
+
+    /// <summary>Messages go to standard output.</summary>
+    public class MessageCenter
+    {
+        public void AddMessage(string message, string detailedMessage, MsdMessageCenterPriority priority, bool openAlertBox = false)
+        {
+            Host.Print("message [" + priority.ToString().Replace("msdMessageCenterPriority", "") + "]: " + message
+                       + (string.IsNullOrEmpty(detailedMessage) ? "" : " - " + detailedMessage));
+        }
+    }
 
     /// <summary>Key-ins sent by the program go to the host (Host.Keyin).</summary>
     public class CadInputQueue
@@ -313,6 +400,8 @@ namespace Bentley.Interop.MicroStationDGN
     {
         internal View(int index) { Index = index; }
         internal int Index { get; private set; }
+        /// <summary>The host has one open view, view 1.</summary>
+        public bool IsOpen { get { return Index == 1; } }
         public double ActiveDepthDistanceFromGlobalOrigin { get { return Host.Dgn.Active.D("depth"); } }
     }
 

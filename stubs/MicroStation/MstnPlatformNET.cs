@@ -28,7 +28,12 @@ namespace Bentley.MstnPlatformNET
     /// <summary>Base class of an add-in; the host calls Run after creating it, OnUnloading at `mdl unload`.</summary>
     public abstract class AddIn
     {
-        protected AddIn(IntPtr mdlDesc) { }
+        readonly IntPtr mdlDesc;
+
+        protected AddIn(IntPtr mdlDesc) { this.mdlDesc = mdlDesc; }
+
+        /// <summary>The descriptor the host created the add-in with.</summary>
+        public IntPtr GetMdlDescriptor() { return mdlDesc; }
 
         internal string TaskId;
 

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace Bentley.Windowing
 {
-    public enum DockLocation { Left }
+    public enum DockLocation { Left, Floating }
 
     public class WindowManager
     {

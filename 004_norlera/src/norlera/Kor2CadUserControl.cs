@@ -281,10 +281,13 @@ namespace norlera
 
             foreach (Process proc in processes)
             {
+                // Mono reads the name from the running process: one that has ended meanwhile has none.
+                string procName = "";
+                try { procName = proc.ProcessName; } catch (InvalidOperationException) { }
                 // Only processes named exactly "ustation" or "acad" are listed. Reading MainModule
                 // of another process can throw, for example when access is denied or the process
                 // bitness differs, and such processes are left out.
-                if (proc.ProcessName == "ustation")
+                if (procName == "ustation")
                 {
                     // We must make sure that the subProcess is not null.
                     try
@@ -298,7 +301,7 @@ namespace norlera
                     }
                 }
 
-                if (proc.ProcessName == "acad")
+                if (procName == "acad")
                 {
                     // We must make sure that the subProcess is not null.
                     try

@@ -69,7 +69,8 @@ namespace norlera.ConversionResults
                 // value is used as the full file path.
                 if (Directory.Exists(reportPath))
                 {
-                      _logFileName = Path.Combine(reportPath, ProgramData.ProgramName + "_Import.log");
+                      if (reportPath[reportPath.Length - 1] != '\\') reportPath = reportPath + "\\";
+                      _logFileName = reportPath + ProgramData.ProgramName + "_Import.log";
                 }
                 else
                       _logFileName = reportPath;
