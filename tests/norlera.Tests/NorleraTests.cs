@@ -492,5 +492,126 @@ AutomaticSkipBadPoints=1
             Assert.Equal(def + "log/norlera_Import.log", File.ReadAllText(opened).Replace("\\", "/").Replace("//", "/"));
             Assert.Single(Drawn().Where(e => e.Type == 7));
         }
+
+        // ---- rules ----
+
+        /// <summary>Reads the file with the variant VAR (display name "Regel") of the given sections as the import window
+        /// does, without drawing (a null content: no file); gives the rows' parameter cells and adds the reports.</summary>
+        string[][] Read(string sections, string file, string content, List<string> reports)
+        {
+            string ini = root + "/regeln.ini";
+            File.WriteAllText(ini, "[norlera\\Variants]\nVAR=Regel\n" + sections);
+            if (content != null) File.WriteAllText(data + file, content);
+            var files = new ListView();
+            files.Items.Add(new ListViewItem(new[] { "Regel", file, data.TrimEnd('/') }));
+            using (var w = new FormImportPoints(files.Items, new Cinimanager("norlera", "", ini), false))
+            {
+                w.drawFeedback += (s, e) => reports.Add(e.Message.error_description + "|" + e.Message.error_data);
+                w.Show();
+                while (!reports.Any(r => r.Contains("gelesene Punkte insgesamt"))) Application.DoEvents();
+                return F<List<ListView>>(w, "listViews").SelectMany(l => Rows(l)).Select(r => r.Skip(1).Take(r.Length - 3).ToArray()).ToArray();
+            }
+        }
+
+        [Fact]
+        public void DelimitedFiles_Blanks_Quotes_Shortening_ShortAndLongLines_AndBadPointsReported()
+        {
+            var reports = new List<string>();
+            var rows = Read("[norlera\\VAR]\nParameterArray=C,R,H,K\nSeparator=\" \"\nHeadlines=1\nShortenCoords=4,3,0\nAutomaticSkipBadPoints=1\n", "a.txt",
+                            "Nr R H K\n1 \t 5412345.678    5612345.5  \"Tor\"\"A\"\"\"\n\n2 100 200\n3 100 200 X mehr\n4 0 200 Y\n", reports);
+
+            Assert.Equal(new[] { new[] { "1", "2345.678", "345.5", "Tor\"A\"" }, new[] { "2", "100", "200", "" }, new[] { "3", "100", "200", "X" } }, rows);
+            Assert.Contains("Koordinate mit Fehlerhaftem R oder H Wert gefunden und ignoriert!|Gelesene Werte[4 0 200 Y] \nDurch Variante [Regel] in Koordinatendatei [" + data.TrimEnd('/') + "\\a.txt]", reports);
+            Assert.Contains("|Mit Variante [Regel] gelesene Werte wurden gekürzt", reports);
+            Assert.Contains("3 mit Variante [Regel] gelesene Punkte aus Datei: " + data.TrimEnd('/') + "\\a.txt|Weitere 1 Punkte mit fehlerhaftem R oder H Wert wurden ignoriert.", reports);
+        }
+
+        [Fact]
+        public void ColumnFiles_InsertAndDeleteBeforeCutting_AndAFieldPastTheLineEndIsABadPoint()
+        {
+            var reports = new List<string>();
+            var rows = Read("[norlera\\VAR]\nCoordReadTechnique=1\nAutomaticSkipBadPoints=1\n[norlera\\VAR\\TABS]\n0=INS;1;P\n1=DEL;2;2\n2=C;1;3\n3=R;5;10\n4=H;12;17\n",
+                            "a.dat", "AB7  100.50 200.25\nAB8  101.00\n", reports);
+
+            Assert.Equal(new[] { new[] { "P7", "100.50", "200.25" } }, rows);
+            Assert.Contains(reports, r => r.StartsWith("Koordinate mit Fehlerhaftem R oder H Wert gefunden und ignoriert!|Gelesene Werte[P8  101.00 ]"));
+        }
+
+        [Fact]
+        public void GsiFiles_SixteenDigitWords_SignsUnitsAndDates_AndWordsKeptUntilReplaced()
+        {
+            var reports = new List<string>();
+            var rows = Read("[norlera\\VAR]\nCoordReadTechnique=2\n[norlera\\VAR\\GSI]\n0=C;11;PayloadAsText\n1=R;81;AsNumber\n2=H;82;AsNumber\n3=D;19;AsDate\n4=P;11;OnlyPrefix\n",
+                            "a.gsi", "*110001+000000000000A101 81..02-0000000012345678 82..00+0000000000200000 19..00+0000000019990325 \n"
+                                   + "*110002+000000000000A102 81..00+0000000000300000 82..00+0000000000400000 \n", reports);
+
+            Assert.Equal(new[] { new[] { "A101", "-123.45678", "200", "25.03.1999", "110001" }, new[] { "A102", "300", "400", "25.03.1999", "110002" } }, rows);
+        }
+
+        /// <summary>Imports the lines (C;R;H;Z;K) silently through the panel at the scale, with the variant "Regel" of the
+        /// given elements; gives the report.</summary>
+        string Draw(string elements, string scale, params string[] lines)
+        {
+            File.WriteAllText(def + "norlera/norlera.ini", ("[norlera]\nDEFAULTSCALE=1000\n[norlera\\Variants]\nR=Regel\n[norlera\\R]\nPath=DATA\n"
+                + "ParameterArray=C,R,H,Z,K\nSeparator=\";\"\nCode_CSV=$(CC_DEF)norlera/codes.csv\nTag_INI=$(CC_DEF)norlera/tags.ini\n[norlera\\R\\ELEMENTS]\n" + elements).Replace("DATA", data));
+            File.WriteAllLines(data + "regel.txt", lines);
+            var p = Start();
+            F<ComboBox>(p, "comboBox_Scale").Text = scale;
+            Load(p, "Regel", "regel.txt");
+            F<Button>(p, "button_Start").PerformClick();
+            return Report(p);
+        }
+
+        [Fact]
+        public void Lines_JoinFollowingNumbers_EndTwoOnOrAtARepeatedPoint_AndOpenOnesAreNotDrawn()
+        {
+            Draw("0=LINE;_C", "1000", "10;0;0;0;", "11;1;0;0;", "12;2;1;0;", "20;5;0;0;", "21;6;0;0;", "30;9;0;0;", "40;5;5;0;", "41;6;5;0;", "41;6;5;0;");
+
+            Assert.Equal(new[] { "0,0,0 1,0,0 2,1,0", "5,5,0 6,5,0" }, Drawn().Select(e => string.Join(" ", e.Points.Select(Pt))));
+        }
+
+        [Fact]
+        public void Codes_MatchByPatternIgnoringCase_ElseTheStarRow_CellsAreDroppedOnRequest_AndUnknownOnesReported()
+        {
+            File.AppendAllText(def + "norlera/codes.csv", "EICHE;SYMBOL;Baum;;;;;;;;;;DROP\nTANNE;SYMBOL;Tanne\n");
+            Host.Keyins.Clear();
+            string report = Draw("0=CODE;_K;;;;;;;;;", "1000", "1;10;20;0;sch9", "2;30;40;0;EICHE", "3;50;60;0;TANNE", "4;70;80;0;XYZ");
+
+            var all = Drawn();
+            Assert.Equal("10,20,0", Pt(all.Single(e => e.Level == "Schacht").Points[0]));
+            Assert.DoesNotContain(all, e => e.Type == 2);
+            Assert.Equal(new[] { "15:30,40,0", "3:30,39,0" }, all.Where(e => e.Points[0][0] == 30).Select(e => e.Type + ":" + Pt(e.Points[0])));
+            Assert.Contains("unbekannt XYZ", Host.Keyins);
+            Assert.Contains("Zellname [Tanne] nicht bekannt.", report);
+            Assert.Contains("Code [XYZ] nicht gefunden.", report);
+        }
+
+        [Fact]
+        public void TheScale_ScalesOffsetsAndSizes_AndTextOptionsSetJustificationAndSize()
+        {
+            Draw("0=TEXT;t;2;2;;;;;;;;TXJ=CC;THTW=2,5|1.5\n1=CIRCLE;;;;;;;;;4", "500", "1;10;20;0;");
+
+            var text = Drawn().Single(e => e.Type == 17);
+            Assert.Equal("11,21,0", Pt(text.Points[0]));
+            Assert.Equal(new[] { "7", "2.5", "1.5" }, new[] { "just", "height", "width" }.Select(k => text.Props[k]));
+            Assert.Equal("1", Drawn().Single(e => e.Type == 15).Props["r1"]);
+        }
+
+        [Fact]
+        public void Errors_AreReported_MissingFileAndCsv_UnknownElement_AndTagSetsNotDefined()
+        {
+            File.AppendAllText(def + "norlera/tags.ini", "[Fremd]\nA=C\n");
+            File.Delete(def + "norlera/codes.csv");
+            string report = Draw("0=KREIS;x\n1=TEXT;a;;;;;;;;;;TAG=Unbekannt\n2=TEXT;b;;;;;;;;;;TAG=Fremd", "1000", "1;10;20;0;");
+
+            Assert.Contains("CSV Datei nicht gefunden", report);
+            Assert.Contains("Unbekanntes Element zur Platzierung.", report);
+            Assert.Contains("Sachdatensatz nicht definiert in tag.ini:Unbekannt", report);
+            Assert.Contains("Sachdatensatz nicht verfügbar in DGN:Fremd", report);
+
+            var reports = new List<string>();
+            Read("[norlera\\VAR]\nParameterArray=C\n", "fehlt.txt", null, reports);
+            Assert.Contains("Koordinatendatei nicht gefunden: " + data.TrimEnd('/') + "\\fehlt.txt|Durch Variante [Regel] zu lesendende Koordinatendatei [" + data.TrimEnd('/') + "\\fehlt.txt] nicht gefunden.", reports);
+        }
     }
 }
