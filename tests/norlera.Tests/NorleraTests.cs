@@ -217,6 +217,15 @@ AutomaticSkipBadPoints=1
             Modal(() => F<Button>(p, "button_LoadFile").PerformClick(), d => Type(d, file, "Open"));
         }
 
+        static Kor2CadUserControl StartWithAFileOfEachFormat()
+        {
+            var p = Start();
+            Load(p, "Trennzeichen", "punkte.txt");
+            Load(p, "Spalten", "spalten.dat");
+            Load(p, "Leica GSI", "mess.gsi");
+            return p;
+        }
+
         static string[][] Rows(ListView list)
         {
             return list.Items.Cast<ListViewItem>().Select(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()).ToArray();
@@ -413,10 +422,7 @@ AutomaticSkipBadPoints=1
         [Fact]
         public void Start_ReadsEachFormat_AndDrawsThePointsAsTheVariantsRulesSay()
         {
-            var p = Start();
-            Load(p, "Trennzeichen", "punkte.txt");
-            Load(p, "Spalten", "spalten.dat");
-            Load(p, "Leica GSI", "mess.gsi");
+            var p = StartWithAFileOfEachFormat();
             Host.Keyins.Clear();
             F<Button>(p, "button_Start").PerformClick();
 
@@ -458,10 +464,7 @@ AutomaticSkipBadPoints=1
         public void MonitoredStart_ListsThePoints_DrawsThoseLeftAfterRemoving_AndShowsTheImportReport()
         {
             string opened = Editor();
-            var p = Start();
-            Load(p, "Trennzeichen", "punkte.txt");
-            Load(p, "Spalten", "spalten.dat");
-            Load(p, "Leica GSI", "mess.gsi");
+            var p = StartWithAFileOfEachFormat();
             string[][] trenn = null, spalten = null, gsi = null;
             Func<Form, bool> read = w => Report(p).Contains("gelesene Punkte insgesamt");
             Modal(() => F<Button>(p, "button_MonitoredStart").PerformClick(), read, w =>
