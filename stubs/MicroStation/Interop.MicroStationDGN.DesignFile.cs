@@ -30,7 +30,6 @@ namespace Bentley.Interop.MicroStationDGN
         public Levels Levels { get { return new Levels(D); } }
         public LineStyles LineStyles { get { return new LineStyles(LineStyle.All(D)); } }
         public Fonts Fonts { get { return new Fonts(Font.All(D)); } }
-        /// <summary>The views 1 to 8 (index from 1).</summary>
         public Views Views { get { return new Views(); } }
         public Fence Fence { get { return fence ?? (fence = new Fence(D)); } }
 
@@ -86,36 +85,47 @@ namespace Bentley.Interop.MicroStationDGN
         public Attachments Attachments { get { return new Attachments(M.Dgn.Entries("attachment").Where(a => a.Props.Get("parent", M.Name) == M.Name).Select(a => Attachment.Of(M.Dgn, a))) { Parent = M }; } }
 
         public long MdlModelRefP() { return Handles.Of(M); }
-
         public bool Is3D { get { return M.Is3D; } }
-        public bool IsReadOnly { get { return M.Dgn.ReadOnly; } }
 
-        public void AddElement(Element element) { M.Dgn.Add(M, element.D); }
+        /// <summary>Adds the element (with its components) to the model.</summary>
+        public void AddElement(Element element)
+        {
+            if (element.D.Model != null) throw new InvalidOperationException("the element is in a model");
+            M.Dgn.Add(M, element.D);
+        }
 
         /// <summary>Removes the element with its tags.</summary>
         public void RemoveElement(Element element)
         {
+            if (element.D.Model != M) throw new InvalidOperationException("the element is not in this model");
             string id = element.ID.ToString();
             foreach (ElementData t in M.Elements.Where(t => t.Type == 37 && t.Props.Get("host") == id).ToList()) M.Dgn.Remove(t);
             M.Dgn.Remove(element.D);
+            element.D.Model = null;
             Host.Selection.Remove(element.D);
         }
 
-        // The selection set (Host.Selection)
-        public bool AnyElementsSelected { get { return Host.Selection.Any(e => e.Model == M); } }
-        public void SelectElement(Element element, bool displayAsSelected = true) { if (!Host.Selection.Contains(element.D)) Host.Selection.Add(element.D); }
-        public void UnselectAllElements() { Host.Selection.RemoveAll(e => e.Model == M); }
+        /// <summary>The named group of the name (entry "namedgroup"), null if there is none.</summary>
+        public NamedGroupElement GetNamedGroup(string name)
+        {
+            Entry e = M.Dgn.Entries("namedgroup").FirstOrDefault(g => g.Name == name);
+            return NamedGroupElement.Of(M, e);
+        }
 
-        // Named groups: the design file's "namedgroup" entries (see NamedGroupElement)
-        public NamedGroupElement GetNamedGroup(string name) { return NamedGroupElement.Of(M, M.Dgn.Entries("namedgroup").FirstOrDefault(g => g.Name == name)); }
-
-        public NamedGroupElement AddNewNamedGroup(string name, string description = "")
+        public NamedGroupElement AddNewNamedGroup(string name = "", string description = "")
         {
             if (GetNamedGroup(name) != null) throw new ArgumentException("the named group " + name + " exists");
             Entry e = M.Dgn.Add(new Entry { Kind = "namedgroup", Name = name });
             e.Props.Set("description", description);
             return NamedGroupElement.Of(M, e);
         }
+
+        public bool IsReadOnly { get { return M.Dgn.ReadOnly; } }
+
+        // The selection set (Host.Selection)
+        public bool AnyElementsSelected { get { return Host.Selection.Any(e => e.Model == M); } }
+        public void SelectElement(Element element, bool displayAsSelected = true) { if (!Host.Selection.Contains(element.D)) Host.Selection.Add(element.D); }
+        public void UnselectAllElements() { Host.Selection.RemoveAll(e => e.Model == M); }
 
         /// <summary>The control elements of the model: its named groups.</summary>
         public ElementCache ControlElementCache { get { return new ElementCache(M.Dgn.Entries("namedgroup").Select(e => (Element)NamedGroupElement.Of(M, e))); } }
@@ -286,11 +296,6 @@ namespace Bentley.Interop.MicroStationDGN
         }
     }
 
-    public class Views
-    {
-        public View this[int index] { get { if (index < 1 || index > 8) throw new ArgumentOutOfRangeException("index"); return new View(index); } }
-    }
-
     public class Level
     {
         internal readonly Entry E;
@@ -327,6 +332,9 @@ namespace Bentley.Interop.MicroStationDGN
         {
             return Items.FirstOrDefault(l => string.Equals(l.Name, name, StringComparison.OrdinalIgnoreCase));
         }
+
+        /// <summary>Level changes are in the design file at once: nothing is left to write.</summary>
+        public void Rewrite() { }
     }
 
     /// <summary>A line style: the host's numbered styles 0 to 7, ByLevel, ByCell, or a "linestyle" entry (number).</summary>
@@ -354,7 +362,20 @@ namespace Bentley.Interop.MicroStationDGN
     public class LineStyles : ViewList<LineStyle>
     {
         internal LineStyles(IEnumerable<LineStyle> items) : base(items) { }
-        public LineStyle Find(string name, object designFile = null) { return Items.FirstOrDefault(l => string.Equals(l.Name, name, StringComparison.OrdinalIgnoreCase)); }
+
+        /// <summary>The line style of the name (any case), null if there is none.</summary>
+        public LineStyle Find(string name, object designFile = null)
+        {
+            return Items.FirstOrDefault(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase));
+        }
+    }
+
+    /// <summary>The views 1 to 8 of the design file (the host draws none).</summary>
+    public class Views
+    {
+        public int Count { get { return 8; } }
+        /// <summary>View 1 is the first.</summary>
+        public View this[int index] { get { if (index < 1 || index > Count) throw new ArgumentOutOfRangeException("index"); return new View(index); } }
     }
 
     public class Fonts : ViewList<Font>
@@ -421,6 +442,16 @@ namespace Bentley.Interop.MicroStationDGN
         public int BorderLineWeight { get { return p.I(k + "borderweight"); } }
         public LineStyle BorderLineStyle { get { return LineStyle.Of(d, p.I(k + "borderstyle")); } }
         public int BackgroundFillColor { get { return p.I(k + "fillcolor"); } }
+
+        static readonly string[] Keys = ("height width font just bold italic underline overline fractions fixed superscript subscript charspace "
+                                         + "linelength linespacing slant margins background bordercolor borderweight borderstyle fillcolor textstyle").Split(' ');
+
+        /// <summary>Writes the style's values into props under the prefix (those it does not hold are removed there).</summary>
+        internal void CopyTo(Dictionary<string, string> props, string prefix)
+        {
+            if (props == p && prefix == k) return;
+            foreach (string key in Keys) props.Set(prefix + key, p.Get(k + key));
+        }
     }
 
     public class TextStyles : ViewList<TextStyle>

@@ -54,7 +54,7 @@ namespace Bentley.Interop.MicroStationDGN
     public enum MsdFontType
     {
         msdFontTypeUnknown = -1, msdFontTypeMicroStation = 0, msdFontTypeSHX = 1, msdFontTypeWindowsTrueType = 2,
-        msdFontTypeTrueType = 2, msdFontTypeWindows = 3,
+        msdFontTypeTrueType = 2, msdFontTypeWindows = 3, msdFontTypeDontCare = 4,
     }
 
     public enum MsdFillMode { msdFillModeUseActive = -1, msdFillModeNotFilled = 0, msdFillModeFilled = 1, msdFillModeFilledWithOutline = 2 }
@@ -65,6 +65,7 @@ namespace Bentley.Interop.MicroStationDGN
     public enum MsdV7Action { MsdV7ActionWorkmode = 2 }
     public enum MsdViewMask { All = 255 }
     public enum MsdModelType { Normal = 0, Sheet = 1 }
+    public enum MsdMessageCenterPriority { msdMessageCenterPriorityError = 10, msdMessageCenterPriorityWarning = 11, msdMessageCenterPriorityInfo = 12 }
     /// <summary>0: the host took the key-in.</summary>
     public enum MsdCommandResult { msdCommandResultSuccess = 0 }
     public enum MsdMemberTraverseType { MemberChain }
@@ -105,6 +106,74 @@ namespace Bentley.Interop.MicroStationDGN
         public CadInputQueue CadInputQueue { get; } = new CadInputQueue();
         public CommandState CommandState { get; } = new CommandState();
         public RasterManager RasterManager { get; } = new RasterManager();
+        public MessageCenter MessageCenter { get; } = new MessageCenter();
+        public string Version { get { return "ustation stand-in " + typeof(Host).Assembly.GetName().Version; } }
+
+        /// <summary>A new graphic group number: the design file's next one (active "nextgg"), counted up.</summary>
+        public int UpdateGraphicGroupNumber()
+        {
+            int gg = Host.Dgn.Active.I("nextgg", 1);
+            Host.Dgn.Active.Set("nextgg", gg + 1);
+            return gg;
+        }
+
+        public double Degrees(double radians) { return radians * 180 / Math.PI; }
+        public Matrix3d Matrix3dIdentity() { return Geo.Identity.M(); }
+
+        /// <summary>An empty text node with the active text settings; AddTextLine gives it its lines.</summary>
+        public TextNodeElement CreateTextNodeElement1(Element template, ref Point3d origin, ref Matrix3d rotation)
+        {
+            ElementData e = New(template, 7);
+            e.Points.Add(origin.A());
+            e.Props.Set("rot", rotation.A());
+            foreach (var kv in Host.Dgn.Active.Where(kv => kv.Key.StartsWith("text."))) e.Props[kv.Key.Substring(5)] = kv.Value;
+            return (TextNodeElement)Element.Of(e);
+        }
+
+        public EllipseElement CreateEllipseElement2(Element template, ref Point3d origin, double primaryRadius, double secondaryRadius, ref Matrix3d rotation, MsdFillMode fillMode)
+        {
+            ElementData e = New(template, 15);
+            e.Points.Add(origin.A());
+            e.Props.Set("rot", rotation.A()); e.Props.Set("r1", primaryRadius); e.Props.Set("r2", secondaryRadius); e.Props.Set("fill", (int)fillMode);
+            return (EllipseElement)Element.Of(e);
+        }
+
+        /// <summary>A cell of the cell library (the design file's active "celllib": a model of that name) placed with its
+        /// origin at origin; an unknown cell gives an error. A shared cell names the cell instead of holding its elements.</summary>
+        public CellElement CreateCellElement3(string cellName, ref Point3d origin, bool trueScale)
+        {
+            ElementData e = CellOf(cellName, 2, origin);
+            foreach (ElementData c in CellModel(cellName).Elements)
+            {
+                ElementData k = c.Copy();
+                Geo.Transform(k, Geo.Identity.Concat(origin.A()).ToArray());
+                k.Owner = e;
+                e.Children.Add(k);
+            }
+            return (CellElement)Element.Of(e);
+        }
+
+        public SharedCellElement CreateSharedCellElement3(string cellName, ref Point3d origin, bool trueScale)
+        {
+            CellModel(cellName);
+            return (SharedCellElement)Element.Of(CellOf(cellName, 35, origin));
+        }
+
+        static ElementData CellOf(string name, int type, Point3d origin)
+        {
+            ElementData e = New(null, type);
+            e.Points.Add(origin.A());
+            e.Props.Set("name", name);
+            return e;
+        }
+
+        static ModelData CellModel(string name)
+        {
+            string lib = Host.Dgn.Active.Get("celllib");
+            ModelData m = lib != null && System.IO.File.Exists(lib) ? DgnData.Load(lib).Models.FirstOrDefault(x => string.Equals(x.Name, name, StringComparison.OrdinalIgnoreCase)) : null;
+            if (m == null) throw new ArgumentException("the cell library holds no cell " + name);
+            return m;
+        }
 
         // The host's symbology values for "by level" and "by cell"
         public int ByLevelColor() { return -1; }
@@ -168,6 +237,8 @@ namespace Bentley.Interop.MicroStationDGN
             e.Points = vertices.Select(p => p.A()).ToList();
             return (LineElement)Element.Of(e);
         }
+
+        public LineElement CreateLineElement1(Element template, Point3d[] vertices) { return CreateLineElement1(template, ref vertices); }
 
         public LineElement CreateLineElement2(Element template, ref Point3d startPoint, ref Point3d endPoint)
         {
@@ -276,7 +347,6 @@ namespace Bentley.Interop.MicroStationDGN
         public Transform3d Transform3dFromTransform3dTimesTransform3d(ref Transform3d a, ref Transform3d b) { return Geo.MulT(a.A(), b.A()).T(); }
 
         public void ShowPrompt(string prompt) { Bentley.MstnPlatformNET.MessageCenter.Instance.StatusPrompt = prompt; }
-        public Matrix3d Matrix3dIdentity() { return Geo.Identity.M(); }
         public Point3d Point3dAdd(ref Point3d a, ref Point3d b) { return Point3dAdd(a, b); }
         public Transform3d Transform3dFromMatrix3dPoint3d(ref Matrix3d m, ref Point3d translation) { return m.A().Concat(translation.A()).ToArray().T(); }
 
@@ -289,32 +359,14 @@ namespace Bentley.Interop.MicroStationDGN
             return inv.Concat(Geo.Scale(Geo.Apply(inv, Geo.V(a[9], a[10], a[11])), -1)).ToArray().T();
         }
 
-        /// <summary>The next graphic group number (the design file's active "gg" counts up).</summary>
-        public int UpdateGraphicGroupNumber() { int gg = Host.Dgn.Active.I("gg") + 1; Host.Dgn.Active.Set("gg", gg); return gg; }
-
-        /// <summary>A cell of the cell library (a model of the active "celllib" design file), its elements placed by the
-        /// scale, the rotation and the origin; a cell that the library does not hold gives an error.</summary>
+        /// <summary>A cell of the cell library (see CreateCellElement3), its elements scaled, rotated and placed at origin.</summary>
         public CellElement CreateCellElement2(string cellName, ref Point3d origin, ref Point3d scale, bool trueScale, ref Matrix3d rotation)
         {
-            string lib = Host.Dgn.Active.Get("celllib");
-            ModelData cell = lib != null && System.IO.File.Exists(lib)
-                ? DgnData.Load(lib).Models.FirstOrDefault(m => string.Equals(m.Name, cellName, StringComparison.OrdinalIgnoreCase)) : null;
-            if (cell == null) throw new ArgumentException("the cell library holds no cell " + cellName);
-            ElementData e = New(null, 2);
-            e.Points.Add(Geo.V(0, 0, 0));
-            e.Props.Set("name", cell.Name);
+            ElementData e = CellOf(cellName, 2, new Point3d());
             e.Props.Set("scale", Geo.V(1, 1, 1));
-            foreach (ElementData c in cell.Elements) { ElementData k = c.Copy(); k.Owner = e; e.Children.Add(k); }
-            double[] m = Geo.Mul(rotation.A(), new[] { scale.X, 0, 0, 0, scale.Y, 0, 0, 0, scale.Z });
-            Geo.Transform(e, m.Concat(origin.A()).ToArray());
+            foreach (ElementData c in CellModel(cellName).Elements) { ElementData k = c.Copy(); k.Owner = e; e.Children.Add(k); }
+            Geo.Transform(e, Geo.Mul(rotation.A(), new[] { scale.X, 0, 0, 0, scale.Y, 0, 0, 0, scale.Z }).Concat(origin.A()).ToArray());
             return (CellElement)Element.Of(e);
-        }
-
-        public CellElement CreateCellElement3(string cellName, ref Point3d origin, bool trueScale)
-        {
-            Point3d scale = new Point3d { X = 1, Y = 1, Z = 1 };
-            Matrix3d rotation = Matrix3dIdentity();
-            return CreateCellElement2(cellName, ref origin, ref scale, trueScale, ref rotation);
         }
     }
 
@@ -333,23 +385,34 @@ namespace Bentley.Interop.MicroStationDGN
         public int LineWeight { get { return A.I("weight"); } set { A.Set("weight", value); } }
         public LineStyle LineStyle { get { return LineStyle.Of(Host.Dgn, A.I("style")); } set { A.Set("style", value.Number); } }
         public Font Font { get { return TextStyle.Font; } set { TextStyle.Font = value; } }
-        /// <summary>The active text settings (keys text.*).</summary>
-        public TextStyle TextStyle { get { return new TextStyle(Host.Dgn, A, "text.", null); } }
+        /// <summary>The active text settings (keys text.*); setting it takes over the given style's values.</summary>
+        public TextStyle TextStyle { get { return new TextStyle(Host.Dgn, A, "text.", null); } set { value.CopyTo(A, "text."); } }
+        /// <summary>The active angle (radians) and scale.</summary>
+        public double Angle { get { return A.D("angle"); } set { A.Set("angle", value); } }
+        public Point3d Scale { get { return (A.V("scale") ?? Geo.V(1, 1, 1)).P(); } set { A.Set("scale", value.A()); } }
         public bool FenceClip { get { return A.B("fence.clip"); } set { A.Set("fence.clip", value); } }
         public bool FenceOverlap { get { return A.B("fence.overlap"); } set { A.Set("fence.overlap", value); } }
         public bool FenceVoid { get { return A.B("fence.void"); } set { A.Set("fence.void", value); } }
-        /// <summary>Radians.</summary>
-        public double Angle { get { return A.D("angle"); } set { A.Set("angle", value); } }
-        public Point3d Scale { get { return (A.V("scale") ?? Geo.V(1, 1, 1)).P(); } set { A.Set("scale", value.A()); } }
         /// <summary>The active cell (key-in ac=).</summary>
         public string CellName { get { return A.Get("cell", ""); } set { A.Set("cell", value); } }
     }
 
-    /// <summary>The host's workspace: its configuration variables (Host.Variables, then the environment).</summary>
+    /// <summary>The host's workspace: its configuration variables.</summary>
     public class Workspace
     {
+        public string ExpandConfigurationVariable(string text) { return Host.Expand(text); }
         public void AddConfigurationVariable(string name, string value, bool locked = false) { Host.Variables[name] = value; }
         public bool IsConfigurationVariableDefined(string name) { return Host.IsVariableDefined(name); }
+    }
+
+    /// <summary>Messages go to standard output.</summary>
+    public class MessageCenter
+    {
+        public void AddMessage(string message, string detailedMessage, MsdMessageCenterPriority priority, bool openAlertBox = false)
+        {
+            Host.Print("message [" + priority.ToString().Replace("msdMessageCenterPriority", "") + "]: " + message
+                       + (string.IsNullOrEmpty(detailedMessage) ? "" : " - " + detailedMessage));
+        }
     }
 
     /// <summary>Key-ins sent by the program go to the host (Host.Keyin).</summary>
@@ -367,6 +430,8 @@ namespace Bentley.Interop.MicroStationDGN
     {
         internal View(int index) { Index = index; }
         internal int Index { get; private set; }
+        /// <summary>The host has one open view, view 1.</summary>
+        public bool IsOpen { get { return Index == 1; } }
         public double ActiveDepthDistanceFromGlobalOrigin { get { return Host.Dgn.Active.D("depth"); } }
 
         /// <summary>Centres the view on the point and zooms by the factor: the design file's active "view1.center" and

@@ -29,8 +29,10 @@ namespace Bentley.MstnPlatformNET
     public abstract class AddIn : Bentley.ResourceManagement.IMatchLifetime
     {
         readonly IntPtr mdlDesc;
+
         protected AddIn(IntPtr mdlDesc) { this.mdlDesc = mdlDesc; }
 
+        /// <summary>The descriptor the host created the add-in with.</summary>
         public IntPtr GetMdlDescriptor() { return mdlDesc; }
 
         internal string TaskId;
