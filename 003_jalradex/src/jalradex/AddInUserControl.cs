@@ -390,7 +390,7 @@ namespace jalradex
                 case NorvidexStatusBar.MessageErrorLevel.Error: FehlerTyp = MessageType.Error; break;
                 case NorvidexStatusBar.MessageErrorLevel.Question: FehlerTyp = MessageType.Warning; break;
             }
-            MessageCenter.Instance.ShowMessage(FehlerTyp, Meldung, Details, MessageAlert.None);
+            Bentley.MstnPlatformNET.MessageCenter.Instance.ShowMessage(FehlerTyp, Meldung, Details, MessageAlert.None);
         }
         #endregion
 
