@@ -3,13 +3,6 @@ using System.Windows.Forms;
 using Bentley.Interop.MicroStationDGN;
 using BMI = Bentley.MstnPlatformNET.InteropServices;
 
-using CC_BATCH_IO;
-using CC_BD;
-using CC_UIF;
-using LV_BIBLIOTHEK;
-
-using SAIL_DLL_TM;
-
 
 namespace cc_batch
 {

@@ -133,7 +133,8 @@ namespace calmeno
             AutoCAD = 1,
             MicroStation = 2,
             Windows = 3,
-            CoordTransfer = 4
+            CoordTransfer = 4,
+            cp_TLC_BricsCAD = 5
         }
         #endregion
         #region Variable definition

@@ -34,7 +34,7 @@ namespace cc_batch.General
 			//---------------------------------------------------------------------------------------------
 			// Lizenzen prüfen
 			calmeno.LicenseManager.Tcc_LicData dummy = new calmeno.LicenseManager.Tcc_LicData();
-			bool BL = calmeno.LicenseManager.CheckLicense(9999, "", ProgramData.ProgramName, ProgramData.ProgramPath, ProgramData.VersionNr, ProgramData.CADProgram, ref dummy);
+			bool BL = calmeno.LicenseManager.CheckLicense(9999, "", ProgramData.ProgramName, ProgramData.ProgramPath, ProgramData.VersionNr, ProgramData.CADProgram, out dummy);
 			// B starts false, so the result equals BL alone.
 			B = B || BL;
 			//---------------------------------------------------------------------------------------------
@@ -50,7 +50,7 @@ namespace cc_batch.General
 				ProgramData.LICPCName = dummy.pc_Name;
 				// The INI path is set only after a successful check, so settings cannot be located
 				// without a licence.
-				ProgramData.SettingsFileName = Tools.GetINIPath(ProgramData.ProgramName, ProgramData.ProgramPath);
+				ProgramData.SettingsFileName = cc_tools.GetINIPath(ProgramData.ProgramName, ProgramData.ProgramPath);
 
 				System.Windows.Forms.Application.EnableVisualStyles();
 				// Text rendering is changed only when the host is BricsCAD.

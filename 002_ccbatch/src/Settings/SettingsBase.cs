@@ -4,6 +4,7 @@ using cc_batch.Framework;
 using System;
 using System.IO;
 using System.Text;
+using AssemblyInfo = cc_batch.Framework.AssemblyInfo;
 
 namespace cc_batch.Settings
 {
@@ -15,13 +16,19 @@ namespace cc_batch.Settings
 	{
 		public T Data { get; set; }
 		//---------------------------------------------------------------------------------------------
-		public cc_batch.Framework.Serialization Serializer { get; set; }
+		public global::cc_batch.Framework.Serialization Serializer { get; set; }
 		//---------------------------------------------------------------------------------------------
 		public void Save(string fullfilePath)
 		{
 			// A null or empty path makes Save do nothing, so settings are silently not written.
 			if (string.IsNullOrEmpty(fullfilePath))
 				return;
+			// ProgramSettings stehen in der INI-Datei, die Load liest.
+			if (Data is ProgramSettings)
+			{
+				SaveIni(fullfilePath);
+				return;
+			}
 			string data = Serializer.Serialize(Data);
 			// FileMode.Create truncates an existing file, so the whole file is replaced by the
 			// serialized XML each time.
@@ -36,8 +43,7 @@ namespace cc_batch.Settings
 			// place.
 			if (!File.Exists(fullfilePath))
 				return;
-			// Load reads the INI format, not the XML that Save writes, so a file written by Save
-			// is not read back by Load.
+			// Load reads the INI format, which Save writes for ProgramSettings.
 			LoadIni(fullfilePath);
 		}
 		//---------------------------------------------------------------------------------------------
@@ -49,17 +55,15 @@ namespace cc_batch.Settings
 			if (d != null)
 			{
 				IniManager.SetIniKeyValue(AssemblyInfo.Product, "LogFile", d.LogFile, fullfilePath);
+				IniManager.SetIniKeyValue(AssemblyInfo.Product, "LogFileDelete", d.LogFileDelete ? "1" : "0", fullfilePath);
+				IniManager.SetIniKeyValue(AssemblyInfo.Product, "LogFileShow", d.LogFileShow ? "1" : "0", fullfilePath);
+				IniManager.SetIniKeyValue(AssemblyInfo.Product, "Start_Keyin", d.StartKeyin, fullfilePath);
+				IniManager.SetIniKeyValue(AssemblyInfo.Product, "Start_Keyin_Info", d.StartKeyinInfo, fullfilePath);
 				for (int i = 0; i < d.SettingsProfileList.Count; i++)
 				{
-					// Each profile name is written as a key under the keyins section, with a fixed
-					// description text as its value.
-					IniManager.SetIniKeyValue("cc_batch\\keyins", d.SettingsProfileList[i].ProfileName, "Beschreibung", fullfilePath);
-				}
-				foreach (var v in d.SettingsProfileList)
-				{
-					// Each profile's command is written under a section named after the profile
-					// itself.
-					IniManager.SetIniKeyValue(v.ProfileName, "ProfileKeyin", v.ProfileKeyin, fullfilePath);
+					// Each profile name is written as a key under the keyins section, with its
+					// key-in as the value, where LoadIni reads it.
+					IniManager.SetIniKeyValue("cc_batch\\keyins", d.SettingsProfileList[i].ProfileName, d.SettingsProfileList[i].ProfileKeyin, fullfilePath);
 				}
 			}
 			var u = Data as UserSettings;

@@ -22,7 +22,7 @@ namespace cc_batch.Views
             calmeno.Dialogs.NorvidexAboutBox aboutBox = null;
             // Only one about box is kept: an open one is brought forward instead of creating a
             // second.
-            if ((aboutBox = (calmeno.Dialogs.NorvidexAboutBox)calmeno.Tools.IsFormAlreadyOpen(typeof(calmeno.Dialogs.NorvidexAboutBox))) != null)
+            if ((aboutBox = (calmeno.Dialogs.NorvidexAboutBox)cc_tools.IsFormAlreadyOpen(typeof(calmeno.Dialogs.NorvidexAboutBox))) != null)
             {
                 aboutBox.Select();
                 return;
