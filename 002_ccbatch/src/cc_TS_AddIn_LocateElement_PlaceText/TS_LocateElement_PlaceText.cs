@@ -339,7 +339,9 @@ namespace cc_TS_AddIn_LocateElement_PlaceText
 
             if (m_TransientElement != null)
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_TransientElement);
+                // only a COM object can be released (the host stand-in's elements are managed objects)
+                if (System.Runtime.InteropServices.Marshal.IsComObject(m_TransientElement))
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_TransientElement);
                 m_TransientElement = null;
             }
 

@@ -222,7 +222,9 @@ namespace cc_TS_AddIn_PlaceText
             {
                 // Releases the COM wrapper right away rather than waiting for the garbage
                 // collector.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_TransientElement);
+                // only a COM object can be released (the host stand-in's elements are managed objects)
+                if (System.Runtime.InteropServices.Marshal.IsComObject(m_TransientElement))
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_TransientElement);
                 m_TransientElement = null;
             }
 
