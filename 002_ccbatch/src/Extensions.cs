@@ -48,7 +48,7 @@ namespace cc_batch
             {
                 switch (element.Type)
                 {
-                    case MsdElementType.Line:
+                    case MsdElementType.msdElementTypeLine:
                         var lineElement = element.AsLineElement();
 
                         // Differenz zwischen Start- und Endpunkt auf der X- und Y-Achse - falls der
@@ -56,31 +56,31 @@ namespace cc_batch
                         // Winkel geliefert.
                         return Math.Atan2(lineElement.StartPoint.Y - lineElement.EndPoint.Y, lineElement.StartPoint.X - lineElement.EndPoint.X); // rotationZ
 
-                    case MsdElementType.CellHeader:
+                    case MsdElementType.msdElementTypeCellHeader:
                         rotationMatrix = (element.AsCellElement().Rotation).AsNETMatrix3d();
                         break;
 
-                    case MsdElementType.Text:
+                    case MsdElementType.msdElementTypeText:
                         rotationMatrix = (element.AsTextElement().Rotation).AsNETMatrix3d();
                         break;
 
-                    case MsdElementType.TextNode:
+                    case MsdElementType.msdElementTypeTextNode:
                         rotationMatrix = (element.AsTextNodeElement().Rotation).AsNETMatrix3d();
                         break;
 
-                    case MsdElementType.Tag:
+                    case MsdElementType.msdElementTypeTag:
                         rotationMatrix = (element.AsTagElement().Rotation).AsNETMatrix3d();
                         break;
 
-                    case MsdElementType.SharedCell:
+                    case MsdElementType.msdElementTypeSharedCell:
                         rotationMatrix = (element.AsSharedCellElement().Rotation).AsNETMatrix3d();
                         break;
 
-                    case MsdElementType.Cone:
+                    case MsdElementType.msdElementTypeCone:
                         rotationMatrix = (element.AsConeElement().Rotation).AsNETMatrix3d();
                         break;
 
-                    case MsdElementType.Ellipse:
+                    case MsdElementType.msdElementTypeEllipse:
                         // The ellipse is cast to EllipticalElement to reach its Rotation.
                         rotationMatrix = ((EllipticalElement)element.AsEllipseElement()).Rotation.AsNETMatrix3d();
                         break;

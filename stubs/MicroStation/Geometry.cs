@@ -58,6 +58,16 @@ namespace Ustation
             return m.Concat(t).ToArray();
         }
 
+        /// <summary>The inverse of the transform t; a singular one gives an error.</summary>
+        public static double[] InverseT(double[] t)
+        {
+            double[] r0 = V(t[0], t[1], t[2]), r1 = V(t[3], t[4], t[5]), r2 = V(t[6], t[7], t[8]);
+            double d = Det(t.Take(9).ToArray());
+            if (d == 0) throw new ArgumentException("the transform cannot be inverted");
+            double[] m = Transpose(Cross(r1, r2).Concat(Cross(r2, r0)).Concat(Cross(r0, r1)).Select(c => c / d).ToArray());
+            return m.Concat(Scale(Apply(m, V(t[9], t[10], t[11])), -1)).ToArray();
+        }
+
         public static double[] ApplyT(double[] t, double[] p) { return Add(Apply(t, p), V(t[9], t[10], t[11])); }
 
         /// <summary>t1 * t2: t2 acts first.</summary>

@@ -45,7 +45,9 @@
 //   Windows, a name is also looked up in upper case), so `CC_DEF=/x/ mono ustation.exe` works. The design
 //   libraries are the files of MS_DGNLIBLIST; the cell library is the design file's active "celllib".
 // Messages, prompts and status are printed on standard output. Panels (WinForms.Adapter, a Form) are shown as
-//   ordinary windows.
+//   ordinary windows; a tool settings panel gets at least its minimum size. Opening another design file raises
+//   the add-ins' BeforeNewDesignFileEvent, then their NewDesignFileEvent. The active angle and scale of the COM
+//   settings are the active record's "angle" (radians) and "scale" (x,y,z).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -125,6 +127,7 @@ namespace Ustation
         /// <summary>Makes the design file at path the active one (a missing file starts empty).</summary>
         public static void Open(string path)
         {
+            foreach (AddIn a in AddIns.Values.ToList()) a.RaiseBeforeNewDesignFile(Dgn.Path ?? "");
             MdlBridge.DesignFileChanged(Dgn.Path, 0);
             Dgn = path != null && File.Exists(path) ? DgnData.Load(path) : DgnData.New(path);
             Selection.Clear();

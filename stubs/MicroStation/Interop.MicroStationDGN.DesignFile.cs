@@ -92,6 +92,13 @@ namespace Bentley.Interop.MicroStationDGN
             Host.Dgn.Active["model"] = M.Name;
         }
 
+        /// <summary>Adds the element, which must be in no model yet, to this model.</summary>
+        public void AddElement(Element element)
+        {
+            if (element.D.Model != null) throw new InvalidOperationException("the element is in a model already");
+            M.Dgn.Add(M, element.D);
+        }
+
         public Element GetElementByID(ref long id)
         {
             long want = id;

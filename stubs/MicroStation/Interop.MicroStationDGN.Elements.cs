@@ -88,6 +88,9 @@ namespace Bentley.Interop.MicroStationDGN
 
         public Element Clone() { return Of(D.Copy()); }
 
+        /// <summary>The host draws nothing, so there is nothing to redraw.</summary>
+        public void Redraw(MsdDrawingMode drawMode = MsdDrawingMode.Normal) { }
+
         public void Move(ref Point3d offset) { Geo.Transform(D, Geo.Identity.Concat(offset.A()).ToArray()); }
         public void Move(Point3d offset) { Move(ref offset); }
         public void Transform(ref Transform3d transform) { Geo.Transform(D, transform.A()); }

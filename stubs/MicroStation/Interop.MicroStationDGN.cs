@@ -233,7 +233,11 @@ namespace Bentley.Interop.MicroStationDGN
         /// <summary>The host draws nothing, so there is nothing to redraw.</summary>
         public void RedrawAllViews(MsdDrawingMode drawMode) { }
 
+        /// <summary>The prompt goes to standard output (MessageCenter.StatusPrompt).</summary>
+        public void ShowPrompt(string prompt) { Bentley.MstnPlatformNET.MessageCenter.Instance.StatusPrompt = prompt; }
+
         // Geometry
+        public Matrix3d Matrix3dIdentity() { return Geo.Identity.M(); }
         public Matrix3d Matrix3dFromAxisAndRotationAngle(int axis, double radians) { return Geo.Rotation(axis, radians).M(); }
         public Matrix3d Matrix3dFromScaleFactors(double x, double y, double z) { return new[] { x, 0, 0, 0, y, 0, 0, 0, z }.M(); }
         public Matrix3d Matrix3dFromMatrix3dTimesMatrix3d(ref Matrix3d a, ref Matrix3d b) { return Geo.Mul(a.A(), b.A()).M(); }
@@ -254,6 +258,7 @@ namespace Bentley.Interop.MicroStationDGN
         }
 
         public Point3d Point3dAdd(Point3d a, Point3d b) { return Geo.Add(a.A(), b.A()).P(); }
+        public Point3d Point3dAdd(ref Point3d a, ref Point3d b) { return Point3dAdd(a, b); }
         public Point3d Point3dAddScaled(Point3d a, Point3d b, double scale) { return Geo.Add(a.A(), Geo.Scale(b.A(), scale)).P(); }
         public Point3d Point3dCrossProduct(ref Point3d a, ref Point3d b) { return Geo.Cross(a.A(), b.A()).P(); }
         public double Point3dDotProduct(ref Point3d a, ref Point3d b) { return Geo.Dot(a.A(), b.A()); }
@@ -270,6 +275,9 @@ namespace Bentley.Interop.MicroStationDGN
 
         public Transform3d Transform3dFromXYZ(double x, double y, double z) { return Geo.Identity.Concat(new[] { x, y, z }).ToArray().T(); }
         public Transform3d Transform3dFromMatrix3dAndFixedPoint3d(ref Matrix3d m, ref Point3d fixedPoint) { return Geo.Transform(m.A(), fixedPoint.A(), Geo.V(0, 0, 0)).T(); }
+        /// <summary>The matrix, then the translation by the point.</summary>
+        public Transform3d Transform3dFromMatrix3dPoint3d(ref Matrix3d m, ref Point3d translation) { return m.A().Concat(translation.A()).ToArray().T(); }
+        public Transform3d Transform3dInverse(ref Transform3d t) { return Geo.InverseT(t.A()).T(); }
         public Transform3d Transform3dFromTransform3dTimesTransform3d(ref Transform3d a, ref Transform3d b) { return Geo.MulT(a.A(), b.A()).T(); }
     }
 
@@ -290,6 +298,10 @@ namespace Bentley.Interop.MicroStationDGN
         public Font Font { get { return TextStyle.Font; } set { TextStyle.Font = value; } }
         /// <summary>The active text settings (keys text.*).</summary>
         public TextStyle TextStyle { get { return new TextStyle(Host.Dgn, A, "text.", null); } }
+        /// <summary>The active angle in radians (active "angle").</summary>
+        public double Angle { get { return A.D("angle"); } set { A.Set("angle", value); } }
+        /// <summary>The active scale factors (active "scale" x,y,z; 1,1,1 if absent).</summary>
+        public Point3d Scale { get { return (A.V("scale") ?? Geo.V(1, 1, 1)).P(); } set { A.Set("scale", value.A()); } }
         public bool FenceClip { get { return A.B("fence.clip"); } set { A.Set("fence.clip", value); } }
         public bool FenceOverlap { get { return A.B("fence.overlap"); } set { A.Set("fence.overlap", value); } }
         public bool FenceVoid { get { return A.B("fence.void"); } set { A.Set("fence.void", value); } }

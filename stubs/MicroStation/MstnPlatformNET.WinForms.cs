@@ -22,8 +22,14 @@ namespace Bentley.MstnPlatformNET.WinForms
         /// <summary>As a top-level window (the host keeps no window positions, so the name is not used).</summary>
         public void AttachAsTopLevelForm(AddIn addIn, bool useMicroStationPositioning, string windowName) { AttachedAddIn = addIn; }
 
-        /// <summary>Below the tool settings, as a dockable or as a popup: the host shows each as an ordinary window.</summary>
-        public void AttachToToolSettings(AddIn addIn) { AttachedAddIn = addIn; Show(); }
+        /// <summary>Below the tool settings, as a dockable or as a popup: the host shows each as an ordinary window.
+        /// The tool settings window gives the content at least its minimum size (a form may ask for height 0).</summary>
+        public void AttachToToolSettings(AddIn addIn)
+        {
+            AttachedAddIn = addIn;
+            if (ClientSize.Height < MinimumSize.Height) ClientSize = new System.Drawing.Size(ClientSize.Width, MinimumSize.Height);
+            Show();
+        }
         public void AttachAsGuiDockable(AddIn addIn, string windowName) { AttachedAddIn = addIn; Show(); }
         public void AttachToPopupWindow(AddIn addIn) { AttachedAddIn = addIn; Show(); }
 

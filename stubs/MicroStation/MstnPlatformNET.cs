@@ -28,7 +28,12 @@ namespace Bentley.MstnPlatformNET
     /// <summary>Base class of an add-in; the host calls Run after creating it, OnUnloading at `mdl unload`.</summary>
     public abstract class AddIn
     {
-        protected AddIn(IntPtr mdlDesc) { }
+        readonly IntPtr mdlDesc;
+
+        protected AddIn(IntPtr mdlDesc) { this.mdlDesc = mdlDesc; }
+
+        /// <summary>The MDL descriptor the host created the add-in with.</summary>
+        public IntPtr GetMdlDescriptor() { return mdlDesc; }
 
         internal string TaskId;
 
@@ -39,10 +44,12 @@ namespace Bentley.MstnPlatformNET
         public event ReloadEventHandler ReloadEvent;
         public event UnloadedEventHandler UnloadedEvent;
         public event NewDesignFileEventHandler NewDesignFileEvent;
+        public event BeforeNewDesignFileEventHandler BeforeNewDesignFileEvent;
 
         public delegate void ReloadEventHandler(AddIn sender, ReloadEventArgs eventArgs);
         public delegate void UnloadedEventHandler(AddIn sender, UnloadedEventArgs eventArgs);
         public delegate void NewDesignFileEventHandler(AddIn sender, NewDesignFileEventArgs eventArgs);
+        public delegate void BeforeNewDesignFileEventHandler(AddIn sender, BeforeNewDesignFileEventArgs eventArgs);
 
         public class UnloadingEventArgs : EventArgs { }
         public class UnloadedEventArgs : EventArgs { }
@@ -56,12 +63,22 @@ namespace Bentley.MstnPlatformNET
             public string Name { get; internal set; }
             public When WhenCode { get; internal set; }
         }
+        /// <summary>Raised before another design file is opened; Name is the one still open.</summary>
+        public class BeforeNewDesignFileEventArgs : EventArgs
+        {
+            public string Name { get; internal set; }
+        }
 
         internal void HostRun(string[] commandLine) { Run(commandLine); }
 
         internal void RaiseReload(string[] commandLine)
         {
             if (ReloadEvent != null) ReloadEvent(this, new ReloadEventArgs { CommandLine = commandLine });
+        }
+
+        internal void RaiseBeforeNewDesignFile(string name)
+        {
+            if (BeforeNewDesignFileEvent != null) BeforeNewDesignFileEvent(this, new BeforeNewDesignFileEventArgs { Name = name });
         }
 
         internal void RaiseNewDesignFile(string name)

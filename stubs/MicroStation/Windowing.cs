@@ -12,7 +12,7 @@ namespace Bentley.Windowing
         public static WindowManager GetForMicroStation() { return host; }
 
         /// <summary>Shows the form with the title; the location is not applied (no docking).</summary>
-        public WindowContent DockPanel(Form form, string key, string title, DockLocation location)
+        public WindowContent DockPanel(Form form, string key, string title, DockLocation location = DockLocation.Left)
         {
             form.Text = title;
             form.Show();
