@@ -32,7 +32,7 @@ namespace Bentley.MstnPlatformNET
 
         protected AddIn(IntPtr mdlDesc) { this.mdlDesc = mdlDesc; }
 
-        /// <summary>The MDL descriptor the host created the add-in with.</summary>
+        /// <summary>The descriptor the host created the add-in with.</summary>
         public IntPtr GetMdlDescriptor() { return mdlDesc; }
 
         internal string TaskId;

@@ -134,7 +134,8 @@ namespace calmeno
             MicroStation = 2,
             Windows = 3,
             CoordTransfer = 4,
-            cp_TLC_BricsCAD = 5
+            ZW2000 = 5,
+            cp_TLC_BricsCAD = 6
         }
         #endregion
         #region Variable definition
