@@ -90,6 +90,9 @@ namespace Bentley.Interop.MicroStationDGN
 
         public Element Clone() { return Of(D.Copy()); }
 
+        /// <summary>The host draws nothing, so there is nothing to redraw.</summary>
+        public void Redraw(MsdDrawingMode drawMode = MsdDrawingMode.Normal) { }
+
         public void Move(ref Point3d offset) { Geo.Transform(D, Geo.Identity.Concat(offset.A()).ToArray()); }
         public void Move(Point3d offset) { Move(ref offset); }
         public void Transform(ref Transform3d transform) { Geo.Transform(D, transform.A()); }
@@ -155,8 +158,6 @@ namespace Bentley.Interop.MicroStationDGN
         public TagElement[] AddTags(TagSet tagSet) { return tagSet.TagDefinitions.Cast<TagDefinition>().Select(AddTag).ToArray(); }
 
         public void Transform(Transform3d transform) { Transform(ref transform); }
-        /// <summary>The host draws nothing.</summary>
-        public void Redraw(MsdDrawingMode drawMode = MsdDrawingMode.Normal) { }
         /// <summary>Still in its model.</summary>
         public bool IsValid { get { return D.Model != null && D.Model.All().Contains(D); } }
         /// <summary>In a model of another design file than the active one (a reference).</summary>

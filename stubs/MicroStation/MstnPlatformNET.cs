@@ -63,7 +63,7 @@ namespace Bentley.MstnPlatformNET
             public string Name { get; internal set; }
             public When WhenCode { get; internal set; }
         }
-
+        /// <summary>Raised before another design file is opened; Name is the one still open.</summary>
         public class BeforeNewDesignFileEventArgs : EventArgs
         {
             public string Name { get; internal set; }
@@ -76,15 +76,15 @@ namespace Bentley.MstnPlatformNET
             if (ReloadEvent != null) ReloadEvent(this, new ReloadEventArgs { CommandLine = commandLine });
         }
 
+        internal void RaiseBeforeNewDesignFile(string name)
+        {
+            if (BeforeNewDesignFileEvent != null) BeforeNewDesignFileEvent(this, new BeforeNewDesignFileEventArgs { Name = name });
+        }
+
         internal void RaiseNewDesignFile(string name)
         {
             if (NewDesignFileEvent != null)
                 NewDesignFileEvent(this, new NewDesignFileEventArgs { Name = name, WhenCode = NewDesignFileEventArgs.When.AfterDesignFileOpen });
-        }
-
-        internal void RaiseBeforeNewDesignFile(string name)
-        {
-            if (BeforeNewDesignFileEvent != null) BeforeNewDesignFileEvent(this, new BeforeNewDesignFileEventArgs { Name = name });
         }
 
         internal void HostUnload()
