@@ -58,7 +58,7 @@ namespace Bentley.Interop.MicroStationDGN
     }
 
     public enum MsdFillMode { msdFillModeUseActive = -1, msdFillModeNotFilled = 0, msdFillModeFilled = 1, msdFillModeFilledWithOutline = 2 }
-    public enum MsdTagType { msdTagTypeCharacter = 1, msdTagTypeDouble = 5 }
+    public enum MsdTagType { msdTagTypeCharacter = 1, msdTagTypeBinary = 2, msdTagTypeShortInteger = 3, msdTagTypeLongInteger = 4, msdTagTypeDouble = 5, msdTagTypeWideCharacter = 6 }
     public enum MsdDimType { msdDimTypeAngleSize = 5 }
     public enum MsdDrawingMode { Normal = 0, Hilite = 2, Temporary = 5 }
     [Flags] public enum MsdTransientFlags { DynamicUpdate = 2 }
@@ -67,7 +67,10 @@ namespace Bentley.Interop.MicroStationDGN
     public enum MsdModelType { Normal = 0, Sheet = 1 }
     public enum MsdMessageCenterPriority { msdMessageCenterPriorityError = 10, msdMessageCenterPriorityWarning = 11, msdMessageCenterPriorityInfo = 12 }
     /// <summary>0: the host took the key-in.</summary>
-    public enum MsdCommandResult { }
+    public enum MsdCommandResult { msdCommandResultSuccess = 0 }
+    public enum MsdMemberTraverseType { MemberChain }
+    /// <summary>No member is called: the default (0) is any linkage.</summary>
+    public enum MsdDatabaseLinkage { }
 
     /// <summary>Conversions between the COM value types and the stand-in's vectors.</summary>
     internal static class Conv
@@ -349,6 +352,16 @@ namespace Bentley.Interop.MicroStationDGN
         public Transform3d Transform3dFromMatrix3dPoint3d(ref Matrix3d m, ref Point3d translation) { return m.A().Concat(translation.A()).ToArray().T(); }
         public Transform3d Transform3dInverse(ref Transform3d t) { return Geo.InverseT(t.A()).T(); }
         public Transform3d Transform3dFromTransform3dTimesTransform3d(ref Transform3d a, ref Transform3d b) { return Geo.MulT(a.A(), b.A()).T(); }
+
+        /// <summary>A cell of the cell library (see CreateCellElement3), its elements scaled, rotated and placed at origin.</summary>
+        public CellElement CreateCellElement2(string cellName, ref Point3d origin, ref Point3d scale, bool trueScale, ref Matrix3d rotation)
+        {
+            ElementData e = CellOf(cellName, 2, new Point3d());
+            e.Props.Set("scale", Geo.V(1, 1, 1));
+            foreach (ElementData c in CellModel(cellName).Elements) { ElementData k = c.Copy(); k.Owner = e; e.Children.Add(k); }
+            Geo.Transform(e, Geo.Mul(rotation.A(), new[] { scale.X, 0, 0, 0, scale.Y, 0, 0, 0, scale.Z }).Concat(origin.A()).ToArray());
+            return (CellElement)Element.Of(e);
+        }
     }
 
     /// <summary>The active settings: views of the design file's active record (Host.Dgn.Active).</summary>
@@ -374,12 +387,16 @@ namespace Bentley.Interop.MicroStationDGN
         public bool FenceClip { get { return A.B("fence.clip"); } set { A.Set("fence.clip", value); } }
         public bool FenceOverlap { get { return A.B("fence.overlap"); } set { A.Set("fence.overlap", value); } }
         public bool FenceVoid { get { return A.B("fence.void"); } set { A.Set("fence.void", value); } }
+        /// <summary>The active cell (key-in ac=).</summary>
+        public string CellName { get { return A.Get("cell", ""); } set { A.Set("cell", value); } }
     }
 
     /// <summary>The host's workspace: its configuration variables.</summary>
     public class Workspace
     {
         public string ExpandConfigurationVariable(string text) { return Host.Expand(text); }
+        public void AddConfigurationVariable(string name, string value, bool locked = false) { Host.Variables[name] = value; }
+        public bool IsConfigurationVariableDefined(string name) { return Host.IsVariableDefined(name); }
     }
 
     /// <summary>Messages go to standard output.</summary>
@@ -397,8 +414,8 @@ namespace Bentley.Interop.MicroStationDGN
     {
         public void SendCommand(string command, bool treatLikeKeyboardInput = false)
         {
-            Host.Keyin(command);
             Bentley.MstnPlatformNET.InteropServices.Utilities.ComApp.CommandState.CommandResult = 0;
+            Host.Keyin(command);
         }
     }
 
@@ -410,6 +427,18 @@ namespace Bentley.Interop.MicroStationDGN
         /// <summary>The host has one open view, view 1.</summary>
         public bool IsOpen { get { return Index == 1; } }
         public double ActiveDepthDistanceFromGlobalOrigin { get { return Host.Dgn.Active.D("depth"); } }
+
+        /// <summary>Centres the view on the point and zooms by the factor: the design file's active "view1.center" and
+        /// "view1.zoom" (the product of the factors).</summary>
+        public void ZoomAboutPoint(ref Point3d point, double factor)
+        {
+            string k = "view" + Index + ".";
+            Host.Dgn.Active.Set(k + "center", point.A());
+            Host.Dgn.Active.Set(k + "zoom", Host.Dgn.Active.D(k + "zoom", 1) * factor);
+        }
+
+        /// <summary>The host draws nothing.</summary>
+        public void Redraw() { }
     }
 
     public interface ILocateCommandEvents

@@ -24,9 +24,9 @@ namespace Bentley.MstnPlatformNET.WinForms
 
         /// <summary>Below the tool settings, as a dockable or as a popup: the host shows each as an ordinary window.
         /// The tool settings window gives the content at least its minimum size (a form may ask for height 0).</summary>
-        public void AttachToToolSettings(AddIn addIn)
+        public void AttachToToolSettings(Bentley.ResourceManagement.IMatchLifetime addIn)
         {
-            AttachedAddIn = addIn;
+            AttachedAddIn = addIn as AddIn;
             if (ClientSize.Height < MinimumSize.Height) ClientSize = new System.Drawing.Size(ClientSize.Width, MinimumSize.Height);
             Show();
         }

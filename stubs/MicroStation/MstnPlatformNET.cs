@@ -26,7 +26,7 @@ namespace Bentley.MstnPlatformNET
     }
 
     /// <summary>Base class of an add-in; the host calls Run after creating it, OnUnloading at `mdl unload`.</summary>
-    public abstract class AddIn
+    public abstract class AddIn : Bentley.ResourceManagement.IMatchLifetime
     {
         readonly IntPtr mdlDesc;
 
@@ -106,6 +106,9 @@ namespace Bentley.MstnPlatformNET
 
         public string GetMasterFileName() { return Host.Dgn.Path ?? ""; }
 
+        /// <summary>The host opens a design file only after the last one is closed: never during an add-in's call.</summary>
+        public bool IsMasterFileClosing { get { return false; } }
+
         /// <summary>The host has no workflows: empty.</summary>
         public string GetActiveWorkflowName() { return ""; }
 
@@ -146,6 +149,9 @@ namespace Bentley.MstnPlatformNET
     /// text.height, text.width, text.linespacing are master units).</summary>
     public static class Settings
     {
+        /// <summary>The attached cell library (the design file's active "celllib", key-in rc=).</summary>
+        public static string CellLibraryName { get { return Host.Dgn.Active.Get("celllib", ""); } }
+
         static double Uor { get { return Host.Dgn.ActiveModel.Props.D("uor", 1); } }
         public static double TextHeight { get { return Host.Dgn.Active.D("text.height", 1) * Uor; } set { Host.Dgn.Active.Set("text.height", value / Uor); } }
         public static double TextWidth { get { return Host.Dgn.Active.D("text.width", 1) * Uor; } set { Host.Dgn.Active.Set("text.width", value / Uor); } }
