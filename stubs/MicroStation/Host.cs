@@ -45,6 +45,8 @@
 //   rf=FILE,MODEL,LOGICAL attaches the model of FILE to the active model (an "attachment" entry).
 //   reference merge LOG   copies the elements of the attachment LOG into the active model and detaches it.
 //   expand keyin TEXT     runs TEXT with its $(...) variables expanded.
+//   measure distance points  the data points that follow are measured: CommandState.MeasureResult1 is the sum of the
+//                         segments between them; reset keeps it, and the next data point starts a new measurement.
 //   TASK NAME [text]      a method of a loaded add-in marked [KeyinCommand("TASK","NAME")], called with the text.
 //   Every other key-in is printed as `keyin: TEXT` (the host does not run it).
 // Configuration variables: those set in Host.Variables (AddConfigurationVariable), then the environment (as on
@@ -159,6 +161,7 @@ namespace Ustation
             else if (first == "clipboard" && w.Length > 1 && w[1].ToLowerInvariant() == "copy") ClipboardCopy();
             else if (first.StartsWith("rf=")) Attach(text.Substring(3).Split(','));
             else if (first == "reference" && w.Length > 2 && w[1].ToLowerInvariant() == "merge") Merge(w[2]);
+            else if (string.Join(" ", w).ToLowerInvariant() == "measure distance points") Bentley.MstnPlatformNET.InteropServices.Utilities.ComApp.CommandState.StartMeasure();
             else if (first == "exit") Exit();
             else if (!RunCommand(text)) Print("keyin: " + text);
         }

@@ -464,7 +464,7 @@ namespace Bentley.Interop.MicroStationDGN
 
     public class LocateCriteria { }
 
-    /// <summary>The running command. A primitive or locate command becomes the host's active command: the key-ins
+    /// <summary>The running command. A primitive, locate or measure command becomes the host's active command: the key-ins
     /// xy= and reset go to it (a locate offers every element whose range is within 1 unit of the point).</summary>
     public class CommandState
     {
@@ -473,8 +473,9 @@ namespace Bentley.Interop.MicroStationDGN
 
         public string CommandName { get; set; }
         public MsdCommandResult CommandResult { get; internal set; }
-        /// <summary>The host runs no measure commands: the design file's active "measure" value.</summary>
-        public double MeasureResult1 { get { return Host.Dgn.Active.D("measure"); } }
+        /// <summary>What the key-in `measure distance points` measured: the sum of the segments between its data points
+        /// since it started or since the last reset; kept after the reset.</summary>
+        public double MeasureResult1 { get; private set; }
 
         public View LastView() { return new View(1); }
         public LocateCriteria CreateLocateCriteria(bool replaceCurrent) { return new LocateCriteria(); }
@@ -502,6 +503,13 @@ namespace Bentley.Interop.MicroStationDGN
         }
 
         public void StartDefaultCommand() { Stop(); }
+
+        /// <summary>The key-in `measure distance points`: the data points that follow are measured.</summary>
+        internal void StartMeasure()
+        {
+            Stop();
+            Host.ActiveCommand = new Measure(this);
+        }
 
         void Stop()
         {
@@ -541,6 +549,23 @@ namespace Bentley.Interop.MicroStationDGN
                 if (s.primitive != null) s.primitive.Reset();
                 else if (s.locate != null) s.locate.LocateReset();
             }
+        }
+
+        class Measure : IActiveCommand
+        {
+            readonly CommandState s;
+            double[] last;
+            public Measure(CommandState s) { this.s = s; }
+
+            public void DataPoint(double x, double y, double z)
+            {
+                if (last == null) s.MeasureResult1 = 0;
+                else s.MeasureResult1 += Math.Sqrt((x - last[0]) * (x - last[0]) + (y - last[1]) * (y - last[1]) + (z - last[2]) * (z - last[2]));
+                last = new[] { x, y, z };
+            }
+
+            /// <summary>The result stays; the next data point starts a new measurement.</summary>
+            public void Reset() { last = null; }
         }
     }
 

@@ -358,6 +358,16 @@ AutomaticSkipBadPoints=1
             Assert.True(F<CheckBox>(p, "checkBox_ZoomAroundLastImport").Checked);
         }
 
+        [Fact]
+        public void ProgrammBeenden_ClosesThePanel_AndSavesTheUserSettings()
+        {
+            var p = Start();
+            F<TextBox>(p, "textBox_AdditionalText").Text = "Feierabend";
+            F<ToolStripMenuItem>(p, "programmBeendenToolStripMenuItem").PerformClick();
+            Assert.Null(Panel());
+            Assert.Contains("AdditionalText=Feierabend", File.ReadAllText(def + "norlera/norlera_user.ini"));
+        }
+
         /// <summary>Edits a cell of a list editor in the variant dialog as a user does: points at it, clicks, types the
         /// value into the editor that opens (a text box, or a list in the first column) and presses Enter.</summary>
         static void EditCell(Form props, string list, int row, int col, string value)
@@ -458,6 +468,16 @@ AutomaticSkipBadPoints=1
             Assert.Contains("Gelesene Werte[4;0;0;0;BAUM]", report);
             Assert.Contains("1 Fehler: Code [XYZ] nicht gefunden.", report);
             Assert.Contains("Fehlerbeschreibung: Code nicht in der csv gefunden.\nFehlerverursachender Wert:XYZ", File.ReadAllText(def + "log/norlera_Import.log"));
+        }
+
+        [Fact]
+        public void Import_WritesADoubleTagAsTheNumber()
+        {
+            File.WriteAllText(data + "hoehe.txt", "Nr;Rechts;Hoch;Hoehe;Code\n7;100.0;200.0;50.50;BAUM\n");
+            var p = Start();
+            Load(p, "Trennzeichen", "hoehe.txt");
+            F<Button>(p, "button_Start").PerformClick();
+            Assert.Equal(new[] { "Nummer=7", "Hoehe=50.5" }, Drawn().Where(e => e.Type == 37).Select(e => e.Props["name"] + "=" + e.Props["value"]));
         }
 
         [Fact]

@@ -72,6 +72,7 @@ namespace jalradex
 
         private void programmBeendenToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
+            AddinAdapter.CloseForm();
         }
 
         /// <summary>

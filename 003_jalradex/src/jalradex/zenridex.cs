@@ -468,7 +468,7 @@ namespace jalradex
 
             List<string> jalradexParameter = new List<string>();
             jalradexParameter.AddRange(unparsedArray);
-
+            ((zenridex)zenridex.MyAddin).StartAddin(jalradexParameter);
         }
 
 

@@ -1203,7 +1203,7 @@ namespace DrawMachine
 									// Only tag definitions of type Double get a number, and
 									// unparsable text gives 0. All other tags get text with "\"
 									// turned into "/".
-									if (GetTagType(tag.TagSetName, tag.TagDefinitionName) == "Double")
+									if (GetTagType(tag.TagSetName, tag.TagDefinitionName) == "msdTagTypeDouble")
 									{
 										double res = 0;
 										double.TryParse(taginfo.Value.Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out res);
@@ -1435,7 +1435,7 @@ namespace DrawMachine
 
         /// <summary>
         /// Returns the tag type name. If the set or definition is missing it returns a message
-        /// text, which never equals "Double".
+        /// text, which never equals "msdTagTypeDouble".
         /// </summary>
         private string GetTagType(string TagSetName, string TagDefinitionName)
         {

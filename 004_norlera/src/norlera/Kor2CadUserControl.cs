@@ -1186,6 +1186,7 @@ namespace norlera
 
         private void programmBeendenToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            Kor2CadAddIn.CloseForm();
         }
 
         private void textBox_AdditionalText_TextChanged(object sender, EventArgs e)
