@@ -559,9 +559,9 @@ namespace Bentley.Interop.MicroStationDGN
 
             public void DataPoint(double x, double y, double z)
             {
-                if (last == null) s.MeasureResult1 = 0;
-                else s.MeasureResult1 += Math.Sqrt((x - last[0]) * (x - last[0]) + (y - last[1]) * (y - last[1]) + (z - last[2]) * (z - last[2]));
-                last = new[] { x, y, z };
+                double[] p = Geo.V(x, y, z);
+                s.MeasureResult1 = last == null ? 0 : s.MeasureResult1 + Geo.Dist(last, p);
+                last = p;
             }
 
             /// <summary>The result stays; the next data point starts a new measurement.</summary>
