@@ -618,7 +618,7 @@ namespace calmeno.Controls
 
 			// Client size is the furthest extent of the caption with its margins, the text fields
 			// and the images, plus ToolTipSize. A caption measuring 60.4 x 13.2 with 5 px margins
-			// gives 71 x 24; adding the default 10 x 10 makes 81 x 34. Images must not be null
+			// gives 71 x 24; adding the default 10 x 10 makes 81 x 34. Images may be null
 			// here.
 			if ((this.AutoSize))
 			{
@@ -648,7 +648,7 @@ namespace calmeno.Controls
 				}
 
 				//Calculate Size of ToolTip for Images
-				for (int i = 0; i <= this.Images.Count - 1; i++)
+				for (int i = 0; this.Images != null && i <= this.Images.Count - 1; i++)
 				{
 					if ((this.Images[i].Image != null))
 					{
@@ -680,7 +680,10 @@ namespace calmeno.Controls
 			}
 			if ((ToolTipDropShadow))
 			{
-				// Copies this.Region, which the rounded-rectangle step sets.
+				// Copies this.Region, which the rounded-rectangle step sets; otherwise it covers
+				// the whole form.
+				if (this.Region == null)
+					this.Region = new Region(new System.Drawing.Rectangle(0, 0, this.Width, this.Height));
 				this.shadow.Region = this.Region.Clone();
 
 				//move the shadow
@@ -712,6 +715,8 @@ namespace calmeno.Controls
 		{
 			// Fade-out starts from whatever opacity has been reached, even in the middle of fading
 			// in.
+			if (sender is Control)
+				((Control)sender).MouseLeave -= this.parentcontrol_MouseLeave;
 			this.Timer_Lifetime.Stop();
 			this.Timer_FadeIn.Stop();
 
