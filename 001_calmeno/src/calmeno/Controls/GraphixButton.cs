@@ -46,12 +46,25 @@ namespace calmeno.Controls
             IsSelected = false;
         }
 
+        bool _clickToggled;
         protected override void OnMouseClick(MouseEventArgs e)
         {
             base.OnMouseClick(e);
+            // A mouse click raises OnClick just before, which has already flipped CheckState.
+            if (!_clickToggled)
+            {
+                CheckState = !CheckState;
+                Refresh();
+            }
+            _clickToggled = false;
+        }
+        protected override void OnClick(System.EventArgs e)
+        {
+            base.OnClick(e);
             // Every click flips CheckState, even when UseCheckState is false. Only toggle mode
             // paints it. Refresh repaints at once.
             CheckState = !CheckState;
+            _clickToggled = true;
             Refresh();
         }
         protected override void OnGotFocus(System.EventArgs e)
