@@ -47,7 +47,7 @@ namespace calmeno.Controls
         decimal Constrain(decimal value)
         {
             // With IgnoreLimits the Value setter also skips its range check.
-            if (IgnoreLimits) return value;
+            if (IgnoreLimits || _initializing) return value;
             if (value < _minimum)
                 value = _minimum;
             if (value > _maximum)
@@ -138,8 +138,8 @@ namespace calmeno.Controls
 
         protected bool ParseEditText(string text)
         {
-            // CadMode also accepts a comma as the decimal point, so "1,5" parses as 1.5.
-            if (CadMode) text = text.Replace(",", ".");
+            // CadMode without ThousandsSeparator also accepts a comma as the decimal point, so "1,5" parses as 1.5.
+            if (CadMode && !ThousandsSeparator) text = text.Replace(",", ".");
             try
             {
                 // Empty text and a lone minus count as valid but leave Value unchanged.
