@@ -109,16 +109,16 @@ namespace calmeno.Controls
         void NumericTextBox_KeyPress(object sender, KeyPressEventArgs e)
         {
             string text = this.Text.Insert(this.SelectionStart, e.KeyChar.ToString());
-            // KeyChar 8 is Backspace and always passes. The check uses the text with the char
-            // inserted at the caret and ignores any selected text.
-            if (e.KeyChar != 8 && !Regex.Match(text, TextRegEx, RegexOptions.IgnoreCase).Success)
+            // Control characters (Backspace, Ctrl+A/C/V/X) always pass. The check uses the text
+            // with the char inserted at the caret and ignores any selected text.
+            if (!char.IsControl(e.KeyChar) && !Regex.Match(text, TextRegEx, RegexOptions.IgnoreCase).Success)
             {
                 e.Handled = true;
                 return;
             }
             int value = 0;
             bool valid = false;
-            if (e.KeyChar != 8)
+            if (!char.IsControl(e.KeyChar))
             {
                 if (text != "-")
                 {
