@@ -146,9 +146,8 @@ namespace calmeno.Data
             if (array.Length == 1)
             {
                 double all = 0.0;
-                // The single-value form is parsed with the current culture, unlike the four-part
-                // form.
-                double.TryParse(array[0], out all);
+                // The single-value form is parsed the same way as the four-part form.
+                double.TryParse(array[0].Replace(',', '.').Trim(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out all);
                 this.All = all;
             }
         }
