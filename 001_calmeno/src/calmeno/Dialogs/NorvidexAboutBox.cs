@@ -23,8 +23,8 @@ namespace calmeno.Dialogs
         private static string _programName = "cc_tool";
 
         /// <summary>
-        /// This initializer runs before the constructor body assigns _programName, so the subject
-        /// holds the name from the previous instance, or "cc_tool" for the first one.
+        /// This initializer runs before the constructor body assigns _programName, so the
+        /// constructor sets the subject again once the current program name is known.
         /// </summary>
         public string EMail_Subject = "Support für "+ _programName;
 
@@ -36,6 +36,7 @@ namespace calmeno.Dialogs
         {
             InitializeComponent ();
             _programName = programName;
+            EMail_Subject = "Support für " + _programName;
             this.Text = string.Format ("Über {0}", _programName);
 
             pictureBox1.Image = cc_constants.cc_norvidex_logo;
