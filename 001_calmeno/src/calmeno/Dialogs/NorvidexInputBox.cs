@@ -125,7 +125,7 @@ namespace calmeno.Dialogs
 			}
 			if (_defaultResponse is int)
 			{
-				Result = (int) _numericUpDownInput.Value;
+				Result = (int) Math.Max(int.MinValue, Math.Min(int.MaxValue, _numericUpDownInput.Value));
 			}
 			if (_defaultResponse is double)
 			{
