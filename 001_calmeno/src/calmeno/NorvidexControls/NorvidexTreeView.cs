@@ -129,7 +129,7 @@ namespace calmeno.NorvidexControls
             ret = node.NextVisibleNode;
             while ((ret != null) && (ret.Text == SEPARATOR))
             {
-                ret = NextVisibleNode_NotSeparator(ret.NextVisibleNode);
+                ret = ret.NextVisibleNode;
             }
             return ret;
         }
@@ -140,7 +140,7 @@ namespace calmeno.NorvidexControls
             ret = node.PrevVisibleNode;
             while ((ret != null) && (ret.Text == SEPARATOR))
             {
-                ret = PrevVisibleNode_NotSeparator(ret.PrevVisibleNode);
+                ret = ret.PrevVisibleNode;
             }
             return ret;
         }
@@ -367,7 +367,7 @@ namespace calmeno.NorvidexControls
                 {
                     menuName = l.Split('#').Last();
                     if (menuName != string.Empty)
-                        lineValue = l.Replace(menuName, "");
+                        lineValue = l.Substring(0, l.Length - menuName.Length);
                     if (lineValue.EndsWith("#")) lineValue = lineValue.Substring(0, lineValue.Length - 1);
                 }
                 TreeNode node = new TreeNode();
