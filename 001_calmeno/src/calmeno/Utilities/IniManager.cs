@@ -313,7 +313,7 @@ namespace calmeno.Utilities
 								// here.
 								if (start == 1 && end > 0)//[
 								{
-									if (IsEqualString(readLine.Substring(start, end), Section))
+									if (IsEqualString(buffer.Substring(start, end), Section))
 									{
 										// A new key defaults to the line right after the header,
 										// for a section with no keys yet.
@@ -328,7 +328,7 @@ namespace calmeno.Utilities
 											// The next header ends the matching section; addKeyAt
 											// points after its last key, or at the sorted
 											// position.
-											lineNr = addKeyAt;
+											lineNr = addKeyAt < 0 ? count : addKeyAt;
 											break;
 										}
 										else
