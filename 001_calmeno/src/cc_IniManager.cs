@@ -1486,15 +1486,16 @@ public class cc_IniManager
         // the temp path.
         if (_writeInTemp)
             return;
-        _original_IniFile_ForTemp_Write = IniFilename;
-        _writeInTemp = true;
         // The temp name is built from the file name alone, so two ini files with the same name
         // share one temp file.
-        _iniFileName = Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(_original_IniFile_ForTemp_Write) + ".tmp");
+        string tempFileName = Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(IniFilename) + ".tmp");
 
-        // The original has to exist, or File.Copy throws. In that case _writeInTemp is already
-        // true and the path already points at the temp file.
-        File.Copy(_original_IniFile_ForTemp_Write, _iniFileName, true);
+        // The original has to exist, or File.Copy throws. In that case _writeInTemp is still
+        // false and the path still points at the original file.
+        File.Copy(IniFilename, tempFileName, true);
+        _original_IniFile_ForTemp_Write = IniFilename;
+        _writeInTemp = true;
+        _iniFileName = tempFileName;
     }
 
     /// <summary>
@@ -1504,20 +1505,21 @@ public class cc_IniManager
     /// <remarks></remarks>
     public int WriteInTemp_End()
     {
-        // _writeInTemp is never reset, so a later WriteInTemp_Start returns early while writes go
-        // straight to the original. A later WriteInTemp_End copies over the original file.
+        // _writeInTemp is reset here, so a later WriteInTemp_Start starts a new temp session.
         if (!_writeInTemp)
             return 0;
         try
         {
             File.Copy(_iniFileName, _original_IniFile_ForTemp_Write, true);
             _iniFileName = _original_IniFile_ForTemp_Write;
+            _writeInTemp = false;
         }
         catch
         {
             // The path is restored even when the copy back fails, so further writes go to the
             // original, not the temp.
             _iniFileName = _original_IniFile_ForTemp_Write;
+            _writeInTemp = false;
             return 1;
         }
 
