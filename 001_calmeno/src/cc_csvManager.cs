@@ -69,10 +69,16 @@ public class cc_csvManager
                                 for (int I = dt.Columns.Count; I < values.Length; I++)
                                 {
                                     // The new column takes its name from the cell text of the row
-                                    // that widened the table. Two equal cell texts in that row
-                                    // make Columns.Add throw, and the whole call then returns
-                                    // null.
-                                    dt.Columns.Add(values[I]);
+                                    // that widened the table. A cell text that repeats an existing
+                                    // column name gets a generated default name instead.
+                                    try
+                                    {
+                                        dt.Columns.Add(values[I]);
+                                    }
+                                    catch (DuplicateNameException)
+                                    {
+                                        dt.Columns.Add();
+                                    }
                                 }
                             }
                             // The header line is added as an ordinary data row, so row 0 repeats
