@@ -432,7 +432,7 @@ public class cc_tools
         int istart = s.IndexOf('(');
         // This is the length of the text between the parentheses, not an index.
         int iend = s.IndexOf(')') - istart - 1;
-        if (iend > 0)
+        if (istart >= 0 && iend > 0)
         {
             List.Add(s.Substring(0, istart));
             string ParameterString = s.Substring(istart + 1, iend);
@@ -747,6 +747,7 @@ public class cc_tools
             h = (r == m ? 3.0 + g2 : 5.0 - r2);
 
         h /= 6.0f;
+        if (h >= 1.0) h -= 1.0;
     }
 
 
@@ -807,7 +808,7 @@ public class cc_tools
         error = "";
         try
         {
-            Regex match = new Regex(checkpattern);
+            Regex match = new Regex(checkpattern, options);
             return match.IsMatch(text);
         }
         catch (Exception ex)
