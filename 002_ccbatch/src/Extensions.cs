@@ -54,7 +54,7 @@ namespace cc_batch
                         // Differenz zwischen Start- und Endpunkt auf der X- und Y-Achse - falls der
                         // Winkel nicht nur die Rotation um die Z-Achse enthalten sollte, werden falsche
                         // Winkel geliefert.
-                        return Math.Atan2(lineElement.StartPoint.Y - lineElement.EndPoint.Y, lineElement.StartPoint.X - lineElement.EndPoint.X); // rotationZ
+                        return Math.Atan2(lineElement.EndPoint.Y - lineElement.StartPoint.Y, lineElement.EndPoint.X - lineElement.StartPoint.X); // rotationZ
 
                     case MsdElementType.msdElementTypeCellHeader:
                         rotationMatrix = (element.AsCellElement().Rotation).AsNETMatrix3d();
