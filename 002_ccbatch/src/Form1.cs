@@ -296,11 +296,14 @@ namespace cc_batch
 
                             default:
                             {
-                                // An unknown switch is still stored as the CC_DEF variable and
-                                // reported as an error. It also needs an "=" value.
-                                Variable.name = "CC_DEF";
-                                Variable.unparsed = Strings.Replace(Strings.Trim(Split1[1]), "\"", "", 1, -1, CompareMethod.Binary);
-                                cc_VariableManager.AddVariable(Variable, true);
+                                // An unknown switch with an "=" value is still stored as the
+                                // CC_DEF variable. Every unknown switch is reported as an error.
+                                if (Information.UBound(Split1, 1) > 0)
+                                {
+                                    Variable.name = "CC_DEF";
+                                    Variable.unparsed = Strings.Replace(Strings.Trim(Split1[1]), "\"", "", 1, -1, CompareMethod.Binary);
+                                    cc_VariableManager.AddVariable(Variable, true);
+                                }
                                 UC_NorvidexStatusBar1.AddMessage(NorvidexStatusBar.MessageErrorLevel.Error, "cc_batch - unbekannter Startparameter: " + Constants.vbCr + Split1[0], Strings.Replace(Cmd, "/", Constants.vbCr, 1, -1, CompareMethod.Binary), null);
                                 break;
                             }
@@ -372,9 +375,15 @@ namespace cc_batch
             if (Operators.CompareString(Datei, "", false) != 0)
             {
                 // A DATEI argument is queued as a single non-recursive entry: directory plus file
-                // name used as filter. A folder path is split into its parent and its last
-                // segment.
-                AddFile(Path.GetDirectoryName(Datei), Path.GetFileName(Datei), false, ComboBox_MDL.Text);
+                // name used as filter. A folder path is queued as the folder with filter "*.*".
+                if (Directory.Exists(Datei))
+                {
+                    AddFile(Datei, "*.*", false, ComboBox_MDL.Text);
+                }
+                else
+                {
+                    AddFile(Path.GetDirectoryName(Datei), Path.GetFileName(Datei), false, ComboBox_MDL.Text);
+                }
             }
 
             // BATSTART runs the Start handler at once, with the list built above. Button2_Click
@@ -468,9 +477,9 @@ namespace cc_batch
                     // The active variant is reloaded for every dropped item, so settings from an
                     // earlier item's variant do not carry over to the next one.
                     INI_Load(ini_dat, var_ini);
-                    // Compares the whole attribute set for equality. A folder with any extra
-                    // attribute (for example ReadOnly or Archive) is therefore handled as a file.
-                    if (File.GetAttributes(Datei) != FileAttributes.Directory)
+                    // Tests the Directory flag only, so extra attributes (for example ReadOnly or
+                    // Archive) do not matter.
+                    if ((File.GetAttributes(Datei) & FileAttributes.Directory) != FileAttributes.Directory)
                     {
                         var_file = INI_Variante_from_Filename(ini_dat, Datei);
                         if (Operators.CompareString(var_file, "", false) != 0)
@@ -607,9 +616,9 @@ namespace cc_batch
                             if (withBlock2.ShowDialog() == DialogResult.OK)
                             {
                                 File = withBlock2.FileName;
-                                // No separator is inserted between the -import and -cfg parts. The
+                                // A space separates the -import and -cfg parts. The
                                 // -model and -dialog parts each end in a space.
-                                TextBox_MDL_Opt.Text = TextBox_MDL_Opt.Text + "-cfg=\"" + File + "\"";
+                                TextBox_MDL_Opt.Text = TextBox_MDL_Opt.Text + " -cfg=\"" + File + "\" ";
                             }
 
                             OpenFileDialog2 = null;
@@ -660,7 +669,7 @@ namespace cc_batch
                             withBlock5.Title = "MicroStation MDL-Programm öffnen...";
                             withBlock5.DefaultExt = "MA";
                             withBlock5.FileName = "*.ma";
-                            withBlock5.Filter = "MDL-Programm|*.MDL";
+                            withBlock5.Filter = "MDL-Programm|*.MA;*.MDL";
                             if (withBlock5.ShowDialog() == DialogResult.OK)
                             {
                                 File = withBlock5.FileName;
@@ -1181,10 +1190,9 @@ namespace cc_batch
                     TableLayoutPanel1.RowStyles[1].Height = 30;
                 }
 
-                // When the variant defines INPUT_DIR, every load appends a queue row for that
-                // folder. Each row uses INPUT_FILTER and INPUT_REC as they are written in the INI,
-                // so callers that reload the variant per file can add the same folder row several
-                // times.
+                // When the variant defines INPUT_DIR, a load appends a queue row for that
+                // folder. Each row uses INPUT_FILTER and INPUT_REC as they are written in the INI.
+                // A row equal in every column to one already in the list is not added again.
                 File_Name = cc_IniManager.GetPrivateProfileString(Base, "INPUT_DIR", "", INI);
                 if (Operators.CompareString(File_Name, "", false) != 0)
                 {
@@ -1199,7 +1207,8 @@ namespace cc_batch
                     Item.SubItems.Add(TextBox_MDL_Keyin.Text);
                     Item.SubItems.Add(TextBox_MDL_Opt.Text);
                     Item.SubItems.Add(cc_VariableManager.ExpandString(TextBox_Report.Text));
-                    ListView1.Items.Add(Item);
+                    if (!Zeile_vorhanden(Item))
+                        ListView1.Items.Add(Item);
                 }
 
                 INI_Load = true;
@@ -1452,6 +1461,19 @@ namespace cc_batch
             return AddFile;
         }
 
+        private bool Zeile_vorhanden(ListViewItem Neu)
+        {
+            foreach (ListViewItem L in ListView1.Items)
+            {
+                int i = 0;
+                while (i < L.SubItems.Count && i < Neu.SubItems.Count && L.SubItems[i].Text == Neu.SubItems[i].Text)
+                    i++;
+                if (i == L.SubItems.Count && i == Neu.SubItems.Count)
+                    return true;
+            }
+            return false;
+        }
+
         private void CheckBox1_CheckedChanged(object sender, EventArgs e)
         {
             if (CheckBox1.Checked)
@@ -1480,10 +1502,10 @@ namespace cc_batch
         private void Button_Save_Click(object sender, EventArgs e)
         {
             // Takes the text before the first " - " of the selected item, which is the variant key
-            // because MyComboBoxItem.ToString joins key and value with " - ". Throws when no
-            // variant is selected, since SelectedIndex is then -1. The save below still uses
+            // because MyComboBoxItem.ToString joins key and value with " - ". With no variant
+            // selected, ProgSettings.INI_Variante is shown instead. The save below still uses
             // ProgSettings.INI_Variante, not this value.
-            var V = ComboBox_Variante.Items[ComboBox_Variante.SelectedIndex].ToString().Split(new string[] {" - " }, StringSplitOptions.None)[0];
+            var V = ComboBox_Variante.SelectedIndex >= 0 ? ComboBox_Variante.Items[ComboBox_Variante.SelectedIndex].ToString().Split(new string[] {" - " }, StringSplitOptions.None)[0] : ProgSettings.INI_Variante;
             Interaction.MsgBox(V, MsgBoxStyle.OkOnly);
             if (Interaction.MsgBox("Sollen die aktuellen Einstellungen gespeichert werden?" + Constants.vbCr + Constants.vbCr + "INI:" + Constants.vbCr + ProgSettings.INI_Name + Constants.vbCr + Constants.vbCr + "Variante:" + Constants.vbCr + ProgSettings.INI_Variante, MsgBoxStyle.Question | MsgBoxStyle.YesNo, "cc_batch - Stapelverarbeitung für MicroStation - cc_tools®") == MsgBoxResult.Yes)
             {
