@@ -463,7 +463,7 @@ namespace cc_batch.Spezial
         public static void elementScaleRotateAndMove(Bentley.Interop.MicroStationDGN.Element ele, double dblAngle, Bentley.Interop.MicroStationDGN.Point3d pntFixed, Bentley.Interop.MicroStationDGN.Point3d pntDistance, Bentley.Interop.MicroStationDGN.Point3d pntScaleFactors, bool withTags = false)
         {
             Bentley.Interop.MicroStationDGN.Application app = Active.Application;
-            Bentley.Interop.MicroStationDGN.Matrix3d matrix1 = app.Matrix3dFromAxisAndRotationAngle(2, dblAngle);
+            Bentley.Interop.MicroStationDGN.Matrix3d matrix1 = app.Matrix3dFromAxisAndRotationAngle(2, dblAngle * Math.PI / 180.0);
             Bentley.Interop.MicroStationDGN.Matrix3d matrix2 = app.Matrix3dFromScaleFactors(pntScaleFactors.X, pntScaleFactors.Y, pntScaleFactors.Z);
             var totalMatrix = app.Matrix3dFromMatrix3dTimesMatrix3d(matrix1, matrix2);
             Bentley.Interop.MicroStationDGN.Transform3d transformInline = app.Transform3dFromMatrix3dAndFixedPoint3d( totalMatrix, pntFixed);
