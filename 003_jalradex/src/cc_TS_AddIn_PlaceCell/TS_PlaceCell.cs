@@ -234,6 +234,8 @@ namespace cc_TS_AddIn_PlaceCell
                                     feedback = "Element: " + symbolName + " erstellt";
                                 } else {
                                     feedback = "Fehler bei Erstellung von: " + symbolName + "!";
+                                    _toolSettingsUc.label_MSG.Text = feedback;
+                                    return;
                                 }
                             } catch (Exception ex2) {
                                 feedback = ex2.Message;
@@ -365,7 +367,7 @@ namespace cc_TS_AddIn_PlaceCell
         {
             #region Fehler
             try {
-                Point3d scale = Active.Settings.Scale;
+                Point3d scale = new Point3d () { X = 1.0, Y = 1.0, Z = 1.0 };
 
                 Point3d zero = new Point3d ();
                 Matrix3d rotationMatrix = jalradex.zenridex.ComApp.Matrix3dIdentity ();
@@ -374,8 +376,8 @@ namespace cc_TS_AddIn_PlaceCell
                 // Store the point kind here so that later calls to pointSetTagsAll use the value
                 // currently chosen in the tool settings.
                 punktArt = _toolSettingsUc.PunktArt;
-                // Rebuild the template whenever the cell name changes, this time scaled by the
-                // active scale. If creation fails, the old template is kept and only the message
+                // Rebuild the template whenever the cell name changes, again with unit scale, since
+                // GetTransform applies the active scale. If creation fails, the old template is kept and only the message
                 // changes.
                 m_TransientElement = jalradex.zenridex.ComApp.CreateCellElement2(cellName, ref zero, ref scale, true, ref rotationMatrix);
                 _toolSettingsUc.label_MSG.Text = "Zelle: " + cellName;
