@@ -155,9 +155,10 @@ public class cc_ini:cc_IniManager
 
     internal void SaveUserSettings()
     {
-        if (_userini != "")
+        if (!string.IsNullOrEmpty(_userini) && ini_AktiveVariante != null)
         {
             cc_ini newini = new cc_ini(_progname, _userini, peldabex.Workspace_ExpandConfigurationVariable(ini_AktiveVariante.UserSettingsFile));
+            newini.SaveIniVariante(ini_AktiveVariante);
             _userini = newini._userini;
         }
     }
