@@ -105,9 +105,9 @@ namespace jalradex
                     break;
 
                 case "SPEICHERN":
-                    // Both variables take the same current box text. rename_old is used to refill
+                    // rename_old holds the stored point number, rename_new the box text. rename_old is used to refill
                     // the box when the rename is declined or fails.
-                    string rename_old = textBox_N.Text;
+                    string rename_old = ((ipunktElement) label_PointId.Tag).data.N;
                     string rename_new = textBox_N.Text;
                     var ipe = (ipunktElement) label_PointId.Tag;
                     // An empty point number is rejected before anything is written to the drawing.
@@ -129,6 +129,9 @@ namespace jalradex
                                 MessageShow($"FEHLER: die benannte Gruppe \"{rename_new}\" existiert bereits!", "", calmeno.NorvidexControls.NorvidexStatusBar.MessageErrorLevel.Error);
                                 // Answering No here ends the save before any value is written.
                                 if (MessageBox.Show($"Soll der Punkt in der alten Gruppe \"{ipe.data.N}\" bleiben?", ProgramData.ProgramName, MessageBoxButtons.YesNo) != DialogResult.Yes) return;
+                            }
+                            else
+                            {
                                 var ng = mr.GetNamedGroup(ipe.data.N);
                                 if (ng != null)
                                 {
