@@ -455,13 +455,14 @@ namespace jalradex
                                 if (index == -1) {
                                     index = 0;
                                 }
-                                // An out-of-range variant index is silently skipped. The method
-                                // returns right after this case.
+                                // An out-of-range variant index is silently skipped. The remaining
+                                // labels of this point are skipped after this case.
                                 if (index+1 <= jalradex.Settings.SettingsManager.Program.Data.CurrentSettingsProfile.tagSetVariants.Count)  {
 									string[] tagDataOwn = jalradex.Settings.SettingsManager.Program.Data.CurrentSettingsProfile.tagSetVariants[index].Values;
 									IPunktUtilities.punktSetDefaultAttributesAll(points[i], tagDataOwn);
 								}
-								return str;
+								iTag = tagElements.Count();
+								continue;
 #endregion
 							#region action1 "sichtbar"
 							case "sichtbar":
@@ -501,28 +502,6 @@ namespace jalradex
                                     istNummerierungDialogGefragt = true;
 								}
 
-								// When named groups follow point numbers, the group is renamed to
-								// the new number. If a group with the new name already exists, the
-								// rename is skipped and a note is added to the point's result.
-								if (jalradex.Settings.SettingsManager.Program.Data.CurrentSettingsProfile.inNamedGroups && feldname == "N") {
-                                    vorh = GetNamedGroup(tag.AsTagElement().Value.ToString(), tag.ModelReference);
-                                    if (vorh != null) {
-                                        neu = GetNamedGroup(parameterWert[0], tag.ModelReference);
-                                        if (neu != null) {
-                                            ipunktElement point = points[i];
-                                            point.actionResult += ",benannte Gruppe war schon vorhanden";
-                                            // ipunktElement is written back into the list after
-                                            // changing actionResult, so it is treated as a value
-                                            // that must be stored again.
-                                            points.RemoveAt(i);
-                                            points.Insert(i, point);
-                                        } else {
-                                            vorh.Name = parameterWert[0];
-                                            vorh.Rewrite();
-                                        }
-                                    }
-								}
-
 						        String strWert = parameterWert[0];
 								if (parameterWert[0].Contains("$(")) {
                                     // Backslashes from the expanded variables are turned into '/'.
@@ -534,6 +513,28 @@ namespace jalradex
 								// unchanged and is recorded on the point.
 								if ((parameterWert.Length > 0) && (parameterWert[1] == "TRUE")) {
 									strWert = rechnen(strWert, ref errorMessage).formatieren(feldname);
+								}
+
+								// When named groups follow point numbers, the group is renamed to
+								// the new number. If a group with the new name already exists, the
+								// rename is skipped and a note is added to the point's result.
+								if (errorMessage == "" && jalradex.Settings.SettingsManager.Program.Data.CurrentSettingsProfile.inNamedGroups && feldname == "N") {
+                                    vorh = GetNamedGroup(tag.AsTagElement().Value.ToString(), tag.ModelReference);
+                                    if (vorh != null) {
+                                        neu = GetNamedGroup(strWert, tag.ModelReference);
+                                        if (neu != null) {
+                                            ipunktElement point = points[i];
+                                            point.actionResult += ",benannte Gruppe war schon vorhanden";
+                                            // ipunktElement is written back into the list after
+                                            // changing actionResult, so it is treated as a value
+                                            // that must be stored again.
+                                            points.RemoveAt(i);
+                                            points.Insert(i, point);
+                                        } else {
+                                            vorh.Name = strWert;
+                                            vorh.Rewrite();
+                                        }
+                                    }
 								}
 								if (errorMessage == "") {
 									if (tag.GetTagDefinition().TagType == MsdTagType.msdTagTypeCharacter) {
@@ -648,6 +649,10 @@ namespace jalradex
 								// so leading or trailing spaces can be given.
 								if ((parameterWertTemp.Length > 1) && (parameterWertTemp.Substring(0, 1) == "\"") &&(parameterWertTemp.Substring(parameterWertTemp.Length-1, 1)=="\"")) {
 									parameterWertTemp=parameterWertTemp.Substring(1,parameterWertTemp.Length - 2);
+								}
+								if (parameterWert[0] == "") {
+									str += "Suchtext nicht angegeben;";
+									break;
 								}
 								wert = ((string)(tag.AsTagElement().Value.ToString())).Replace(parameterWert[0], parameterWertTemp);
 								if (tag.GetTagDefinition().TagType == MsdTagType.msdTagTypeCharacter) {
