@@ -35,7 +35,12 @@ namespace jalradex
 
             //aktives Model merken und später wieder aktivieren
             string activeModelName = peldabex.Active.ModelReference.Name;
-            // This throws if no target model is selected in the list box.
+            // A target model must be selected in the list box.
+            if (listBox_Models.SelectedItem == null)
+            {
+                MessageHelper.ShowMessage("kein Zielmodell gewählt!", "");
+                return;
+            }
             string targetModelName = listBox_Models.SelectedItem.ToString();
 
             ModelReference tarModelRef = null;
@@ -298,7 +303,7 @@ namespace jalradex
                     if (referenceFileName == peldabex.Active.DesignFile.FullName)
                         referencename = "";
                     else
-                        referencename = referenceFileName;
+                        referencename = referenceFileName + "|" + referenceNameReference;
                 }
                 else
                     elementid = Extensions.cc_ToLong(idString);
@@ -482,6 +487,11 @@ namespace jalradex
                     KeyValuePair<string, string> kv = new KeyValuePair<string, string>(SettingsManager.User.Data.tagChangeVariants[i].Key, value);
                     SettingsManager.User.Data.tagChangeVariants.RemoveAt(i);
                     SettingsManager.User.Data.tagChangeVariants.Insert(i, kv);
+                    for (int k = 0; k < comboBox_tag_CHANGE_VARI.Items.Count; k++)
+                    {
+                        if (comboBox_tag_CHANGE_VARI.Items[k].ToString() == kv.Key)
+                            comboBox_tag_CHANGE_VARI.Items[k] = new ComboboxItem(kv.Key, kv.Value);
+                    }
                 }
             }
             if (!yes)
@@ -525,12 +535,15 @@ namespace jalradex
                 }
                 if (i == 1)
                 {
-                    // "check" has no case here, so for that value the scope radio buttons keep
-                    // their current state.
+                    // An unknown value leaves the scope radio buttons in their current state.
                     switch (one.ToUpper())
                     {
                         case "MARK":
                             radioButton_mark.Checked = true;
+                            break;
+
+                        case "CHECK":
+                            radioButton_check.Checked = true;
                             break;
 
                         case "ALL":
