@@ -970,7 +970,7 @@ namespace jalradex
 
                         if (lv != null)
                         {
-                            if (lv.Name != para.lv)
+                            if (teList[i].Level == null || teList[i].Level.Name != lv.Name)
                             {
                                 teList[i].Level = lv;
                             }
