@@ -334,7 +334,7 @@ namespace jalradex.Settings
                                 var lines = inCSV.Split('\n');
                                 foreach (var line in lines)
                                 {
-                                    var keyValue = line.Split(';');
+                                    var keyValue = line.TrimEnd('\r').Split(';');
                                     if (keyValue.Length > 2)
                                     {
                                         if (keyValue[1].ToUpper() == "SYMBOL")
