@@ -223,7 +223,7 @@ namespace jalradex.Views
             bool todo_once = true;
             selIndex = 0;
 
-            dataGridView_Daten.Rows.Clear();
+            bool datenCleared = false;
 
 
             // Records are read in stored order. The first matching record is taken as the settings
@@ -358,7 +358,6 @@ namespace jalradex.Views
                                     }
                                 }
 
-                                checkBox_exp_open.Checked = por[i] == "1";
                                 break;
 
                         }
@@ -405,6 +404,12 @@ namespace jalradex.Views
                 // or "-" for an unselected one.
                 if (rk[2].Length == export_Var_End.Length + 2)
                 {
+                    if (!datenCleared)
+                    {
+                        dataGridView_Daten.Rows.Clear();
+                        datenCleared = true;
+                    }
+
                     selIndex = rk[2].Replace(export_Var_End, "").cc_ToInt();
 
                     bool selRw = rk[3].EndsWith("+");
@@ -856,7 +861,13 @@ namespace jalradex.Views
             bool onlySelected = (radioButton_sel.Checked);
 
             // Exports with the layout index from the last call of varianteInFields.
-            ExportFile(onlySelected, textBox_Exportdatei.Text, Program.Data.CurrentSettingsProfile, Program.Data.CurrentSettingsProfile.exportVariantenIndex);
+            string exportMessage = ExportFile(onlySelected, textBox_Exportdatei.Text, Program.Data.CurrentSettingsProfile, Program.Data.CurrentSettingsProfile.exportVariantenIndex);
+
+            if (exportMessage.StartsWith("FEHLER: "))
+            {
+                MessageHelper.ShowMessage(exportMessage, " ", false, StatusEnum.Error);
+                return;
+            }
 
             if (checkBox_exp_open.Checked)
             {
