@@ -195,6 +195,10 @@ namespace jalradex
                                         iniFilePath = ConfigurationHelper.ExpandConfigurationVariable("$(CC_DEF)jalradex\\" + iniFilePath);
                                     }
                                 }
+                                else
+                                {
+                                    exists = File.Exists(ConfigurationHelper.ExpandConfigurationVariable(iniFilePath));
+                                }
                                 if (exists)
                                 {
                                     ProgramData.SettingsFileName = iniFilePath;
