@@ -129,7 +129,7 @@ namespace zenridex
                 // Steps through character codes starting at 'A' and writes each box's text into
                 // the tag of the same letter. Any exception stops the loop and is reported as
                 // false. Tags written before the failure stay written.
-                for (int i = (byte)'A'; i < (byte)'Z' + 2; i++)
+                for (int i = (byte)'A'; i <= (byte)'Z'; i++)
                 {
                     char c = (char)i;
                     string tag = c.ToString();
