@@ -104,19 +104,19 @@ namespace zenridex
                if (mr.GetNamedGroup(nolN) != null)
                {
                   MessageShow("FEHLER: die benannte Gruppe \"" + nolN + "\" existiert bereits!", "", cc_interface.UC_NorvidexStatusBar.MessageErrorLevel.Error);
-                  if (MessageBox.Show("Soll der Punkt in der alten Gruppe \"" + pt.data.N + "\" bleiben?", ProgramData.ProgramName, MessageBoxButtons.YesNo) == DialogResult.Yes)
-                  {
-                     var ng = mr.GetNamedGroup(pt.data.N);
-                     if (ng != null)
-                     {
-                        ng.Name = nolN;
-                        ng.Rewrite();
-                        MessageShow("benannte Gruppe \"" + pt.data.N + "\" umbenannt in \"" + nolN + "\"", "", cc_interface.UC_NorvidexStatusBar.MessageErrorLevel.Info);
-                     }
-                  }
-                  else
+                  if (MessageBox.Show("Soll der Punkt in der alten Gruppe \"" + pt.data.N + "\" bleiben?", ProgramData.ProgramName, MessageBoxButtons.YesNo) != DialogResult.Yes)
                   {
                      return;
+                  }
+               }
+               else
+               {
+                  var ng = mr.GetNamedGroup(pt.data.N);
+                  if (ng != null)
+                  {
+                     ng.Name = nolN;
+                     ng.Rewrite();
+                     MessageShow("benannte Gruppe \"" + pt.data.N + "\" umbenannt in \"" + nolN + "\"", "", cc_interface.UC_NorvidexStatusBar.MessageErrorLevel.Info);
                   }
                }
             }
@@ -144,10 +144,10 @@ namespace zenridex
          // refreshed.
          string wTxt = rowActive.Cells[7].Value.ToString();
          double deltaPhi = 0.0;
-         // Snapshot of the old R, H, Z as one comma-joined string, taken before
+         // Snapshot of the old R, H, Z as one semicolon-joined string, taken before
          // punktDataFromTextBoxes overwrites pt.data. It is split again below to rebuild the old
          // position p1.
-         string oldKxywz = pt.data.R.formatieren("R") + "," + pt.data.H.formatieren("H") + "," + pt.data.Z.formatieren("Z");
+         string oldKxywz = pt.data.R.formatieren("R") + ";" + pt.data.H.formatieren("H") + ";" + pt.data.Z.formatieren("Z");
 
          this.punktDataFromTextBoxes(ref pt);
          rowActive.Cells[1].Value = pt.data.N;
@@ -189,9 +189,9 @@ namespace zenridex
 
          bool koordinatChanged = false;
          Point3d p1 = new Point3d();
-         // The split relies on the formatted R, H and Z values containing no comma. With fewer
+         // The split relies on the formatted R, H and Z values containing no semicolon. With fewer
          // than three parts Z falls back to 0.
-         string[] pxyz = oldKxywz.Split(',');
+         string[] pxyz = oldKxywz.Split(';');
          p1.X = cc_allgemein.cc_ToDouble(pxyz[0]);
          p1.Y = cc_allgemein.cc_ToDouble(pxyz[1]);
          if (pxyz.Length > 2)
@@ -201,9 +201,9 @@ namespace zenridex
 
          // The new position is read straight from the textboxes, not from pt.data, so the move
          // delta uses exactly what the user typed.
-         string x2yz = this.textBox_R.Text + "," + this.textBox_H.Text + "," + this.textBox_Z.Text;
+         string x2yz = this.textBox_R.Text + ";" + this.textBox_H.Text + ";" + this.textBox_Z.Text;
          Point3d p2 = new Point3d();
-         string[] p2xyz = x2yz.Split(',');
+         string[] p2xyz = x2yz.Split(';');
          p2.X = cc_allgemein.cc_ToDouble(p2xyz[0]);
          p2.Y = cc_allgemein.cc_ToDouble(p2xyz[1]);
          if (p2xyz.Length > 2)
