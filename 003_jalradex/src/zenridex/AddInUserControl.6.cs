@@ -24,12 +24,9 @@ namespace zenridex
                 {
                     for (int i = 0; i < listView_ActionWhat.Items.Count; i++)
                     {
-                        // Matching ignores case. This only selects items; items that are already
-                        // selected stay selected.
-                        if (listView_ActionWhat.Items[i].Text.ToUpper() == val.ToUpper())
-                        {
-                            listView_ActionWhat.Items[i].Selected = true;
-                        }
+                        // Matching ignores case. Matching items are selected; all other items are
+                        // deselected.
+                        listView_ActionWhat.Items[i].Selected = (listView_ActionWhat.Items[i].Text.ToUpper() == val.ToUpper());
                     }
                 }
 
