@@ -13,6 +13,7 @@ namespace zenridex
 
             List<string> lines = new List<string>();
             string text = "";
+            int defaultIndex = 0;
 
             bool mitDateiname = false;
             string dateiname = "";
@@ -35,7 +36,7 @@ namespace zenridex
                     }
                     else if (zeile[i].StartsWith("#"))
                     {
-                        Extensions.cc_ToInt(zeile[i].TrimStart('#'));
+                        defaultIndex = Extensions.cc_ToInt(zeile[i].TrimStart('#'));
                     }
                     else
                     {
@@ -73,7 +74,7 @@ namespace zenridex
             }
             if (lines.Count > 0)
             {
-                text = lines[0];
+                text = (defaultIndex >= 0 && defaultIndex < lines.Count) ? lines[defaultIndex] : lines[0];
             }
             return text;
         }
