@@ -30,9 +30,9 @@ namespace zenridex {
                 switch (element.Type) {
                     case MsdElementType.Line:
                         LineElement line = element.AsLineElement();
-                        // Direction is measured from end to start point, so a line drawn along +X
-                        // gives pi rather than 0.
-                        return Math.Atan2(line.StartPoint.Y - line.EndPoint.Y, line.StartPoint.X - line.EndPoint.X);
+                        // Direction is measured from start to end point, so a line drawn along +X
+                        // gives 0.
+                        return Math.Atan2(line.EndPoint.Y - line.StartPoint.Y, line.EndPoint.X - line.StartPoint.X);
 
                     case MsdElementType.CellHeader:
                         m = AsNETMatrix3d(element.AsCellElement().Rotation);
@@ -284,9 +284,9 @@ namespace zenridex {
 
                 if (tagFieldName == "Z" && Settings.SettingsManager.Program.Data.CurrentSettingsProfile.Z_NOT_DEF != "") {
                     double z_not_def = cc_allgemein.cc_ToDouble(Settings.SettingsManager.Program.Data.CurrentSettingsProfile.Z_NOT_DEF);
-                    // The compare is on strings, so Z equals the "not defined" marker only if the
-                    // current-culture text of the value matches Z_NOT_DEF exactly.
-                    if (Settings.SettingsManager.Program.Data.CurrentSettingsProfile.Z_NOT_DEF == p.ToString()) {
+                    // Z equals the "not defined" marker if its text matches Z_NOT_DEF exactly or
+                    // its numeric value equals the parsed marker.
+                    if (Settings.SettingsManager.Program.Data.CurrentSettingsProfile.Z_NOT_DEF == p.ToString() || tagval == z_not_def) {
                         return "";
                     }
                 }
