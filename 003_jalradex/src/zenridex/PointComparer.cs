@@ -4,15 +4,15 @@ using System.Collections.Generic;
 namespace zenridex
 {
     /// <summary>
-    /// Orders points by Y, then X, with differences truncated to int.
+    /// Orders points by Y, then X.
     /// </summary>
     class PointComparer : IComparer<DPoint3d>
     {
         public int Compare(DPoint3d x, DPoint3d y)
         {
             if (x.Y != y.Y)
-                return (int)(x.Y - y.Y);
-            return (int)(x.X - y.X);
+                return x.Y.CompareTo(y.Y);
+            return x.X.CompareTo(y.X);
         }
     }
 }
