@@ -453,7 +453,7 @@ namespace zenridex
                                 wink = p[0].cc_ToDouble() / 180 * Math.PI;
                                 if (EigenP2)
                                 {
-                                    jalradex.elementRotate(te, wink, peldabex.Element_Origin((Element)te), false);
+                                    jalradex.elementRotate(te, wink, BasisPoint, false);
                                 }
                                 else
                                 {
@@ -626,6 +626,11 @@ namespace zenridex
                                 {
                                     ff = ff.Substring(1, ff.Length - 2);
                                 }
+                                if (p[0] == "")
+                                {
+                                    fehlerAusgabe += "Suchtext nicht angegeben;";
+                                    break;
+                                }
                                 string neu = te.AsTagElement().Value.ToString().Replace(p[0], ff);
                                 if (peldabex.TagFieldType((Element)te) == MsdTagType.msdTagTypeCharacter)
                                     te.AsTagElement().Value = neu;
@@ -779,7 +784,10 @@ namespace zenridex
                                     string[] values = SettingsManager.Program.Data.CurrentSettingsProfile.tagSetVariants[vorgabe].Values;
                                     jalradex.punktSetDefaultAttributesAll(points[ali], values);
                                 }
-                                return fehlerAusgabe;
+                                // The defaults are set once per point; the remaining tags of this
+                                // point are skipped and the next point follows.
+                                ii = tes.Count();
+                                continue;
 
 
                                 #endregion
