@@ -355,8 +355,9 @@ namespace zenridex
         /// </summary>
         public static bool pointRename(ref ipunktElement iEle, string NewPointName)
         {
-            iEle.data.N = NewPointName;
             TagElement tagNumber = pointGetTagElement(ref iEle, "N");
+            if (tagNumber == null) return false;
+            iEle.data.N = NewPointName;
             tagNumber.Value = NewPointName;
             tagNumber.Rewrite();
             return true;
@@ -402,8 +403,8 @@ namespace zenridex
                 tea[k].Rewrite();
             }
 
-            ie.data.X = pa.X;
-            ie.data.Y = pa.Y;
+            ie.data.R = pa.X;
+            ie.data.H = pa.Y;
             ie.data.Z = pa.Z;
             ie.data.W = winkel;
         }
@@ -604,7 +605,7 @@ namespace zenridex
                     {
                         if (tagDefParam.Length > 0) tagdef.Prompt = tagDefParam[0]; else tagdef.Prompt = "";
                         if (tagDefParam.Length > 1 && tagDefParam[1] != "") tagdef.IsHidden = !tagDefParam[1].isTrueFalse(); else tagdef.IsHidden = false;
-                        if (tagDefParam.Length > 3 && tagDefParam[2] != "") tagdef.IsConstant = !tagDefParam[2].isTrueFalse(); else tagdef.IsConstant = false;
+                        if (tagDefParam.Length > 3 && tagDefParam[3] != "") tagdef.IsConstant = !tagDefParam[3].isTrueFalse(); else tagdef.IsConstant = false;
                         tagdef.DefaultValue = value;
                     }
                 }
