@@ -145,6 +145,7 @@ namespace zenridex {
                                     iniCheckOk = System.IO.File.Exists(peldabex.Workspace_ExpandConfigurationVariable("$(CC_DEF)jalradex\\" + _inifile));
                                     if (!iniCheckOk) {
                                         iniCheckOk = System.IO.File.Exists(peldabex.Workspace_ExpandConfigurationVariable("$(CC_DEF)" + _inifile));
+                                        if (iniCheckOk) _inifile = peldabex.Workspace_ExpandConfigurationVariable("$(CC_DEF)" + _inifile);
                                     } else {
                                         _inifile = peldabex.Workspace_ExpandConfigurationVariable("$(CC_DEF)jalradex\\" + _inifile);
                                     }
