@@ -170,6 +170,10 @@ public static class CConversionResults
     /// <param name="newEntry"></param>
     public static void addResult(TResults newEntry)
     {
+        if (CConversionResults.results == null)
+            CConversionResults.results = new List<CConversionResults.TResults>();
+        CConversionResults.results.Add(newEntry);
+
         // The file is opened and closed for each entry, so every written entry is already on disk
         // if the import stops later.
         if (CConversionResults.createReport)
