@@ -72,6 +72,7 @@ namespace DrawMachine
             if (!ini.program.inivariants[variant].ReportFile) TXT1 = "Reportdatei wird nicht angelegt.";
             OndrawFeedback(new CErrorCodes(TXT1, "Punkte von Variante [" + ini.program.inivariants[variant].VariantName + "] werden in Zeichnung übertragen...", CErrorCodes.EccExceptions.info));
             // test if CSV exists....
+            csvdata = null;
             if (System.IO.File.Exists(VariableManager.ExpandString(ini.program.inivariants[variant].CSVFilename)))
             {
                 csvdata = CsvManager.GetDataTable(VariableManager.ExpandString(@ini.program.inivariants[variant].CSVFilename), ';', System.Text.Encoding.Default, false);
@@ -289,7 +290,7 @@ namespace DrawMachine
 
             int juPosition = 0;
             // Parsing happens before any '+' or '-' is stripped. A value like "12+" may fail to
-            // parse and leave juPosition at 0. juPosition is never recomputed after the strip.
+            // parse and leave juPosition at 0. juPosition is recomputed only after a '-' is stripped.
             Int32.TryParse(iJuValue, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out juPosition);
             bool closeLine = false;
 
@@ -303,11 +304,12 @@ namespace DrawMachine
                     closeLine = true;
                 }
                 // This reads the last character again after a '+' may have been removed. A value
-                // ending in "-+" therefore loses both signs. A trailing '-' is only stripped and
-                // has no other effect.
-                if (iJuValue[iJuValue.Length - 1] == '-' && do_check_for_repeated_points)
+                // ending in "-+" therefore loses both signs. A trailing '-' is stripped and
+                // juPosition is read again from what is left.
+                if (iJuValue != "" && iJuValue[iJuValue.Length - 1] == '-' && do_check_for_repeated_points)
                 {
                     iJuValue = iJuValue.Replace("-", "");
+                    Int32.TryParse(iJuValue, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out juPosition);
                 }
             }
 
