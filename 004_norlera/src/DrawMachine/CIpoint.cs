@@ -379,9 +379,9 @@ namespace DrawMachine
                 }
             }
             // With five or more headers, p2 is the last cell, a backslash, then the next-to-last
-            // cell, in that reversed order. This reads those cells by header count, so the row
-            // must have at least that many cells.
-            if (pointheader.Count >= 5)
+            // cell, in that reversed order. This reads those cells by header count, so a row
+            // with fewer cells leaves p2 empty.
+            if (pointheader.Count >= 5 && point.SubItems.Count >= pointheader.Count)
             {
                 p2 = point.SubItems[pointheader.Count - 1].Text + "\\" + point.SubItems[pointheader.Count - 2].Text;
             }
@@ -642,7 +642,7 @@ namespace DrawMachine
 
         /// <summary>
         /// The offset and factor strings list x, y and z separated by ','. Because of that, a
-        /// decimal comma cannot appear in them. The parts are read with the current culture. A
+        /// decimal comma cannot appear in them. The parts are read with the invariant culture. A
         /// missing or bad part gives offset 0 and factor 1. For example, offset "100,200,0", factor
         /// "2,2,1" and _R = 5 give 100 + 2*5 = 110.
         /// </summary>
@@ -652,12 +652,12 @@ namespace DrawMachine
             double fact = 1.0;
             try
             {
-                res = double.Parse(XYZOffset.Split(',')[0]);
+                res = double.Parse(XYZOffset.Split(',')[0], CultureInfo.InvariantCulture);
             }
             catch { }
             try
             {
-                fact = double.Parse(XYZFactor.Split(',')[0]);
+                fact = double.Parse(XYZFactor.Split(',')[0], CultureInfo.InvariantCulture);
             }
             catch { }
             return res + fact * GetIPointX();
@@ -669,12 +669,12 @@ namespace DrawMachine
             double fact = 1.0;
             try
             {
-                res = double.Parse(XYZOffset.Split(',')[1]);
+                res = double.Parse(XYZOffset.Split(',')[1], CultureInfo.InvariantCulture);
             }
             catch { }
             try
             {
-                fact = double.Parse(XYZFactor.Split(',')[1]);
+                fact = double.Parse(XYZFactor.Split(',')[1], CultureInfo.InvariantCulture);
             }
             catch { }
             return res + fact * GetIPointY();
@@ -686,12 +686,12 @@ namespace DrawMachine
             double fact = 1.0;
             try
             {
-                res = double.Parse(XYZOffset.Split(',')[2]);
+                res = double.Parse(XYZOffset.Split(',')[2], CultureInfo.InvariantCulture);
             }
             catch { }
             try
             {
-                fact = double.Parse(XYZFactor.Split(',')[2]);
+                fact = double.Parse(XYZFactor.Split(',')[2], CultureInfo.InvariantCulture);
             }
             catch { }
             return res + fact * GetIPointZ();
