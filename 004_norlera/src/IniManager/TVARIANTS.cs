@@ -85,12 +85,12 @@ namespace IniManager
             return -1;
         }
         /// <summary>
-        /// Equals accepts any object, including null or another type, as equal; only the == and !=
-        /// operators compare the fields.
+        /// Equals is true only for another TVARIANTS whose fields match under the == operator;
+        /// null or another type is not equal.
         /// </summary>
         public override bool Equals(object obj)
         {
-            return true;
+            return (obj is TVARIANTS) && (this == (TVARIANTS)obj);
         }
         /// <summary>
         /// Field-by-field comparison; array fields are compared element by element, and both arrays
