@@ -39,7 +39,7 @@ namespace norlera.ConversionResults
 
         /// <summary>
         /// Prepares the log file and its message table. When createReportFile is false, nothing is
-        /// written and AddResult does nothing.
+        /// written and AddResult only keeps the entry in memory.
         /// </summary>
         public static void InitErrorMessages(bool createReportFile, string filename)
         {
@@ -117,6 +117,7 @@ namespace norlera.ConversionResults
         /// </summary>
         public static void AddResult(ResultData newEntry)
         {
+            Results.Add(newEntry);
             if (!_createReport) return;
             using (StreamWriter w = File.AppendText(_logFileName))
             {
