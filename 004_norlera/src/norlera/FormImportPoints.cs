@@ -1200,6 +1200,7 @@ namespace norlera
         private GSIword GetGsiWord(string inputword)
         {
             var result = new GSIword();
+            if (inputword.Length < 7) return result;
             byte.TryParse(inputword.Substring(0, 2), out result.word_ID);
             result.word_generaldata = new GSIgeneraldata();
             result.word_generaldata.val1_unused = inputword[2];
