@@ -675,6 +675,7 @@ namespace norlera
             {
                 this.ProcessChange();
                 this.comboBox_Variants_ChangeBool = false;
+                this.comboBox_Variants_ProcessedBool = false;
             }
         }
 
@@ -1114,6 +1115,11 @@ namespace norlera
         // Button Delete Variante
         private void button_DeleteVariant_Click(object sender, EventArgs e)
         {
+            if (this.lastSelectedIndex == 0)
+            {
+                return;
+            }
+
             this.inideletedvariants.inivariants.Add(this.iniedited.inivariants[this.lastSelectedIndex]);
 
             this.iniedited.RemoveIniEntry(this.lastSelectedIndex);
@@ -1123,6 +1129,7 @@ namespace norlera
                 this.lastSelectedIndex--;
             }
 
+            this.button_DeleteVariant.Enabled = this.lastSelectedIndex != 0;
             this.SetFields(this.lastSelectedIndex, true);
         }
 
@@ -2747,12 +2754,12 @@ namespace norlera
                     {
                         if (this.listView_Parameter.Items[i].SubItems[j].Text != string.Empty)
                         {
-                            tmpString = tmpString + ";" + this.listView_Parameter.Items[i].SubItems[j].Text;
+                            tmpString = tmpString + ";" + this.listView_Parameter.Items[i].SubItems[j].Text.Replace(";", "{&#59}");
                         }
                     }
                     else
                     {
-                        tmpString = tmpString + ";" + this.listView_Parameter.Items[i].SubItems[j].Text;
+                        tmpString = tmpString + ";" + this.listView_Parameter.Items[i].SubItems[j].Text.Replace(";", "{&#59}");
                     }
                 }
 
