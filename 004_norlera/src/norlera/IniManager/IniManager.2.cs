@@ -58,7 +58,7 @@ namespace norlera.IniManager
 
         // comparison definitions
         public override int GetHashCode() { return -1; }
-        public override bool Equals(object obj) { return true; }
+        public override bool Equals(object obj) { return obj is TVARIANTS && this == (TVARIANTS)obj; }
 
         /// <summary>
         /// Compares field by field. Each array counts as equal when both are null, or when both
