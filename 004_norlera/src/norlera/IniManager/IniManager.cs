@@ -23,7 +23,7 @@ namespace norlera.IniManager
 
         public override bool Equals(object obj)
         {
-            return true;
+            return obj is TColumnOrientedParameter && this == (TColumnOrientedParameter)obj;
         }
 
         public static bool operator ==(TColumnOrientedParameter paraa, TColumnOrientedParameter parab)
@@ -65,7 +65,7 @@ namespace norlera.IniManager
 
         public override bool Equals(object obj)
         {
-            return true;
+            return obj is TGSIParameter && this == (TGSIParameter)obj;
         }
 
         public static bool operator ==(TGSIParameter paraa, TGSIParameter parab)
