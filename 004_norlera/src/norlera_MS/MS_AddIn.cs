@@ -72,7 +72,8 @@ namespace norlera_MS
         {
             // Settings are saved before the null check, so they are also saved when the panel is
             // already closed.
-            AddInUC.SaveSettings();
+            if (AddInUC != null)
+                AddInUC.SaveSettings();
 
             // just for repeated show-hide from keyin
             if (s_current == null)
@@ -242,8 +243,8 @@ namespace norlera_MS
         /// <returns>Ergebnis des Abgleichs</returns>
         public int Compare(Bentley.GeometryNET.DPoint3d x, Bentley.GeometryNET.DPoint3d y)
         {
-            if (x.Y != y.Y) { return (int)(x.Y - y.Y); }
-            return (int)(x.X - y.X);                  
+            if (x.Y != y.Y) { return x.Y.CompareTo(y.Y); }
+            return x.X.CompareTo(y.X);                  
         }
     }
     #endregion
