@@ -369,6 +369,9 @@ namespace norlera_NET
 		/// </summary>
 		void Button_RemovePointClick(object sender, EventArgs e)
 		{
+            if (tabControl_Variants.SelectedIndex < 0)
+                return;
+
             foreach (ListViewItem item in listViews[tabControl_Variants.SelectedIndex].SelectedItems)
             {
                 listViews[tabControl_Variants.SelectedIndex].Items.Remove(item);
