@@ -70,8 +70,8 @@ namespace cc_menu.AddIns
 
         private void norvidexTreeView1_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
         {
-            // Only nodes with a Tag send anything; the Tag's text is the key-in.
-            if (e.Node.Tag != null) { OnStringFeedback(e.Node.Tag.ToString()); }
+            // Only single clicks on nodes with a Tag send anything; the Tag's text is the key-in.
+            if (e.Node.Tag != null && e.Clicks == 1) { OnStringFeedback(e.Node.Tag.ToString()); }
         }
 
         #region Messages
