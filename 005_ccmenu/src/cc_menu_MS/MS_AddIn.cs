@@ -150,8 +150,8 @@ namespace cc_menu_MS
         static public string loadMenFiles()
         {
             string outp = "";
-            // One try wraps all three folders, so a missing folder or a failing file stops every
-            // later file and folder from loading; the key-ins still run.
+            // Each folder has its own try, so a missing folder or a failing file stops only the
+            // rest of that folder; later folders and the key-ins still run.
             try
             {
                 foreach (string file in Directory.GetFiles(cc_VariableManager.ExpandString("$(CC_DEF)"), "*.men"))
@@ -159,11 +159,25 @@ namespace cc_menu_MS
                     AddInUC.norvidexTreeView1.cc_LoadMen(file);
                     outp = outp + file + Environment.NewLine;
                 }
+            }
+            catch (Exception ex)
+            {
+                outp = outp + "FEHLER: " + ex.Message + Environment.NewLine;
+            }
+            try
+            {
                 foreach (string file in Directory.GetFiles(cc_VariableManager.ExpandString(@"$(CC_DEF)calmeno"), "*.men"))
                 {
                     AddInUC.norvidexTreeView1.cc_LoadMen(file);
                     outp = outp + file + Environment.NewLine;
                 }
+            }
+            catch (Exception ex)
+            {
+                outp = outp + "FEHLER: " + ex.Message + Environment.NewLine;
+            }
+            try
+            {
                 foreach (string file in Directory.GetFiles(cc_VariableManager.ExpandString("$(CC_DEF_USER)"), "*.men"))
                 {
                     AddInUC.norvidexTreeView1.cc_LoadMen(file, Color.Blue);
