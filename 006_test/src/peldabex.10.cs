@@ -205,8 +205,8 @@ public static partial class peldabex
     if (Path.GetDirectoryName(scnr).Length == 0)
     {
       // Entries are tried in the order the variable lists them, and the first match wins. An
-      // undefined variable leaves Pa empty, so only one empty entry is tried and nothing is found.
-      foreach (var d in Pa.Split(';'))
+      // undefined variable leaves Pa empty, so no entry is tried and nothing is found.
+      foreach (var d in Pa.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
       {
         // Each search path entry is cut back with GetDirectoryName, so an entry must end in a
         // separator to be searched as it stands. "C:\Macro\" gives "C:\Macro", but "C:\Macro"
@@ -519,8 +519,8 @@ public static partial class peldabex
     var res = dgnFile.GetDimensionStyles();
     foreach (var item in res)
     {
-      // A message box is shown for every style name, and each one blocks until it is closed.
-      System.Windows.Forms.MessageBox.Show( item.Name);
+      // Each style name is written to the debug output.
+      System.Diagnostics.Debug.WriteLine( item.Name);
     }
     return  res;
   }
