@@ -493,7 +493,7 @@ public static partial class peldabex
         DgnFile refDgnFile;
 
         DgnFileOwner refDesignOwner = DgnFile.Create(DgnDocument.CreateForLocalFile(filename)
-          , DgnFileOpenMode.ReadWrite);
+          , DgnFileOpenMode.ReadOnly);
 
         refDgnFile = refDesignOwner.DgnFile;
         StatusInt loadStat;
