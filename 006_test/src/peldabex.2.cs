@@ -308,14 +308,13 @@ public static partial class peldabex
         changeWtElementProperties.SetWeight(newWT);
         Bentley.DgnPlatformNET.Elements.Element newCopy = Bentley.DgnPlatformNET.Elements.Element.GetFromElementRef((IntPtr)elementRef);
         changeWtElementProperties.Apply(newCopy);
-        Element.ReplaceInModel(newCopy);
+        StatusInt replaceStatus = newCopy.ReplaceInModel(Element);
 
         newCopy.Dispose();
 
 
-        // The result reports only the second ReplaceInModel, which writes the original handle
-        // back. The status of the first replacement is ignored.
-        return (Element.ReplaceInModel(Element) == StatusInt.Success);
+        // The result reports the status of the replacement.
+        return (replaceStatus == StatusInt.Success);
     }
     ///<summary>
     ///returns the weight of the element - don't use
@@ -550,10 +549,9 @@ public static partial class peldabex
         }
         else
         {
-            // Non-text types are read through the interop element with the same id from the active
-            // model reference. Elements from another model or from a reference file may resolve to
-            // the wrong element or to none.
-            ModelReference mr = ActiveApplication.ActiveModelReference;
+            // Non-text types are read through the interop element with the same id in the
+            // element's own model reference.
+            ModelReference mr = ActiveApplication.MdlGetModelReferenceFromModelRefP((long)Element.DgnModelRef.GetNative());
             long id = (long)Element.ElementId;
             Bentley.Interop.MicroStationDGN.Element currElement = mr.GetElementByID64(id);
 
@@ -608,9 +606,9 @@ public static partial class peldabex
             ElementEnumerator En = complexElement.GetSubElements();
             while (En.MoveNext())
             {
-                // A sub-element's id is compared with the text node's own id. If none matches, the
-                // loop ends and 0 is returned.
-                if (En.Current.ID == elementIDd)
+                // The first text sub-element gives the height. If there is none, the loop ends and
+                // 0 is returned.
+                if (En.Current.IsTextElement())
                 {
                     return ((Bentley.Interop.MicroStationDGN.TextElement)En.Current.Clone()).TextStyle.Height;
                 }
@@ -722,7 +720,7 @@ public static partial class peldabex
             ElementEnumerator En = complexElement.GetSubElements();
             while (En.MoveNext())
             {
-                if (En.Current.ID == elementIDd)
+                if (En.Current.IsTextElement())
                 {
                     return ((Bentley.Interop.MicroStationDGN.TextElement)En.Current.Clone()).TextStyle.Width;
                 }
