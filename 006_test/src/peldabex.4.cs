@@ -87,14 +87,13 @@ public static partial class peldabex
 
     try
     {
-      // The colours returned by GetColors are not used. The single entry added comes from
-      // ExtractRGB(0), which always yields "0:0:0".
-      ActiveApplication.OpenDesignFileForProgram(extDGN, true).ExtractColorTable().GetColors();
+      // Each colour returned by GetColors is unpacked by ExtractRGB and added as "R:G:B".
+      foreach (int rgbLong in ActiveApplication.OpenDesignFileForProgram(extDGN, true).ExtractColorTable().GetColors())
       {
         int red = -1;
         int green = -1;
         int blue = -1;
-        ExtractRGB(0, ref red, ref green, ref blue);
+        ExtractRGB(rgbLong, ref red, ref green, ref blue);
 
         string sx = red.ToString() + ":" + green.ToString() + ":" + blue.ToString();
         sl.Add(sx);
