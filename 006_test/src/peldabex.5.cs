@@ -284,7 +284,7 @@ public static partial class peldabex
   public static string DesignFile_GetCustomProperty(string GetCustomProperty_Name, string DesignFile)
   {
     string retWert = "";
-    // The file is opened for program access, and this method never closes it.
+    // The file is opened for program access and closed again after reading.
     DesignFile df = ActiveApplication.OpenDesignFileForProgram(DesignFile, true);
     try
     {
@@ -293,6 +293,10 @@ public static partial class peldabex
     catch
     {
 
+    }
+    finally
+    {
+      df.Close();
     }
     return retWert;
   }
