@@ -42,7 +42,7 @@ public static partial class peldabex
   /// <returns></returns>
   public static string Element_FontName(Element Element)
   {
-    // The element id is kept so a text node's sub-elements can be matched against it below.
+    // The element id is read here; a text node's sub-elements are picked by their type below.
     long ID = (long)Element.ElementId;
     Bentley.Interop.MicroStationDGN.Element elm = Element_GetInteropElement(Element);
 
@@ -53,14 +53,14 @@ public static partial class peldabex
     if (Element.ElementType == MSElementType.TextNode)
     {
 
-      // A text node has no single font, so its sub-elements are walked and the one whose ID equals
-      // this element's id supplies the font.
+      // A text node has no single font, so its sub-elements are walked and the first text element
+      // supplies the font.
       Bentley.Interop.MicroStationDGN.ElementEnumerator elenum = elm.AsComplexElement().GetSubElements();
       while (elenum.MoveNext())
       {
-        if (elenum.Current.ID == ID)
+        if (elenum.Current.IsTextElement())
         {
-          // The first sub-element with a matching ID ends the search; if none matches, control
+          // The first text sub-element ends the search; if none is found, control
           // falls through to the empty-string result at the end.
           return ((TextElement)elenum.Current.Clone()).TextStyle.Font.Name;
         }
@@ -112,8 +112,8 @@ public static partial class peldabex
       while (elenum.MoveNext())
       {
         // Unlike the font-name lookup, this loop does not stop at the first match, so the last
-        // sub-element with a matching ID decides the type.
-        if (elenum.Current.ID == ID)
+        // text sub-element decides the type.
+        if (elenum.Current.IsTextElement())
         {
           foundFont = ((TextElement)elenum.Current.Clone()).TextStyle.Font.Type;
           founded = true;
@@ -185,7 +185,7 @@ public static partial class peldabex
       Bentley.Interop.MicroStationDGN.ElementEnumerator elenum = elm.AsComplexElement().GetSubElements();
       while (elenum.MoveNext())
       {
-        if (elenum.Current.ID == ID)
+        if (elenum.Current.IsTextElement())
         {
           return ((TextElement)elenum.Current.Clone()).TextStyle.Font.ID;
         }
@@ -521,7 +521,7 @@ public static partial class peldabex
     {
       Matrix3d rm = Element_GetRotation(elm);
       // Any failure while decomposing the matrix is swallowed, and the angle then stays 0.
-      ActiveApplication.Matrix3dIsXRotationYRotationZRotationScale(ref rm, ref angle, ref x, ref y, ref s);
+      ActiveApplication.Matrix3dIsXRotationYRotationZRotationScale(ref rm, ref x, ref y, ref angle, ref s);
     }
     catch (Exception er) { string m = er.Message; }
     return angle;
