@@ -185,7 +185,7 @@ public static partial class peldabex
         var aListOfMultilineStyles_extern = ActiveDGNFile_Extern.GetMultilineStyles();
         foreach (var element in aListOfMultilineStyles_extern)
         {
-            System.Windows.Forms.MessageBox.Show(element.GetName());
+            System.Diagnostics.Debug.WriteLine(element.GetName());
         }
         return aListOfMultilineStyles_extern;
     }
