@@ -185,7 +185,7 @@ public static partial class peldabex
                 value.Add("OverrideColor=" + tLevelDefinitionColor2.Color.ToString());
                 // The model name and file name are only read; they do not appear in the returned
                 // list.
-                string s2 = tLevelDefinitionColor2.GetDefinitionModel().ModelName;
+                string s2 = tLevelDefinitionColor2.GetDefinitionModel()?.ModelName;
                 string sFile2 = tLevelDefinitionColor2.GetDefinitionFile().GetFileName();
 
 
@@ -251,7 +251,7 @@ public static partial class peldabex
             return null;
         }
 
-        Application app = Utilities.ComApp.OpenDesignFileForProgram(filename, true);
+        DesignFile app = Utilities.ComApp.OpenDesignFileForProgram(filename, true);
 
         return app.Levels;
     }
