@@ -10,9 +10,11 @@ public static partial class peldabex
     public static bool Level_IsLevelUsedInModel(string levelName, string modelName)
     {
         // The model must already be loaded; FindLoadedModelById does not load it, and a null model
-        // here fails on the next line.
+        // here yields false.
         Bentley.DgnPlatformNET.ModelId MID = ActiveDgnFile.FindModelIdByName(modelName);
         Bentley.DgnPlatformNET.DgnModel MyModel = ActiveDgnFile.FindLoadedModelById(MID);
+        if (MyModel == null)
+            return false;
         Bentley.DgnPlatformNET.FileLevelCache FLC = MyModel.GetFileLevelCache();
 
         Bentley.DgnPlatformNET.LevelHandle lvldef = FLC.GetLevelByName(levelName);
@@ -22,16 +24,17 @@ public static partial class peldabex
     }
 
     /// <summary>
-    /// True only when the level resolves and the level cache belongs to a different file than the
-    /// active one, which is how a library level shows up here.
+    /// True only when the level resolves and the design file reports the level as coming from a
+    /// library.
     /// </summary>
     public static bool Level_IsFromLibrary(string levelName)
     {
         Bentley.DgnPlatformNET.DgnModel dgnModel = ActiveModel;
         Bentley.DgnPlatformNET.FileLevelCache flcDefault = dgnModel.GetFileLevelCache();
-        Bentley.DgnPlatformNET.LevelHandle lvldef = flcDefault.GetLevelByName(levelName);
+        Bentley.DgnPlatformNET.LevelHandle lvldef = flcDefault.GetLevelByName(levelName, true);
 
-        return lvldef.IsValid && flcDefault.GetDgnFile().GetFileName() != ActiveDgnFile.GetFileName();
+        Bentley.Interop.MicroStationDGN.Level lvl = ActiveApplication.ActiveDesignFile.Levels.Find(levelName, null);
+        return lvldef.IsValid && lvl != null && lvl.IsFromLibrary;
     }
 
     /// <summary>
