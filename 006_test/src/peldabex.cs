@@ -102,20 +102,29 @@ public static partial class peldabex
         long parentId = ele.ParentID;
         // The chain is walked through GetElementByID on each element's own model reference until
         // it returns null.
-        Element parent = ele.ModelReference.GetElementByID(ref parentId);
+        Element parent = GetElementOrNull(ele.ModelReference, parentId);
         while (parent != null)
         {
             // Same outermost-first order as the DgnElement overload: each parent found while
             // climbing is put in front of the ones already collected.
             tout = parent.ID + T2 + tout;
             parentId = parent.ParentID;
-            parent = parent.ModelReference.GetElementByID(ref parentId);
+            parent = GetElementOrNull(parent.ModelReference, parentId);
         }
         if (tout != "")
         {
             tout = tout.Substring(0, tout.Length - T2.Length);
         }
         return tout;
+    }
+
+    private static Element GetElementOrNull(ModelReference mr, long id)
+    {
+        try
+        {
+            return mr.GetElementByID(ref id);
+        }
+        catch { return null; }
     }
 
     public static string Element_Level_Name(Element ele)
@@ -348,9 +357,9 @@ public static partial class peldabex
             while (ee.MoveNext() == true)
             {
                 iee = ee.Current;
-                // The ID is that of the text node itself, so the loop returns only if one of its
-                // components shares that ID; otherwise the method falls through and returns 0.
-                if (iee.ID == id)
+                // The first text component of the node supplies the value; a node without one
+                // falls through and returns 0.
+                if (iee.Type == ElementType.Text)
                 {
                     // Clone is read for its text style only; nothing is written back to the design
                     // file.
@@ -399,7 +408,7 @@ public static partial class peldabex
             while (ee.MoveNext() == true)
             {
                 iee = ee.Current;
-                if (iee.ID == id)
+                if (iee.Type == ElementType.Text)
                 {
                     TextElement te = (TextElement)iee.Clone();
                     return te.TextStyle.Width;
@@ -434,7 +443,7 @@ public static partial class peldabex
         {
             return null;
         }
-        return Element_GetInteropElement(Element).AsTextElement().TextStyle.NodeLineSpacing;
+        return Element_GetInteropElement(Element).AsTextNodeElement().TextStyle.NodeLineSpacing;
     }
 
     public static string Element_FontName(Element e)
@@ -452,7 +461,7 @@ public static partial class peldabex
             while (ee.MoveNext() == true)
             {
                 iee = ee.Current;
-                if (iee.ID == id)
+                if (iee.Type == ElementType.Text)
                 {
                     TextElement te = (TextElement)iee.Clone();
                     return te.TextStyle.Font.Name;
@@ -959,7 +968,7 @@ public static partial class peldabex
         // by-level value used by the interop Color property.
         if (color == uint.MaxValue)
             return -1;
-        return Convert.ToInt32(color);
+        return unchecked((int)color);
     }
 
     public static int Element_Class(DgnElement ele)
