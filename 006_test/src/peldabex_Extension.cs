@@ -362,6 +362,7 @@ public static class peldabex_CellExtensions
         points[2] = new Point3d() { X = cell.Range.High.X, Y = cell.Range.High.Y, Z = cell.Range.Low.Z };
         points[3] = new Point3d() { X = cell.Range.Low.X, Y = cell.Range.High.Y, Z = cell.Range.Low.Z };
         points[4] = cell.Range.Low;
+        cell.RotateAboutZ(cell.Origin, angle);
 
         var v1 = ActiveApplication.CreateLineElement1(null, ref points);
 
