@@ -37,11 +37,11 @@ public static class peldabex_LineExtensions
 
     public static void DropLineStyleAndAdd(LineElement line, ModelReference model)
     {
-        long hModel = 0;
+        long hModel = (model != null) ? model.MdlModelRefP() : 0;
         if (model == null)
         {
-            // The active model handle is only fetched when no model is passed; otherwise hModel
-            // stays 0.
+            // The active model handle is only fetched when no model is passed; otherwise the
+            // passed model's handle is used.
             hModel = peldabex.ActiveApplication.ActiveModelReference.MdlModelRefP();
         }
         long elmDescr = 0;
