@@ -159,8 +159,8 @@ namespace test
             CurvePrimitive segment = CurvePrimitive.CreateLineString(Pt);
             CurveVector complexCurve = CurveVector.Create(CurveVector.BoundaryType.Outer);
             complexCurve.Add(segment);
-            // This Y is raw UOR, not scaled by UorPerMas, unlike every other coordinate here.
-            Pt[2].Y = -8;
+            // This Y is scaled by UorPerMas, like every other coordinate here.
+            Pt[2].Y = -8 * UorPerMas;
             DEllipse3d ellipse;
             // The arc is added only when a circular arc through these three points can be formed;
             // otherwise nothing from this second block is written.
@@ -177,7 +177,7 @@ namespace test
                 propertySetter.SetWeight(2);
                 // The setter still holds weight 2 from before; only the colour changes to 1.
                 propertySetter.Apply(ToComplexComplex);
-                ToComplexComplex.AddToModel();
+                ToComplexComplex.ReplaceInModel(ToComplexComplex);
             }
             
         }
@@ -374,8 +374,8 @@ namespace test
             // These values are not scaled by UorPerMas, so the box is a few UORs in size.
             DPoint3d baseOrigin = new DPoint3d(0  , 0  , 0);
             DPoint3d extenOrigin = new DPoint3d(0 , 0  , 2);
-            DVector3d baseXExtent = new DVector3d(1, 1, 0);
-            DVector3d yExtent = new DVector3d(1, 1, 0);
+            DVector3d baseXExtent = new DVector3d(1, 0, 0);
+            DVector3d yExtent = new DVector3d(0, 1, 0);
             double xExtent = 5;
             double topXextent = 6;
             double zExtent = 5;
