@@ -528,11 +528,13 @@ namespace test
         }
 
         /// <summary>
-        /// Both operands are dereferenced, so comparing with null throws NullReferenceException,
-        /// including "x == null". Names and file paths are compared case-sensitively and ordinally.
+        /// A null operand is equal only to another null. Names and file paths are compared
+        /// case-sensitively and ordinally.
         /// </summary>
         public static bool operator ==(cc_TextStyle left, cc_TextStyle right)
         {
+            if (object.ReferenceEquals(left, right)) return true;
+            if (object.ReferenceEquals(left, null) || object.ReferenceEquals(right, null)) return false;
             bool Result = true;
             if (left.Name != right.Name)
             {
