@@ -50,6 +50,14 @@ namespace peldabex.Extensions.COM
                 if (designFile.IsActive == false)
                 {
                     dgn = Active.Application.OpenDesignFileForProgram(designFile.FullName, true);
+                    try
+                    {
+                        return dgn.GetCustomProperty(customPropertyName).ToString();
+                    }
+                    finally
+                    {
+                        dgn.Close();
+                    }
                 }
                 return dgn.GetCustomProperty(customPropertyName).ToString();
             }
