@@ -1055,8 +1055,8 @@ namespace peldabex.Extensions.COM
         }
         /// <summary>
         /// Walks up parent links recursively; a result of 0 or -1 ends the walk. The separator is
-        /// only passed down and never used. The parent is found in the active model by ParentID
-        /// even for tags, whose first id comes from the base element.
+        /// only passed down and never used. The parent is found in the active model by the same id
+        /// that is recorded, so tags continue from their base element.
         /// </summary>
         public static long[] GetParentIds(this Element element, string separator = ",")
         {
@@ -1064,7 +1064,7 @@ namespace peldabex.Extensions.COM
             if (element.GetParentId() != -1 && element.GetParentId() != 0)
             {
                 parentsefids.Add(element.GetParentId());
-                long parentId = element.ParentID;
+                long parentId = element.GetParentId();
                 Element parentElement = Active.ModelReference.GetElementByID(ref parentId);
                 parentsefids.AddRange(parentElement.GetParentIds(separator));
             }
@@ -1239,8 +1239,8 @@ namespace peldabex.Extensions.COM
         {
             if (element.Type == MsdElementType.msdElementTypeText)
             {
-                // Uses a direct cast to TextElement; for text nodes, a first subelement with the
-                // node's own ID is searched for and cloned.
+                // Uses a direct cast to TextElement; for text nodes, the first text subelement is
+                // searched for and cloned.
                 TextElement textElement = (TextElement)element;
                 return textElement.TextStyle.GetFont();
             }
@@ -1251,7 +1251,7 @@ namespace peldabex.Extensions.COM
                 while (elmenum.MoveNext())
                 {
 
-                    if (elmenum.Current.ID == ID)
+                    if (elmenum.Current.IsTextElement())
                     {
                         TextElement textElement = (TextElement)elmenum.Current.Clone();
                         return textElement.TextStyle.GetFont();
