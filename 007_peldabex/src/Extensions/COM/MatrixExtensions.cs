@@ -21,7 +21,7 @@ namespace peldabex.Extensions.COM
         {
             // Uses Atan2 against the length of the remaining row components, so the result stays
             // within -π/2 to π/2.
-            return Math.Atan2(matrix.RowZ.X, Math.Sqrt(matrix.RowZ.Y * matrix.RowZ.Y + matrix.RowZ.Z * matrix.RowZ.Z));
+            return Math.Atan2(-matrix.RowZ.X, Math.Sqrt(matrix.RowZ.Y * matrix.RowZ.Y + matrix.RowZ.Z * matrix.RowZ.Z));
         }
     }
 }
