@@ -273,7 +273,7 @@ namespace peldabex.Extensions.NET {
                     if ((modelType & IncludeDgnModelTypeEnum.Default) == IncludeDgnModelTypeEnum.Default && dgnModel.IsDefault)
                     {
                         dgnModelL.Add(dgnModel);
-                        break;
+                        continue;
                     }
                     // Each check requires every bit of that enum member to be set in modelType.
                     // Combined flags therefore select the union of the matching model types.
