@@ -27,15 +27,17 @@ namespace peldabex.Extensions.NET
             var counter = 0;
             if (!isEq1 || !isEq)
             {
-                // The lists are compared entry by entry, which assumes both styles produced the
-                // same properties in the same order.
-                for (int i = 0; i < thisStyle.Count; i++)
+                // The lists are compared entry by entry, matching entries by property name; a
+                // property missing from one style is shown as empty on that side.
+                foreach (var key in thisStyle.Concat(otherstyle).Select(PropertyKey).Distinct())
                 {
+                    var thisEntry = thisStyle.FirstOrDefault(s => PropertyKey(s) == key) ?? string.Empty;
+                    var otherEntry = otherstyle.FirstOrDefault(s => PropertyKey(s) == key) ?? string.Empty;
                     // ISFROMLIBRARY differences are left out of the list, but the result is still
                     // false when it is the only difference.
-                    if (thisStyle[i] != otherstyle[i] && !thisStyle[i].ToUpper().Contains("ISFROMLIBRARY="))
+                    if (thisEntry != otherEntry && !key.ToUpper().Contains("ISFROMLIBRARY="))
                     {
-                        differenceAttributes.Add(thisStyle[i] + "<>" + otherstyle[i]);
+                        differenceAttributes.Add(thisEntry + "<>" + otherEntry);
                         counter++;
                     }
                 }
@@ -43,6 +45,12 @@ namespace peldabex.Extensions.NET
             }
 
             return true;
+        }
+
+        private static string PropertyKey(string entry)
+        {
+            var index = entry.IndexOf('=');
+            return index < 0 ? entry : entry.Substring(0, index + 1);
         }
 
         /// <summary>
