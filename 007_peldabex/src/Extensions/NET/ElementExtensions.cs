@@ -195,9 +195,10 @@ namespace peldabex.Extensions.NET
 		{
 			if (element.ElementType == MSElementType.Text)
 			{
-				// GetTextStyle can return null for text without a matching style, so this call
-				// needs a style to be found.
-				element.GetTextStyle().GetProperty(TextStyleProperty.TextSlant, out double textSlant);
+				// GetTextStyle can return null for text without a matching style, which gives 0.
+				var textStyle = element.GetTextStyle();
+				if (textStyle == null) return 0;
+				textStyle.GetProperty(TextStyleProperty.TextSlant, out double textSlant);
 				return textSlant.cc_Rad2Deg();
 			}
 
@@ -314,7 +315,7 @@ namespace peldabex.Extensions.NET
 		{
 			if (element.ElementType == MSElementType.Text)
 			{
-				return element.GetTextStyle().GetFontProperty(TextStyleProperty.FontId);
+				return element.GetTextStyle()?.GetFontProperty(TextStyleProperty.FontId);
 			}
 
 			// The dimension font id is read but not used, so dimensions still return null.
@@ -876,7 +877,12 @@ namespace peldabex.Extensions.NET
 				return true;
 			var lsMap = file.GetLineStyleMap();
 			LsMap defaultLineStyleMap = LsSystemMap.GetSystemMap();
-			// Only the system map is searched; lsMap of the element's file is read but not used.
+			// The map of the element's file is searched first, then the system map.
+			foreach (var entry in lsMap.GetLsMapEntries())
+			{
+				if (entry.StyleName == lineStyleName)
+					return true;
+			}
 			foreach (var entry in defaultLineStyleMap.GetLsMapEntries())
 			{
 				if (entry.StyleName == lineStyleName)
