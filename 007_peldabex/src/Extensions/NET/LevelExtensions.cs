@@ -63,12 +63,12 @@ namespace peldabex.Extensions.NET
         /// <returns>scale</returns>
         public static double GetOverrideStyleScale(this LevelHandle level)
         {
-            // Unlike GetOverrideLineStyleParameters this does not check HasStyleParams before
+            // Like GetOverrideLineStyleParameters this checks HasStyleParams before
             // reading Scale.
-            if (level.IsValid)
+            if (level.IsValid && level.GetOverrideLineStyle().HasStyleParams)
                 return level.GetOverrideLineStyle().GetStyleParams().Scale;
 
-            // -1 marks an invalid level; callers must not take it as a scale.
+            // -1 marks an invalid level or one with no style parameters; callers must not take it as a scale.
             return -1;
         }
 
