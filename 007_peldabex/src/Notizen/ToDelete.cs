@@ -204,9 +204,8 @@ namespace peldabex.Notizen
 					Bentley.DgnPlatformNET.LevelDefinitionLineStyle def_style_1 = level.GetOverrideLineStyle();
 					Ergebnis.Add("OverrideLineStyle=" + def_style_1.Style.ToString());
 					Ergebnis.Add("OverrideLineStyleOn=" + level.OverrideLineStyleOn.ToString());
-					// This reads GetByLevelMaterial again, so the "OverrideMaterial" line repeats
-					// the by-level material.
-					Bentley.DgnPlatformNET.LevelDefinitionMaterial dev_Material_1 = level.GetByLevelMaterial();
+					// This reads the override material for the "OverrideMaterial" line.
+					Bentley.DgnPlatformNET.LevelDefinitionMaterial dev_Material_1 = level.GetOverrideMaterial();
 					Ergebnis.Add("OverrideMaterial=" + dev_Material_1.ToString());
 					Ergebnis.Add("OverrideMaterialOn=" + level.OverrideMaterialOn.ToString());
 					Ergebnis.Add("OverrideWeight=" + level.OverrideWeight.ToString());
@@ -648,6 +647,7 @@ namespace peldabex.Notizen
 					}
 				}
 
+				objDGN.Close();
 				return Ergebnis.ToArray();
 			}
 
@@ -1014,9 +1014,8 @@ namespace peldabex.Notizen
 			{
 				foreach (MS.TagElement tag in ele.GetTags())
 				{
-					// The cast assumes each tag value is a string; other tag types throw
-					// InvalidCastException.
-					string t = (string)tag.Value;
+					// Each tag value is converted to its text form, whatever its tag type.
+					string t = Convert.ToString(tag.Value);
 					Ergebnis = Ergebnis + tag.TagDefinitionName + "=" + t + "\\";
 				}
 			}
