@@ -420,8 +420,8 @@ namespace peldabex.Utilities.COM
 
         public void DataPoint(ref Point3d Point, View View)
         {
-            // Passes the last dynamics point, not the point given by this call.
-            ActionDataPoint?.Invoke(_dynamicsPoint, View);
+            // Passes the point given by this call.
+            ActionDataPoint?.Invoke(Point, View);
         }
 
         public void Reset()
