@@ -11,9 +11,17 @@ namespace peldabex.Utilities.COM
 		{
 			try
 			{
-				// The file is opened for program access and its text style names are read; any
-				// failure gives an empty array.
-				return Active.Application.OpenDesignFileForProgram(dgnFile, false).TextStyles.ToArray().Select(ts => ts.Name).ToArray();
+				// The file is opened read-only for program access and its text style names are
+				// read; any failure gives an empty array.
+				DesignFile designFile = Active.Application.OpenDesignFileForProgram(dgnFile, true);
+				try
+				{
+					return designFile.TextStyles.ToArray().Select(ts => ts.Name).ToArray();
+				}
+				finally
+				{
+					designFile.Close();
+				}
 			}
 			catch {}
 			return new string[0];
