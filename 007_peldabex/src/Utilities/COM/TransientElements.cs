@@ -26,7 +26,7 @@ namespace peldabex.Utilities.COM
             // Duplicates and null return early without redrawing.
             if (_transientElements.Contains(element) == false)
             {
-                if (showInGreenEditMode)
+                if (showInGreenEditMode && !_rebuilding)
                 {
                     // Changes the passed element itself, so the caller's element keeps the thicker
                     // weight and green colour.
@@ -133,7 +133,15 @@ namespace peldabex.Utilities.COM
 
             // Rebuilds from the remaining elements using the options of the last add.
             ClearElements();
-            AddElements(currElements, this._showInGreenEditMode, this._transientFlags);
+            _rebuilding = true;
+            try
+            {
+                AddElements(currElements, this._showInGreenEditMode, this._transientFlags);
+            }
+            finally
+            {
+                _rebuilding = false;
+            }
         }
 
         public void ClearElement(Element element2delete)
@@ -147,7 +155,15 @@ namespace peldabex.Utilities.COM
                     currElements.Add(element);
             }
             ClearElements();
-            AddElements(currElements, this._showInGreenEditMode, this._transientFlags);
+            _rebuilding = true;
+            try
+            {
+                AddElements(currElements, this._showInGreenEditMode, this._transientFlags);
+            }
+            finally
+            {
+                _rebuilding = false;
+            }
         }
 
         public void ClearElements()
@@ -173,6 +189,7 @@ namespace peldabex.Utilities.COM
 
         private MsdTransientFlags _transientFlags = MsdTransientFlags.DynamicUpdate;
         private bool _showInGreenEditMode;
+        private bool _rebuilding;
 
         #endregion
     }
