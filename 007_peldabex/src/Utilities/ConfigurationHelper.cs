@@ -34,6 +34,7 @@ namespace peldabex.Utilities
         var pathes = variableDefinition.Split(';');
         foreach (var path in pathes)
         {
+          if (string.IsNullOrEmpty(path)) continue;
           // Each list entry is split into a folder and a file pattern, so an entry ending in a
           // separator searches all files there.
           var searchPath = Path.GetDirectoryName(path);
