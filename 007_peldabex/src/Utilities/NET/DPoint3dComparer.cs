@@ -16,8 +16,8 @@ namespace peldabex.Utilities.NET
 
       // Coordinate ties use a 1E-06 tolerance while the equality check uses 1e-05, so near-equal
       // points may not order consistently.
-      if (a.X < b.X ||
-          a.X.cc_IsEqual(b.X) && a.Y < b.Y ||
+      if (!a.X.cc_IsEqual(b.X) && a.X < b.X ||
+          a.X.cc_IsEqual(b.X) && !a.Y.cc_IsEqual(b.Y) && a.Y < b.Y ||
           a.X.cc_IsEqual(b.X) && a.Y.cc_IsEqual(b.Y) && a.Z < b.Z)
       {
         return -1;
