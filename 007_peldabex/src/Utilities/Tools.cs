@@ -18,9 +18,9 @@ namespace peldabex.Utilities
       var propInfos = type.GetProperties();
       foreach (var pi in propInfos)
       {
-        // Replaces each "$(Name)" token with that property's value; a null property value throws
-        // at ToString.
-        s = s.Replace("$(" + pi.Name + ")", pi.GetValue(o).ToString());
+        // Replaces each "$(Name)" token with that property's value; a null property value becomes
+        // an empty string.
+        s = s.Replace("$(" + pi.Name + ")", pi.GetValue(o)?.ToString() ?? "");
       }
 
       return s;
@@ -76,8 +76,10 @@ namespace peldabex.Utilities
           try
           {
             proc.Start();
-            // Reads all of stdout and blocks until the process closes it; stderr is redirected but
-            // never read.
+            proc.StandardInput.Close();
+            proc.BeginErrorReadLine();
+            // Reads all of stdout and blocks until the process closes it; stderr is drained in the
+            // background.
             message = proc.StandardOutput.ReadToEnd();
           }
           catch (Exception ex)
