@@ -31,6 +31,8 @@ namespace prisarel
 
         public static bool operator !=(DMargin p1, DMargin p2)
         {
+            if (ReferenceEquals(p1, p2)) return false;
+            if (ReferenceEquals(p1, null) || ReferenceEquals(p2, null)) return true;
             return ((p1.Left != p2.Left) ||
                 (p1.Top != p2.Top) ||
                 (p1.Right != p2.Right) ||
@@ -40,6 +42,8 @@ namespace prisarel
 
         public static bool operator ==(DMargin p1, DMargin p2)
         {
+            if (ReferenceEquals(p1, p2)) return true;
+            if (ReferenceEquals(p1, null) || ReferenceEquals(p2, null)) return false;
             return ((p1.Left == p2.Left) &&
                 (p1.Top == p2.Top) &&
                 (p1.Right == p2.Right) &&
