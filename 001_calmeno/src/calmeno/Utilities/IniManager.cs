@@ -908,12 +908,12 @@ namespace calmeno.Utilities
 				return; //only once allowed
 			}
 
+			string tempFileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetFileNameWithoutExtension(this.IniFilename) + ".tmp");
+			// The source file must exist; File.Copy throws otherwise, before _writeInTemp is set.
+			System.IO.File.Copy(this.IniFilename, tempFileName, true);
 			this._original_IniFile_ForTemp_Write = this.IniFilename;
 			this._writeInTemp = true;
-			this._iniFileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetFileNameWithoutExtension(this._original_IniFile_ForTemp_Write) + ".tmp");
-			// The source file must exist; File.Copy throws otherwise, after _writeInTemp has
-			// already been set.
-			System.IO.File.Copy(this._original_IniFile_ForTemp_Write, this._iniFileName, true);
+			this._iniFileName = tempFileName;
 		}
 
 		/// <summary>
@@ -934,10 +934,12 @@ namespace calmeno.Utilities
 			{
 				System.IO.File.Copy(this._iniFileName, this._original_IniFile_ForTemp_Write, true);
 				this._iniFileName = this._original_IniFile_ForTemp_Write;
+				this._writeInTemp = false;
 			}
 			catch
 			{
 				this._iniFileName = this._original_IniFile_ForTemp_Write;
+				this._writeInTemp = false;
 				return 1;
 			}
 			return 0;
