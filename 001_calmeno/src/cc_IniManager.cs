@@ -367,10 +367,9 @@ public class cc_IniManager
                             if (ssta == 1 & send > 0)
                             {
                                 // Substring(ssta, send) takes send characters starting at index 1
-                                // of the untrimmed line. For "[Main]", send is 4, which gives
-                                // "Main". Leading whitespace shifts the window, so an indented
-                                // header is never matched.
-                                if (line.Substring(ssta, send).ToUpper() == Section.ToUpper())
+                                // of the trimmed line. For "[Main]", send is 4, which gives
+                                // "Main".
+                                if (s.Substring(ssta, send).ToUpper() == Section.ToUpper())
                                 {
                                     // By default a new key goes on the line directly below the
                                     // matching header.
@@ -384,7 +383,7 @@ public class cc_IniManager
                                     {
                                         // The next header ends the wanted section, so insertion
                                         // stays at the last computed position inside it.
-                                        lineNr = newLineNr;
+                                        lineNr = newLineNr < 0 ? linenumber : newLineNr;
                                         break;
                                     }
                                     else
