@@ -116,9 +116,7 @@ namespace cc_interface
             TreeNode nextNode = node.NextVisibleNode;
             while (nextNode != null && nextNode.Text == SEPARATOR)
             {
-                // If the node after a separator is null, the recursive call would dereference
-                // null.
-                nextNode = NextVisibleNode_NotSeparator(nextNode.NextVisibleNode);
+                nextNode = nextNode.NextVisibleNode;
             }
             return nextNode;
         }
@@ -128,7 +126,7 @@ namespace cc_interface
             TreeNode prevNode = node.PrevVisibleNode;
             while (prevNode != null && prevNode.Text == SEPARATOR)
             {
-                prevNode = PrevVisibleNode_NotSeparator(prevNode.PrevVisibleNode);
+                prevNode = prevNode.PrevVisibleNode;
             }
 
             return prevNode;
@@ -356,9 +354,8 @@ namespace cc_interface
                             customCode = str.Split(new char[] { '#' }).Last();
                             if (customCode != string.Empty)
                             {
-                                // Replace removes every occurrence of the code, including any that
-                                // also appear inside the caption.
-                                value = str.Replace(customCode, "");
+                                // Only the code at the end is cut off; the caption stays whole.
+                                value = str.Substring(0, str.Length - customCode.Length);
                             }
 
                             if (value.EndsWith("#"))
