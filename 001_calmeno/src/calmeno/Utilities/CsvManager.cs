@@ -67,12 +67,19 @@ namespace calmeno.Utilities
                                 // the first row. A longer later line adds columns named by its own
                                 // extra values. Example: "A;B" then "1;2;3" gives columns A, B and
                                 // 3, with rows A,B and 1,2,3. Shorter lines leave the remaining
-                                // cells empty. A repeated column name throws, so null is returned.
+                                // cells empty. A repeated column name gets a generated default name.
                                 if (tableResult.Columns.Count < values.Length)
                                 {
                                     for (i = tableResult.Columns.Count; i < values.Length; i++)
                                     {
-                                        tableResult.Columns.Add(values[i]);
+                                        try
+                                        {
+                                            tableResult.Columns.Add(values[i]);
+                                        }
+                                        catch (DuplicateNameException)
+                                        {
+                                            tableResult.Columns.Add();
+                                        }
                                     }
                                 }
 
