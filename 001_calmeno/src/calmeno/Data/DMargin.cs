@@ -27,16 +27,16 @@ namespace calmeno.Data
         {
             return new DMargin(p1.Left + p2.Left, p1.Top + p2.Top, p1.Right + p2.Right, p1.Bottom + p2.Bottom);
         }
-        /// <summary>
-        /// Both operands are dereferenced, so comparing with null throws instead of returning a
-        /// result.
-        /// </summary>
         public static bool operator !=(DMargin p1, DMargin p2)
         {
+            if (ReferenceEquals(p1, p2)) return false;
+            if (ReferenceEquals(p1, null) || ReferenceEquals(p2, null)) return true;
             return (p1.Left != p2.Left || p1.Top != p2.Top || p1.Right != p2.Right || p1.Bottom != p2.Bottom);
         }
         public static bool operator ==(DMargin p1, DMargin p2)
         {
+            if (ReferenceEquals(p1, p2)) return true;
+            if (ReferenceEquals(p1, null) || ReferenceEquals(p2, null)) return false;
             return (p1.Left == p2.Left && p1.Top == p2.Top && p1.Right == p2.Right && p1.Bottom == p2.Bottom);
         }
         public override Boolean Equals(System.Object other)
