@@ -134,9 +134,8 @@ namespace prisarel
             if (parts.Length == 1)
             {
                 double all = 0;
-                // Unlike the four-part form, this parse uses the current culture and does not swap
-                // commas, so "1,5" may read differently on different machines.
-                double.TryParse(parts[0], out all);
+                // Parsed the same way as the four-part form.
+                double.TryParse(parts[0].Replace(',', '.').Trim(), NumberStyles.Any, CultureInfo.InvariantCulture, out all);
                 this.All = all;
             }
         }
