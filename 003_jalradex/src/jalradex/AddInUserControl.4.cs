@@ -170,9 +170,9 @@ namespace jalradex
                     // changed angle can be detected afterwards.
                     var RActiveOld = rowActive.Cells[7].Value.ToString();
                     double scaleFactor = 0.0;
-                    // The old position is stored as "R,H,Z" and split again further down. R maps
+                    // The old position is stored as "R;H;Z" and split again further down. R maps
                     // to X, H to Y and Z to Z.
-                    var AngOld = Extensions.formatieren(ipe.data.R, "R") + "," + Extensions.formatieren(ipe.data.H, "H") + "," + Extensions.formatieren(ipe.data.Z, "Z");
+                    var AngOld = Extensions.formatieren(ipe.data.R, "R") + ";" + Extensions.formatieren(ipe.data.H, "H") + ";" + Extensions.formatieren(ipe.data.Z, "Z");
                     #endregion
                     #region Werte aus den Textboxen in die Sachdaten schreiben
                     punktDataFromTextBoxes(ref ipe);
@@ -206,16 +206,16 @@ namespace jalradex
                     #region Symbol verschieben
                     bool doMove = false;
                     Point3d AngOldP = new Point3d();
-                    var u1 = AngOld.Split(',');
+                    var u1 = AngOld.Split(';');
                     AngOldP.X = u1[0].cc_ToDouble();
                     AngOldP.Y = u1[1].cc_ToDouble();
                     if (u1.Length > 2) AngOldP.Z = u1[2].cc_ToDouble(); else AngOldP.Z = 0;
 
                     // The new position comes from the boxes, not from ipe.data. An empty Z box is
                     // read through cc_ToDouble like any other text.
-                    var AngNew = textBox_R.Text + "," + textBox_H.Text + "," + textBox_Z.Text;
+                    var AngNew = textBox_R.Text + ";" + textBox_H.Text + ";" + textBox_Z.Text;
                     Point3d AngNewP = new Point3d();
-                    var u2 = AngNew.Split(',');
+                    var u2 = AngNew.Split(';');
                     AngNewP.X = u2[0].cc_ToDouble();
                     AngNewP.Y = u2[1].cc_ToDouble();
                     if (u2.Length > 2) AngNewP.Z = u2[2].cc_ToDouble(); else AngNewP.Z = 0;
