@@ -230,10 +230,10 @@ namespace jalradex
 
 								}
 								punktraumDreheWinkelNeu = (parameterWert[0].cc_ToDouble() / 57.29577951308232);
-								// The second rotation uses the position read after the first
-								// rotation, not the origin or dVector captured before it.
+								// The second rotation turns about the same pivot as the first: the
+								// point origin, or the label position read after the first rotation.
 								if (isTrue) {
-									IPunktUtilities.elementRotate(tag, punktraumDreheWinkelNeu, tag.GetOrigin().Value, false);
+									IPunktUtilities.elementRotate(tag, punktraumDreheWinkelNeu, origin, false);
 								}
 								else {
 									IPunktUtilities.elementRotate(tag, punktraumDreheWinkelNeu, IPunktUtilities.TagGetPosition(tag), false);
