@@ -598,8 +598,8 @@ namespace jalradex
 
 
             // ipunktElement anpassen
-            ie.data.X = p.Value.X;
-            ie.data.Y = p.Value.Y;
+            ie.data.R = p.Value.X;
+            ie.data.H = p.Value.Y;
             ie.data.Z = p.Value.Z;
             ie.data.W = dw;
         }
