@@ -179,8 +179,8 @@ namespace jalradex
                                 string path = Path.GetDirectoryName(iniFilePath);
                                 bool exists = false;
                                 // A bare file name is looked for first under $(CC_DEF)jalradex\
-                                // and then directly under $(CC_DEF). The full path is stored only
-                                // when it is found in the first place.
+                                // and then directly under $(CC_DEF); the full path of the found
+                                // file is stored.
                                 if (path == "")
                                 {
                                     //Datei im Arbeits-Verzeichnis prüfen
@@ -189,6 +189,7 @@ namespace jalradex
                                     {
                                         //Datei im cc-Verzeichnis prüfen
                                         exists = File.Exists(ConfigurationHelper.ExpandConfigurationVariable("$(CC_DEF)" + iniFilePath));
+                                        if (exists) iniFilePath = ConfigurationHelper.ExpandConfigurationVariable("$(CC_DEF)" + iniFilePath);
                                     }
                                     else
                                     {
