@@ -348,12 +348,12 @@ namespace jalradex
             /// if the attribute is Z and this point has no height
             /// then we return with no format to try to erase the generated tag by the format 0.
             double myD = p.ToString().cc_ToDouble() * 1.0;
-            // A Z value that exactly matches the profile's "no height" marker text gives an empty
-            // string, so no label is written for it. The comparison is by text, not by number.
+            // A Z value that matches the profile's "no height" marker, by text or by number, gives
+            // an empty string, so no label is written for it.
             if (tagFieldName == "Z" && SettingsManager.Program.Data.CurrentSettingsProfile.Z_NOT_DEF != "")
             {
-                var x = SettingsManager.Program.Data.CurrentSettingsProfile.Z_NOT_DEF.cc_ToDouble();
-                if (SettingsManager.Program.Data.CurrentSettingsProfile.Z_NOT_DEF == p.ToString())
+                var x = SettingsManager.Program.Data.CurrentSettingsProfile.Z_NOT_DEF.cc_ToDouble(out bool xOk);
+                if (SettingsManager.Program.Data.CurrentSettingsProfile.Z_NOT_DEF == p.ToString() || (xOk && myD == x))
                     return "";
             }
 
