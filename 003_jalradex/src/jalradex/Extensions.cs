@@ -59,9 +59,9 @@ namespace jalradex
                     case MsdElementType.msdElementTypeLine:
                         LineElement le = element.AsLineElement();
 
-                        // Uses the direction from end point to start point, so a line drawn along
-                        // +X gives π rather than 0.
-                        return Math.Atan2(le.StartPoint.Y - le.EndPoint.Y, le.StartPoint.X - le.EndPoint.X);
+                        // Uses the direction from start point to end point, so a line drawn along
+                        // +X gives 0.
+                        return Math.Atan2(le.EndPoint.Y - le.StartPoint.Y, le.EndPoint.X - le.StartPoint.X);
 
                     case MsdElementType.msdElementTypeCellHeader:
                         res = element.AsCellElement().Rotation.AsNETMatrix3d();
