@@ -23,6 +23,7 @@ namespace jalradex
             string[] defaultsArray = defaults.Split('|');
             List<string> defaultsList = new List<string>();
             string result = "";
+            int defaultIndex = 0;
 
             bool firstIsInvert = false;
             string text_path = "";
@@ -43,11 +44,11 @@ namespace jalradex
                         text_path = defaultsArray[i];
                     else
                     {
-                        // Segments starting with '#' are never added to the defaults; the parsed
-                        // number is discarded.
+                        // Segments starting with '#' are never added to the defaults; the number
+                        // picks the default line (0 = first).
                         if (defaultsArray[i].StartsWith("#"))
                         {
-                            defaultsArray[i].TrimStart('#').cc_ToInt();
+                            defaultIndex = defaultsArray[i].TrimStart('#').cc_ToInt();
                         }
                         else
                         {
@@ -91,7 +92,7 @@ namespace jalradex
             }
             // File lines come after the inline defaults, so an inline default wins over the file.
             if (defaultsList.Count > 0)
-                result = defaultsList[0];
+                result = (defaultIndex >= 0 && defaultIndex < defaultsList.Count) ? defaultsList[defaultIndex] : defaultsList[0];
 
             return result;
         }
