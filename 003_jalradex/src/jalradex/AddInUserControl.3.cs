@@ -366,7 +366,7 @@ namespace jalradex
                 // Each code starting at 65 ('A') becomes a one-letter tag name, and the text box
                 // with that letter supplies the value. pointDataGet returns null for any name it
                 // has no box for.
-                for(int iTag = 65; iTag < 92; iTag++) {
+                for(int iTag = 65; iTag < 91; iTag++) {
                     char cTag = (char)iTag;
                     string cTagDesc = cTag.ToString();
                     cValue = pointDataGet(cTagDesc);
