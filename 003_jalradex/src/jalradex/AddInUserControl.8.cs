@@ -522,15 +522,12 @@ namespace jalradex
             for (int i = 0; i < parameter.Length; i++)
             {
                 string one = parameter[i];
-                // Matching actions are selected. Actions already selected are not cleared.
+                // The matching action is selected; all others are deselected.
                 if (i == 0)
                 {
                     for (int k = 0; k < listView_ActionWhat.Items.Count; k++)
                     {
-                        if (listView_ActionWhat.Items[k].Text.ToUpper() == one.ToUpper())
-                        {
-                            listView_ActionWhat.Items[k].Selected = true;
-                        }
+                        listView_ActionWhat.Items[k].Selected = (listView_ActionWhat.Items[k].Text.ToUpper() == one.ToUpper());
                     }
                 }
                 if (i == 1)
