@@ -148,11 +148,11 @@ namespace jalradex
         internal void SaveUserSettings()
         {
 
-            // An unset _userini is null, not "", so it passes this check.
-            if (_userini != "")
+            if (!string.IsNullOrEmpty(_userini) && ini_AktiveVariante != null)
             {
 
                 cc_ini ini = new cc_ini(_progname, _userini, ConfigurationHelper.ExpandConfigurationVariable(ini_AktiveVariante.UserSettingsFile));
+                ini.SaveIniVariante(ini_AktiveVariante);
                 _userini = ini._userini;
             } 
         }
