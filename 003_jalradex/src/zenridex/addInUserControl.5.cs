@@ -313,36 +313,6 @@ namespace zenridex
 
                                 #endregion
 
-                                #region wenn benannte Gruppen aktiv, Änderung nachvollziehen
-
-                                if (global::zenridex.Settings.SettingsManager.Program.Data.CurrentSettingsProfile.inNamedGroups && akName == "N")
-                                {
-                                    // The group is looked up by the old point number, before the
-                                    // tag value is overwritten below. If a group with the new name
-                                    // already exists, the old group keeps its name and a note is
-                                    // added to the point, but the value is still written.
-                                    NamedGroupElement ngN = GetNamedGroup(te.AsTagElement().Value.ToString(),te.ModelReference);
-                                    if (ngN != null)
-                                    {
-                                        if (GetNamedGroup(p[0], te.ModelReference) != null)
-                                        {
-                                            jalradex.ipunktElement ipE = points[ali];
-                                            ipE.actionResult = ipE.actionResult + ",benannte Gruppe war schon vorhanden";
-                                            // Replacing the entry at the same index keeps the
-                                            // count and the loop position unchanged.
-                                            points.RemoveAt(ali);
-                                            points.Insert(ali, ipE);
-                                        }
-                                        else
-                                        {
-                                            ngN.Name = p[0];
-                                            ngN.Rewrite();
-                                        }
-                                    }
-                                }
-
-                                #endregion
-
                                 string zP = p[0];
                                 // Expansion happens only when the value contains "$(". Backslashes
                                 // in the result are turned into forward slashes.
@@ -355,6 +325,36 @@ namespace zenridex
                                 {
                                     zP = rechnen(zP, out fe).formatieren(akName);
                                 }
+                                #region wenn benannte Gruppen aktiv, Änderung nachvollziehen
+
+                                if (fe == "" && global::zenridex.Settings.SettingsManager.Program.Data.CurrentSettingsProfile.inNamedGroups && akName == "N")
+                                {
+                                    // The group is looked up by the old point number, before the
+                                    // tag value is overwritten below. If a group with the new name
+                                    // already exists, the old group keeps its name and a note is
+                                    // added to the point, but the value is still written.
+                                    NamedGroupElement ngN = GetNamedGroup(te.AsTagElement().Value.ToString(),te.ModelReference);
+                                    if (ngN != null)
+                                    {
+                                        if (GetNamedGroup(zP, te.ModelReference) != null)
+                                        {
+                                            jalradex.ipunktElement ipE = points[ali];
+                                            ipE.actionResult = ipE.actionResult + ",benannte Gruppe war schon vorhanden";
+                                            // Replacing the entry at the same index keeps the
+                                            // count and the loop position unchanged.
+                                            points.RemoveAt(ali);
+                                            points.Insert(ali, ipE);
+                                        }
+                                        else
+                                        {
+                                            ngN.Name = zP;
+                                            ngN.Rewrite();
+                                        }
+                                    }
+                                }
+
+                                #endregion
+
                                 // An empty fe means the calculation gave no error. Otherwise the
                                 // tag value stays as it was and the message goes into the point's
                                 // actionResult.
