@@ -82,9 +82,8 @@ namespace zenridex
             }
             return;
          }
-         // nolD and nolN both hold the typed text, so "restoring" textBox_N to nolD leaves the
-         // field showing what the user entered.
-         string nolD = this.textBox_N.Text;
+         // nolD holds the stored point number, nolN the typed text; textBox_N is restored to nolD.
+         string nolD = ((jalradex.ipunktElement)label_PointId.Tag).data.N;
          string nolN = this.textBox_N.Text;
          jalradex.ipunktElement pt = (jalradex.ipunktElement)label_PointId.Tag;
          if (nolN == "")
