@@ -647,9 +647,8 @@ namespace zenridex
                 if (IDTP.lv != "")
                 {
                     Level level = app.ActiveDesignFile.Levels.Find(IDTP.lv);
-                    // Only assigns the level when the name returned differs from the configured
-                    // name. A level found under exactly the requested name is never applied.
-                    if (level != null && level.Name != IDTP.lv) tes[teNumber].Level = level;
+                    // Assigns the level found when the tag is not on it yet.
+                    if (level != null && (tes[teNumber].Level == null || tes[teNumber].Level.Name != level.Name)) tes[teNumber].Level = level;
                 }
 
                 if (IDTP.co != "")
