@@ -139,8 +139,7 @@ namespace zenridex {
                                 string iniCheckFile = System.IO.Path.GetDirectoryName(_inifile);
                                 bool iniCheckOk = false;
                                 // A bare file name is searched first in $(CC_DEF)jalradex\ and then
-                                // in $(CC_DEF); a name that carries a directory is never checked
-                                // and is treated as not found.
+                                // in $(CC_DEF); a name that carries a directory is checked as given.
                                 if (iniCheckFile == "") {
                                     iniCheckOk = System.IO.File.Exists(peldabex.Workspace_ExpandConfigurationVariable("$(CC_DEF)jalradex\\" + _inifile));
                                     if (!iniCheckOk) {
@@ -149,6 +148,8 @@ namespace zenridex {
                                     } else {
                                         _inifile = peldabex.Workspace_ExpandConfigurationVariable("$(CC_DEF)jalradex\\" + _inifile);
                                     }
+                                } else {
+                                    iniCheckOk = System.IO.File.Exists(peldabex.Workspace_ExpandConfigurationVariable(_inifile));
                                 }
 
                                 if (iniCheckOk) {
