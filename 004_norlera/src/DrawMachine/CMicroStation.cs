@@ -419,9 +419,10 @@ namespace DrawMachine
 					pt_nr_str = pt_nr_str.Replace("+", "");
 					lineFinished = true;
 				}
-                if ((pt_nr_str[pt_nr_str.Length - 1] == '-') & (joinOptNr))
+                if (pt_nr_str != "" && (pt_nr_str[pt_nr_str.Length - 1] == '-') & (joinOptNr))
                 {
                     pt_nr_str = pt_nr_str.Replace("-", "");
+                    int.TryParse(pt_nr_str, NumberStyles.Any, CultureInfo.InvariantCulture, out point_nr);
                 }
             }
 			
