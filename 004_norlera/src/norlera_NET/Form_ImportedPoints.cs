@@ -1375,14 +1375,14 @@ namespace norlera_NET
 
         /// <summary>
         /// Word layout: two-digit ID, five single-character general-data fields, then the payload
-        /// from index 7 on. Input shorter than 7 characters throws. An ID that is not numeric
+        /// from index 7 on. Input shorter than 7 characters gives an empty word. An ID that is not numeric
         /// leaves word_ID at 0.
         /// </summary>
         private GSIword GetGSIword(String inputword)
         {
             GSIword sendword;
             sendword = new GSIword();
-
+            if (inputword.Length < 7) return sendword;
 
             Byte.TryParse(inputword.Substring(0, 2), out sendword.word_ID);
             sendword.word_generaldata = new GSIgeneraldata();
