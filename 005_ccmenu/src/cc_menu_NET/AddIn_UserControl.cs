@@ -88,8 +88,7 @@ namespace cc_menu_NET
             float fontsize = (float)cc_IniManager.GetIniKeyValue("CC_MENU", "Size", 8d, cc_VariableManager.ExpandString(ProgSettings.UserINIname));
             norvidexTreeView1.Font = new System.Drawing.Font(norvidexTreeView1.Font.FontFamily, fontsize, this.norvidexTreeView1.Font.Style);
 
-            // Single and double click share one handler, so a double click raises StringFeedback
-            // for every click event the tree fires for that node.
+            // Single and double click share one handler; only the single click sends the key-in.
             norvidexTreeView1.NodeMouseClick += new TreeNodeMouseClickEventHandler(this.norvidexTreeView1_NodeMouseClick);
             norvidexTreeView1.NodeMouseDoubleClick += new TreeNodeMouseClickEventHandler(this.norvidexTreeView1_NodeMouseClick);
 
@@ -98,7 +97,7 @@ namespace cc_menu_NET
         private void norvidexTreeView1_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
         {
             // Only nodes with a Tag carry a command; folder nodes without one are ignored.
-            if (e.Node.Tag != null)
+            if (e.Node.Tag != null && e.Clicks == 1)
             {
                 OnStringFeedback(e.Node.Tag.ToString());
             }
