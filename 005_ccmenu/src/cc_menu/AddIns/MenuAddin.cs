@@ -163,6 +163,13 @@ namespace cc_menu.AddIns
                     message += "FEHLER: " + path + " (CC_DEF) existiert nicht!" + Environment.NewLine;
                 }
 
+            }
+            catch (Exception ex)
+            {
+                message += "FEHLER: " + ex.Message + Environment.NewLine;
+            }
+            try
+            {
                 //CC_DEF\cc
                 path = peldabex.Utilities.ConfigurationHelper.ExpandConfigurationVariable("$(CC_DEF)cc");
                 if (System.IO.Directory.Exists(path))
@@ -180,6 +187,13 @@ namespace cc_menu.AddIns
                     message += path + " (CC_DEF\\cc) existiert nicht!" + Environment.NewLine;
                 }
 
+            }
+            catch (Exception ex)
+            {
+                message += "FEHLER: " + ex.Message + Environment.NewLine;
+            }
+            try
+            {
                 //CC_DEF_USER
                 path = peldabex.Utilities.ConfigurationHelper.ExpandConfigurationVariable("$(CC_DEF_USER)");
                 if (System.IO.Directory.Exists(path))
@@ -199,8 +213,8 @@ namespace cc_menu.AddIns
             }
             catch (Exception ex)
             {
-                // One exception stops the remaining folders from loading, but the key-ins below
-                // still run.
+                // One exception stops only the rest of its folder; later folders and the key-ins
+                // below still run.
                 message += "FEHLER: " + ex.Message + Environment.NewLine;
             }
 
