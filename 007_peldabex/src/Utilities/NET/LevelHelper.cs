@@ -9,10 +9,11 @@ namespace peldabex.Utilities.NET
         /// </summary>
         public static bool IsUsedInModel(string levelName, string modelName)
         {
-            // If the model is not loaded, FindLoadedModelById can give no model for the usage
-            // check.
+            // An unknown or not loaded model gives no model from FindLoadedModelById, and then
+            // false.
             var modelId = Active.DgnFile.FindModelIdByName(modelName);
             var model = Active.DgnFile.FindLoadedModelById(modelId);
+            if (model == null) return false;
             var levelCache = Active.DgnFile.GetLevelCache();
             var levelHandle = levelCache.GetLevelByName(levelName);
             return levelHandle.IsValid && Active.DgnFile.GetLevelCache().IsLevelUsedInModel(model, levelHandle.LevelId);
@@ -24,12 +25,12 @@ namespace peldabex.Utilities.NET
         public static bool IsFromLibrary(string levelName)
         {
             var fileLevelCache = Active.DgnModel.GetFileLevelCache();
-            var result = fileLevelCache.GetLevelByName(levelName);
-            // The level is taken as coming from a library when the file owning the found cache is
-            // not the active file.
+            var result = fileLevelCache.GetLevelByName(levelName, true);
+            // The level is taken as coming from a library when only the search that includes the
+            // attached libraries finds it.
             if (result.IsValid)
             {
-                return fileLevelCache.GetDgnFile().GetFileName() != Active.DgnFile.GetFileName();
+                return !fileLevelCache.GetLevelByName(levelName).IsValid;
             }
 
             return false;
