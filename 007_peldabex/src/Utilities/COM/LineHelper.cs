@@ -28,7 +28,7 @@ namespace peldabex.Utilities.COM
 		/// </summary>
 		private static void DropLineStyleAndAdd(LineElement line, ModelReference model)
 		{
-			long currentModel = 0;
+			long currentModel = (model != null) ? model.MdlModelRefP() : 0;
 			long lineStyleDescr = 0;
 			long element = 0;
 			if (model == null) { currentModel = Active.Application.ActiveModelReference.MdlModelRefP(); }
