@@ -198,7 +198,7 @@ namespace peldabex.Notizen
 					Ergebnis.Add("Locate=" + level.Locate.ToString());
 					Bentley.DgnPlatformNET.LevelDefinitionColor def_color_2 = level.GetOverrideColor();
 					Ergebnis.Add("OverrideColor=" + def_color_2.Color.ToString());
-					string s2 = def_color_2.GetDefinitionModel().ModelName;
+					string s2 = def_color_2.GetDefinitionModel()?.ModelName;
 					string s3 = def_color_2.GetDefinitionFile().GetFileName();
 					Ergebnis.Add("OverrideColorOn=" + level.OverrideColorOn.ToString());
 					Bentley.DgnPlatformNET.LevelDefinitionLineStyle def_style_1 = level.GetOverrideLineStyle();
