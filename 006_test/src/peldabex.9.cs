@@ -78,7 +78,7 @@ public static partial class peldabex
     }
 
     /// <summary>
-    /// Returns -1 for an unknown level; otherwise the scale comes from the override line style even
+    /// Returns -1 for an unknown level or one without style parameters; otherwise the scale comes from the override line style even
     /// when the level does not use the override.
     /// </summary>
     public static double Level_OverrideStyleScale(string levelName)
@@ -87,7 +87,7 @@ public static partial class peldabex
         Bentley.DgnPlatformNET.FileLevelCache flcDefault = dgnModel.GetFileLevelCache();
         Bentley.DgnPlatformNET.LevelHandle lvldef = flcDefault.GetLevelByName(levelName);
 
-        if (lvldef.IsValid)
+        if (lvldef.IsValid && lvldef.GetOverrideLineStyle().HasStyleParams)
         {
             return lvldef.GetOverrideLineStyle().GetStyleParams().Scale;
         }
