@@ -130,9 +130,8 @@ public static partial class peldabex
                 return null;
             }
             StatusInt stat;
-            // The external file is opened for read and write even though this method only reads
-            // levels; the load status is not checked.
-            DgnFile f = DgnFile.Create(DgnDocument.CreateForLocalFile(ExterneDGN), DgnFileOpenMode.ReadWrite).DgnFile;
+            // The external file is opened read-only; the load status is not checked.
+            DgnFile f = DgnFile.Create(DgnDocument.CreateForLocalFile(ExterneDGN), DgnFileOpenMode.ReadOnly).DgnFile;
             f.LoadDgnFile(out stat);
             lc = f.GetLevelCache();
         }
@@ -196,9 +195,8 @@ public static partial class peldabex
 
                 value.Add("OverrideLineStyleOn=" + lh.OverrideLineStyleOn.ToString());
 
-                // This reads the by-level material again, so the OverrideMaterial entry repeats
-                // the ByLevelMaterial value.
-                LevelDefinitionMaterial tLevelDefinitionMaterial2 = lh.GetByLevelMaterial();
+                // This reads the override material for the OverrideMaterial entry.
+                LevelDefinitionMaterial tLevelDefinitionMaterial2 = lh.GetOverrideMaterial();
                 value.Add("OverrideMaterial=" + tLevelDefinitionMaterial2);
 
                 value.Add("OverrideMaterialOn=" + lh.OverrideMaterialOn.ToString());
@@ -234,7 +232,7 @@ public static partial class peldabex
             return null;
         }
         StatusInt stat;
-        DgnFile f = DgnFile.Create(DgnDocument.CreateForLocalFile(filename), DgnFileOpenMode.ReadWrite).DgnFile;
+        DgnFile f = DgnFile.Create(DgnDocument.CreateForLocalFile(filename), DgnFileOpenMode.ReadOnly).DgnFile;
         f.LoadDgnFile(out stat);
         LevelCache lc = f.GetLevelCache();
         return lc.GetHandles();
@@ -261,7 +259,7 @@ public static partial class peldabex
     public static string[] Level_NamesFromDGN(string filename)
     {
         StatusInt stat;
-        DgnFile f = DgnFile.Create(DgnDocument.CreateForLocalFile(filename), DgnFileOpenMode.ReadWrite).DgnFile;
+        DgnFile f = DgnFile.Create(DgnDocument.CreateForLocalFile(filename), DgnFileOpenMode.ReadOnly).DgnFile;
         f.LoadDgnFile(out stat);
         LevelCache lc = f.GetLevelCache();
         LevelHandleCollection l = lc.GetHandles();
