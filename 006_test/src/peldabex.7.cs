@@ -408,6 +408,7 @@ public static partial class peldabex
                     }
                 }
             }
+            ActiveDGFile_Extern.Close();
             return ReturnProperties.ToArray();
         }
 
