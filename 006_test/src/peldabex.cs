@@ -39,7 +39,7 @@ public static partial class peldabex
         {
             foreach (TagElement item in ele.GetTags())
             {
-                string val = (string)item.Value;
+                string val = Convert.ToString(item.Value);
                 // Pairs are joined with a trailing backslash, which TrimEnd removes after the
                 // loop; TrimEnd also strips any backslashes that end the last value.
                 tout = tout + item.TagDefinitionName + "=" + val + @"\";
