@@ -168,6 +168,40 @@ namespace calmeno.Tests
         }
 
         [Fact]
+        public void TreeViews_StepOverTwoSeparatorsInARow_AndKeepACaptionThatHoldsItsCode()
+        {
+            var tree = new NorvidexTreeView();
+            var old = new cc_interface.NorvidexTreeView();
+            foreach (TreeView view in new TreeView[] { tree, old })
+                using (Host(view))
+                {
+                    TreeNode root = view.Nodes.Add("Zeichnen");
+                    TreeNode line = root.Nodes.Add("Linie");
+                    TreeNode separator = root.Nodes.Add(tree.SeparatorLine);   // beide Bäume: "\0_\0"
+                    root.Nodes.Add(tree.SeparatorLine);
+                    TreeNode text = root.Nodes.Add("Text");
+                    root.Nodes.Add("Kreis");
+                    root.Expand();
+                    view.SelectedNode = line;
+                    // Pfeil nach unten: die Taste, dann die Auswahl des nächsten Knotens (des Trenners)
+                    UI.Call(view, "OnKeyDown", new KeyEventArgs(Keys.Down));
+                    UI.Call(view, "OnBeforeSelect", new TreeViewCancelEventArgs(separator, false, TreeViewAction.ByKeyboard));
+                    Assert.Same(text, view.SelectedNode);
+                }
+
+            using (var t = new TempFolder())
+            {
+                string men = t.File("c.men", "Zeichnen\r\n#Block einfügen#Block\r\n");
+                tree = new NorvidexTreeView();
+                tree.cc_LoadMen(men);
+                Assert.Equal("Zeichnen(Block einfügen[Block])", Dump(tree.Nodes, tree.SeparatorLine));
+                old = new cc_interface.NorvidexTreeView();
+                old.cc_LoadMen(men);
+                Assert.Equal("Zeichnen(Block einfügen[Block])", Dump(old.Nodes, "\0_\0"));
+            }
+        }
+
+        [Fact]
         public void ToolBox_RaisesTheClickedItem_AndToolTipsShowTheirText()
         {
             var toolBox = new NorvidexToolBox();
@@ -194,6 +228,17 @@ namespace calmeno.Tests
                 Assert.Contains(Application.OpenForms.OfType<EnhancedToolTip>(), f => f.Visible && f.ToolTipText == "Werkzeuge");
                 help.ClearToolTips();
                 foreach (Form f in Application.OpenForms.OfType<EnhancedToolTip>().ToArray()) f.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ToolTip_ShowsWithAShadowAndSquareCorners_AndWithoutImages()
+        {
+            // ohne Parent und Mausabstand: kein Ereignis und kein Timer bleibt nach dem Test
+            using (var tip = new EnhancedToolTip() { ToolTipDropShadow = true, ToolTipRoundedRectangle = false, Images = null, ToolTipCloseMouseDistance = Point.Empty })
+            {
+                tip.Show("Hallo", null, new Point(10, 10), 1000);
+                Assert.True(tip.Visible);
             }
         }
 
@@ -239,6 +284,30 @@ namespace calmeno.Tests
             Assert.Equal(Color.Red, regex.BackColor);
             regex.Text = "[a-z]+";
             Assert.Equal(SystemColors.Window, regex.BackColor);
+        }
+
+        [Fact]
+        public void NumericTextBox_InCadModeWithThousandsSeparators_TakesAnEditedValue()
+        {
+            var number = new NumericTextBox() { Maximum = 100000, DecimalPlaces = 2, CadMode = true, ThousandsSeparator = true, Value = 1234.5m };
+            Assert.Equal("1,234.50", number.Text);
+            number.Text = "1,234.75";
+            Assert.Equal(1234.75m, number.Value);
+        }
+
+        [Fact]
+        public void GraphixButton_TogglesOncePerClick_FromTheKeyboardAndFromTheMouse()
+        {
+            var button = new GraphixButton() { UseCheckState = true };
+            using (Host(button))
+            {
+                button.PerformClick();   // wie Leertaste oder Enter: nur OnClick
+                Assert.True(button.CheckState);
+                // ein Mausklick, wie ihn die Laufzeit liefert: OnClick, dann OnMouseClick
+                UI.Call(button, "OnClick", EventArgs.Empty);
+                UI.Call(button, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+                Assert.False(button.CheckState);
+            }
         }
 
         [Fact]

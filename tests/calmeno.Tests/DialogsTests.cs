@@ -119,6 +119,20 @@ namespace calmeno.Tests
             }
         }
 
+        [Fact]
+        public void AboutBox_MailSubjectNamesTheProgramItWasOpenedFor()
+        {
+            using (var t = new TempFolder())
+            using (var about = new NorvidexAboutBox("Zweitprogramm"))
+            {
+                about.AddNorvidexHeader("1.0", "Firma", "PC1", "", false, t.File("lizenz.lic", "x"));
+                about.Show();
+                RichTextBox box = UI.Get<RichTextBox>(about, "textBox_Description");
+                string[] opened = UI.Opened(t, 1, () => Click(box, box.Text.IndexOf("support@vendor.example")));
+                Assert.Equal("Support für Zweitprogramm", opened.Single().Split('=', '&')[1]);   // mailto:...?subject=...&body=...
+            }
+        }
+
         /// <summary>
         /// Ein Mausklick auf das Zeichen, wie ihn das Steuerelement erhält.
         /// </summary>
@@ -164,6 +178,12 @@ namespace calmeno.Tests
             // keine Zahl: die Vorgabe bleibt
             Assert.Equal(3, Input(3, b => Type(b, "_numericUpDownInput", "drei")));
             Assert.Null(Input(3, b => Type(b, "_numericUpDownInput", "12"), "buttonCancel"));
+        }
+
+        [Fact]
+        public void InputBox_ClampsAnIntegerBeyondItsRange()
+        {
+            Assert.Equal(int.MaxValue, Input(3, b => Type(b, "_numericUpDownInput", "3000000000")));
         }
 
         [Fact]

@@ -55,6 +55,47 @@ namespace calmeno.Tests
                 Assert.Equal("1", cc_IniManager.GetIniKeyValue("S", "A", "", ini));
             }
         }
+
+        [Fact]
+        public void IniWriters_FindAnIndentedHeader_AndPutAKeyWithoutSectionAboveTheFirstHeader()
+        {
+            using (var t = new TempFolder())
+            {
+                foreach (Action<string, string, string, string> set in new Action<string, string, string, string>[] { IniManager.SetIniKeyValue, cc_IniManager.SetIniKeyValue })
+                {
+                    string ini = t.File("a.ini", "  [Allgemein]\r\nName=a\r\n");
+                    set("Allgemein", "Zahl", "1", ini);
+                    Assert.Equal(new[] { "  [Allgemein]", "Name=a", "Zahl=1" }, File.ReadAllLines(ini));
+                    ini = t.File("b.ini", "[S]\r\nA=1\r\n");
+                    set("", "Version", "3", ini);
+                    Assert.Equal(new[] { "Version=3", "[S]", "A=1" }, File.ReadAllLines(ini));
+                }
+            }
+        }
+
+        [Fact]
+        public void IniManagers_RunASecondTempSessionOnTheSameObject()
+        {
+            using (var t = new TempFolder())
+            {
+                // die Temp-Datei heißt wie die Ini-Datei: ein eigener Name für diesen Lauf
+                string ini = t.File(Path.GetFileName(t.Path) + ".ini", "[S]\r\nA=1\r\n");
+                var m = new IniManager(ini);
+                m.WriteInTemp_Start(); m.SetKey("S", "A", "2"); Assert.Equal(0, m.WriteInTemp_End());
+                m.WriteInTemp_Start(); m.SetKey("S", "A", "3");
+                Assert.Equal("2", IniManager.GetIniKeyValue("S", "A", "", ini));
+                Assert.Equal(0, m.WriteInTemp_End());
+                Assert.Equal("3", IniManager.GetIniKeyValue("S", "A", "", ini));
+
+                var c = new cc_IniManager(ini);
+                c.WriteInTemp_Start(); c.SetKey("S", "A", "4"); Assert.Equal(0, c.WriteInTemp_End());
+                c.WriteInTemp_Start(); c.SetKey("S", "A", "5");
+                Assert.Equal("4", cc_IniManager.GetIniKeyValue("S", "A", "", ini));
+                Assert.Equal(0, c.WriteInTemp_End());
+                Assert.Equal("5", cc_IniManager.GetIniKeyValue("S", "A", "", ini));
+                File.Delete(Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(ini) + ".tmp"));
+            }
+        }
     }
 
     public class VariableTests
@@ -88,6 +129,20 @@ namespace calmeno.Tests
                 Assert.Equal("100", table.Rows[1]["Code"]);
                 Assert.Equal("", table.Rows[2]["Ebene"].ToString());
                 Assert.Null(CsvManager.GetDataTable(t.File("fehlt.csv"), ';'));
+            }
+        }
+
+        [Fact]
+        public void CsvManagers_GiveATableForARepeatedColumnName()
+        {
+            using (var t = new TempFolder())
+            {
+                string csv = t.File("doppelt.csv", "Code;Code\r\n1;2\r\n");
+                foreach (System.Data.DataTable table in new[] { CsvManager.GetDataTable(csv, ';'), cc_csvManager.GetDataTable(csv, ';') })
+                {
+                    Assert.NotNull(table);
+                    Assert.Equal(new object[] { "1", "2" }, table.Rows[1].ItemArray);
+                }
             }
         }
 
