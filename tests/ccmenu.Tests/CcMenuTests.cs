@@ -111,6 +111,19 @@ namespace ccmenu.Tests
         }
 
         [Fact]
+        public void Load_AMenuFileThatCannotBeRead_IsReported_AndTheLaterFoldersStillLoad()
+        {
+            System.Diagnostics.Process.Start("ln", "-s " + Path.Combine(root, "fehlt") + " " + Path.Combine(def, "kaputt.men")).WaitForExit();
+            Host.Keyin("mdl load cc_menu");
+
+            var tree = Tree();
+            Assert.Equal(new[] { "Zeichnen", "Eigene" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Contains("Block", tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Contains("eigene start", Host.Keyins);
+            Assert.Contains("FEHLER: ", StatusBar().GetMessages().Single().Description);
+        }
+
+        [Fact]
         public void Load_WithStartParameters_OpensNoPanel()
         {
             Host.Keyin("mdl load cc_menu -X");
@@ -131,6 +144,23 @@ namespace ccmenu.Tests
                 click.Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) });
 
             Assert.Equal(new[] { "place line", "place text", "place block", "measure distance" }, Host.Keyins);
+        }
+
+        [Fact]
+        public void DoubleClickOnEntry_SendsItsKeyinOnce()
+        {
+            Host.Keyin("mdl load cc_menu");
+            var tree = Tree();
+            TreeNode linie = tree.Nodes[0].Nodes[0];
+            Host.Keyins.Clear();
+
+            // a double click: the tree reports the first click, then the double click
+            Action<string, int> raise = (name, clicks) => typeof(NorvidexTreeView).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(linie, MouseButtons.Left, clicks, 0, 0) });
+            raise("OnNodeMouseClick", 1);
+            raise("OnNodeMouseDoubleClick", 2);
+
+            Assert.Equal(new[] { "place line" }, Host.Keyins);
         }
 
         [Fact]

@@ -571,6 +571,16 @@ AutomaticSkipBadPoints=1
             Assert.Equal(new[] { new[] { "A101", "-123.45678", "200", "25.03.1999", "110001" }, new[] { "A102", "300", "400", "25.03.1999", "110002" } }, rows);
         }
 
+        [Fact]
+        public void GsiFiles_ALineEndingInTwoBlanks_IsReadLikeTheOthers()
+        {
+            var reports = new List<string>();
+            var rows = Read("[norlera\\VAR]\nCoordReadTechnique=2\n[norlera\\VAR\\GSI]\n0=C;11;PayloadAsText\n1=R;81;AsNumber\n2=H;82;AsNumber\n", "b.gsi",
+                            "110001+0000A101 81..00+00500000 82..00+00600000  \n110002+0000A102 81..00+00510000 82..00+00610000\n", reports);
+
+            Assert.Equal(new[] { new[] { "A101", "500", "600" }, new[] { "A102", "510", "610" } }, rows);
+        }
+
         /// <summary>Imports the lines (C;R;H;Z;K) silently through the panel at the scale, with the variant "Regel" of the
         /// given elements; gives the report.</summary>
         string Draw(string elements, string scale, params string[] lines)
@@ -591,6 +601,31 @@ AutomaticSkipBadPoints=1
             Draw("0=LINE;_C", "1000", "10;0;0;0;", "11;1;0;0;", "12;2;1;0;", "20;5;0;0;", "21;6;0;0;", "30;9;0;0;", "40;5;5;0;", "41;6;5;0;", "41;6;5;0;");
 
             Assert.Equal(new[] { "0,0,0 1,0,0 2,1,0", "5,5,0 6,5,0" }, Drawn().Select(e => string.Join(" ", e.Points.Select(Pt))));
+        }
+
+        [Fact]
+        public void Lines_APointNumberOfOnlyAPlus_DoesNotStopTheDrawing()
+        {
+            Draw("0=LINE;_C", "1000", "+;5;5;0;", "10;1;0;0;", "11;2;0;0;", "12;3;1;0;");
+
+            Assert.Equal(new[] { "1,0,0 2,0,0 3,1,0" }, Drawn().Select(e => string.Join(" ", e.Points.Select(Pt))));
+        }
+
+        [Fact]
+        public void Codes_AVariantWithoutCodeCsv_DoesNotUseTheTableOfTheVariantBefore()
+        {
+            File.WriteAllText(def + "norlera/norlera.ini", ("[norlera]\nDEFAULTSCALE=1000\n[norlera\\Variants]\nA=MitCsv\nB=OhneCsv\n"
+                + "[norlera\\A]\nPath=DATA\nParameterArray=C,R,H,Z,K\nSeparator=\";\"\nCode_CSV=$(CC_DEF)norlera/codes.csv\n[norlera\\A\\ELEMENTS]\n0=CODE;_K;;;;;;;;;\n"
+                + "[norlera\\B]\nPath=DATA\nParameterArray=C,R,H,Z,K\nSeparator=\";\"\n[norlera\\B\\ELEMENTS]\n0=CODE;_K;;;;;;;;;\n").Replace("DATA", data));
+            File.WriteAllText(data + "a.txt", "1;10;20;0;SCH1\n");
+            File.WriteAllText(data + "b.txt", "2;30;40;0;BAUM\n");
+            var p = Start();
+            Load(p, "MitCsv", "a.txt");
+            Load(p, "OhneCsv", "b.txt");
+            F<Button>(p, "button_Start").PerformClick();
+
+            Assert.Equal("10,20,0", Pt(Drawn().Single(e => e.Level == "Schacht").Points[0]));
+            Assert.DoesNotContain(Drawn(), e => e.Type == 2);
         }
 
         [Fact]

@@ -125,6 +125,12 @@ namespace peldabex.Tests
         }
 
         [Fact]
+        public void FindFile_WithAnUndefinedVariable_FindsNothing()
+        {
+            Assert.Equal("", ConfigurationHelper.FindFile("b.cfg", "PEL_NICHT_DEFINIERT"));
+        }
+
+        [Fact]
         public void TextToSymbology_WeightStyleLevelFontJustificationColour()
         {
             Dgn();
@@ -229,6 +235,28 @@ namespace peldabex.Tests
         }
 
         [Fact]
+        public void GetModels_WithTheDefaultFlag_KeepsTheModelsAfterTheDefaultOne()
+        {
+            Dgn("model name=Plan uor=1");
+
+            Assert.Equal(new[] { "Default", "Plan" }, Active.DgnFile.GetModels(Enums.IncludeDgnModelTypeEnum.Default | Enums.IncludeDgnModelTypeEnum.Normal).Select(m => m.ModelName));
+        }
+
+        [Fact]
+        public void Levels_UsedInAnUnknownModel_IsFalse_AndALibraryLevelIsFromTheLibrary()
+        {
+            string lib = Path.Combine(dir, "bib.dgnlib");
+            File.WriteAllText(lib, "level id=1 name=Bibliothek number=9\nmodel name=Default");
+            Host.Variables["MS_DGNLIBLIST"] = lib;
+            Dgn("element id=20 type=Line level=Achsen pts=\"0,0,0 1,0,0\"");
+
+            Assert.True(LevelHelper.IsUsedInModel("Achsen", "Default"));
+            Assert.False(LevelHelper.IsUsedInModel("Achsen", "Fehlt"));
+            Assert.True(LevelHelper.IsFromLibrary("Bibliothek"));
+            Assert.False(LevelHelper.IsFromLibrary("Achsen"));
+        }
+
+        [Fact]
         public void ElementGeometryAndProperties()
         {
             double c = Math.Cos(Math.PI / 6), s = Math.Sin(Math.PI / 6);
@@ -263,6 +291,14 @@ namespace peldabex.Tests
             Assert.Equal("Hallo", Active.DgnModel.GetElementById(23).GetText());             // .NET element, read through COM
             Assert.Equal(25L, Active.DgnModel.GetElementById(25).GetElementCom().ID64);      // a component of the cell
             Assert.Equal(50000, NET.GetLength(Active.DgnModel.GetElementById(20)));         // units of resolution
+        }
+
+        [Fact]
+        public void GetParentIds_OfATag_IsItsHostElement()
+        {
+            Dgn("element id=20 type=Line pts=\"0,0,0 10,0,0\"", "element id=21 type=Tag host=20 set=Punkt name=Nummer value=1");
+
+            Assert.Equal(new long[] { 20 }, El(21).GetParentIds());
         }
 
         [Fact]
@@ -341,6 +377,20 @@ namespace peldabex.Tests
             Assert.Equal("Hallo Welt", message.Trim());
             Assert.False(Tools.cc_ProcessStart("$(PEL_DIR)fehlt.sh", true));
             Assert.Contains("Datei: [" + dir + "/fehlt.sh] konnte nicht gefunden werden!", output.ToString());
+        }
+
+        [Fact]
+        public void ProcessStart_AProgramThatReadsStdinAndWritesMuchToStderr_Returns()
+        {
+            string script = Path.Combine(dir, "laut.sh");
+            File.WriteAllText(script, "#!/bin/sh\nhead -c 200000 /dev/zero >&2\nread x\necho fertig\n");
+            Process.Start("chmod", "+x " + script).WaitForExit();
+            string message = null;
+
+            var run = System.Threading.Tasks.Task.Run(() => Tools.cc_ProcessStart(script, "", out message, false));
+            Assert.True(run.Wait(10000));
+            Assert.True(run.Result);
+            Assert.Equal("fertig", message.Trim());
         }
     }
 }
