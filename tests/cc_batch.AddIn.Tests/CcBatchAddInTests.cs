@@ -218,6 +218,18 @@ namespace cc_batch.AddIn.Tests
         }
 
         [Fact]
+        public void LocatePlaceText_AlongALineRunningUp_TurnsTheTextBy90Degrees()
+        {
+            Host.Keyin("mdl load cc_batch");
+            Host.Keyin("cc_batch LocatePlaceText Achse");
+            Host.Keyin("xy=0,5");
+            Host.Keyin("xy=20,20");
+
+            double[] rot = Texts("Achse").Single().Props.V("rot");
+            Assert.Equal(Math.PI / 2, Math.Atan2(rot[3], rot[0]), 9);
+        }
+
+        [Fact]
         public void LocatePlaceText_OnAnArc_FollowsItsTangentAtThePickedPoint_AndTakesTheEditedText()
         {
             Host.Keyin("mdl load cc_batch");

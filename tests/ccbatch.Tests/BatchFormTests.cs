@@ -285,6 +285,46 @@ namespace ccbatch.Tests
         }
 
         [Fact]
+        public void Start_AnUnknownSwitchIsSkipped_AndDateiTakesAFolder()
+        {
+            using (var t = new Arbeitsordner())
+            {
+                string a = t.Datei("d/a.dgn"), e = t.Datei("e/e.dgn");
+                t.Datei("d/sub/c.dgn");
+                string ini = Ini(t, "INPUT_DIR=" + Path.GetDirectoryName(a) + "\r\nINPUT_FILTER=*.dgn\r\nINPUT_REC=1\r\n");
+                var psi = new ProcessStartInfo("mono", "\"" + typeof(cc_batch.Form).Assembly.Location + "\" \"/INI=" + ini.Replace('/', '\\') +
+                    "\" \"/DATEI=" + Path.GetDirectoryName(e).Replace('/', '\\') + "\" /UNBEKANNT /BATSTART") { UseShellExecute = false };
+                psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+                using (var p = Process.Start(psi))
+                {
+                    for (int i = 0; i < 300 && !p.HasExited && (!File.Exists(t.Report) || File.ReadAllText(t.Report).Split(new[] { "Rückgabewert" }, 0).Length < 4); i++)
+                        System.Threading.Thread.Sleep(100);
+                    Assert.False(p.HasExited);
+                    p.Kill();
+                }
+                Assert.Equal(new[] { "Ende: a.dgn Rückgabewert 0", "Ende: c.dgn Rückgabewert 0", "Ende: e.dgn Rückgabewert 0" },
+                    File.ReadAllLines(t.Report).Select(z => z.Substring(20)).Where(z => z.StartsWith("Ende:")));
+            }
+        }
+
+        [Fact]
+        public void Queue_DroppingFiles_KeepsOneRowForTheVariantsInputFolder()
+        {
+            using (var t = new Arbeitsordner())
+            using (var f = new cc_batch.Form())
+            {
+                string a = t.Datei("a.dgn"), b = t.Datei("b.DWG");
+                string ini = Ini(t, "INPUT_DIR=" + t.Pfad + "\r\nINPUT_FILTER=*.dgn\r\nINPUT_REC=0\r\n");
+                typeof(cc_batch.Form).Assembly.GetType("cc_batch.ProgSettings").GetField("INI_Name").SetValue(null, ini);
+                Call(f, "INI_Varianten", ini);
+                Call(f, "ListView1_DragDrop", f, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { a, b }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+
+                var zeilen = Ctl<ListView>(f, "ListView1").Items.Cast<ListViewItem>().Select(z => z.SubItems[2].Text);
+                Assert.Equal(new[] { "*.dgn", "a.dgn", "b.DWG" }, zeilen);
+            }
+        }
+
+        [Fact]
         public void Queue_DroppedFilesTakeTheVariantOfTheirExtension()
         {
             using (var t = new Arbeitsordner())
