@@ -71,6 +71,26 @@ namespace calmeno.Tests
         }
 
         [Fact]
+        public void StatusBar_GroupedView_OneOwnGroup_AndUngroupedMessagesBesideGroups()
+        {
+            var single = new NorvidexStatusBar();
+            single.AddMessage(Level.Info, "Import fertig", "", 3, "Import", null);
+            single.ShowGroups = true;
+            Assert.Equal("Import", UI.Get<ComboBox>(single, "comboBox_MessageGroups").Text);
+            Assert.Equal("Import fertig", UI.Get<RichTextBox>(single, "richTextBox_Messages").Text.Trim());
+
+            // the newest message is an ungrouped warning, the most severe an ungrouped error
+            var bar = new NorvidexStatusBar();
+            bar.AddMessage(Level.Info, "Fertig", "", 1, "Import", null);
+            bar.AddMessage(Level.Info, "Gelesen", "", 2, "Datei", null);
+            bar.AddMessage(Level.Error, "Abbruch", "", null);
+            bar.AddMessage(Level.Warning, "Punkt doppelt", "", null);
+            bar.ShowGroups = true;
+            Assert.Equal(bar.cc_Group_DefaultName, UI.Get<ComboBox>(bar, "comboBox_MessageGroups").Text);
+            Assert.Equal(new[] { "Punkt doppelt", "Abbruch" }, UI.Get<RichTextBox>(bar, "richTextBox_Messages").Lines.Where(l => l.Length > 0));
+        }
+
+        [Fact]
         public void RTFTextControl_FormatsAlignsWrapsAndZooms()
         {
             var control = new RTFTextControl();

@@ -755,10 +755,10 @@ namespace calmeno.NorvidexControls
 
             #region neue Gruppenreihenfolge ermitteln und gruppen loeschen/hinzufuegen
 
-            // Two or more groups are insertion-sorted by groupNr. The scan inserts before the
-            // first strictly larger number, so groups with equal numbers keep the order in which
-            // they were added.
-            if (Groups.Count > 1) //...entweder mehrere Gruppen -> nach Gruppennummer sortieren
+            // Two or more groups, or one group other than the default, are insertion-sorted by
+            // groupNr. The scan inserts before the first strictly larger number, so groups with
+            // equal numbers keep the order in which they were added.
+            if (Groups.Count > 1 || Groups.Count == 1 && !Groups[0].Equals(new cc_Group(-1, cc_Group_DefaultName))) //...entweder mehrere Gruppen -> nach Gruppennummer sortieren
             {
                 //alten Index merken und neu reinsortieren
                 foreach (cc_Group g in Groups)
@@ -883,14 +883,14 @@ namespace calmeno.NorvidexControls
                 // With showLastMessage set, the newest message's group is selected. An ungrouped
                 // message selects by its severity index instead.
                 group = Messages[0].group;//first group selects last error/warning/...
-                if (group.Value.groupNr != -1)
+                if (group.Value.groupNr != -1 || comboBox_MessageGroups.Items.Contains(group.Value))
                     comboBox_MessageGroups.SelectedItem = group.Value;
                 else
                 {
-                    // Ungrouped messages (groupNr -1) are matched to the combo entry at the index
-                    // equal to their severity value. This only lines up while the combo holds the
-                    // severity list built in UpdateStatusBar, with None at index 0 through
-                    // CriticalError at index 5.
+                    // Ungrouped messages (groupNr -1) whose default group is not listed are matched
+                    // to the combo entry at the index equal to their severity value: the combo then
+                    // holds the severity list built in UpdateStatusBar, with None at index 0
+                    // through CriticalError at index 5.
                     comboBox_MessageGroups.SelectedIndex = (int)Messages[0].icon;
                     group = comboBox_MessageGroups.SelectedItem as cc_Group?;
                 }
@@ -908,9 +908,9 @@ namespace calmeno.NorvidexControls
                     }
                 }
                 // The most severe message picks the entry, overriding any group chosen above: its
-                // group, or for ungrouped messages the severity entry (Info(1) and Error(4) select
-                // index 4 of the severity list).
-                if (Messages.Count > 0 && Messages[lastErrorMessage].group.groupNr != -1)
+                // group, or for ungrouped messages without a listed default group the severity
+                // entry (Info(1) and Error(4) select index 4 of the severity list).
+                if (Messages.Count > 0 && (Messages[lastErrorMessage].group.groupNr != -1 || comboBox_MessageGroups.Items.Contains(Messages[lastErrorMessage].group)))
                     comboBox_MessageGroups.SelectedItem = Messages[lastErrorMessage].group;
                 else
                     comboBox_MessageGroups.SelectedIndex = lastErrorNr;
