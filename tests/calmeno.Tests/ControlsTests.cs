@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
@@ -376,6 +377,18 @@ namespace calmeno.Tests
             string other = null;
             try { other = Cryptography.Decrypt(secret, "anderer1"); } catch (System.Security.Cryptography.CryptographicException) { }
             Assert.NotEqual("Benutzer=Müller;Passwort=1234", other);
+        }
+
+        [Fact]
+        public void CutPlane_ReadsItsOwnTextAndRejectsLowerCaseMarkers()
+        {
+            var plane = new calmeno.Data.TCutPlane("1X2Y3X4Y5Zl6Zh");
+            Assert.Equal(new[] { 1.0, 2, 3, 4, 5, 6 }, new[] { plane.p1.X, plane.p1.Y, plane.p2.X, plane.p2.Y, plane.z_Range.X, plane.z_Range.Y });
+
+            var edited = new calmeno.Data.TCutPlane();
+            List<string> shown = Dialogs.CloseWhile(() => edited = new calmeno.Data.TCutPlane("1x2y3x4y5zl6zh"));
+            Assert.Contains(shown, s => s.StartsWith("Falsche Schnittebenendefinition"));
+            Assert.Equal(0, edited.p2.Y);
         }
     }
 }

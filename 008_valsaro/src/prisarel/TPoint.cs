@@ -263,9 +263,8 @@ namespace prisarel
 
         /// <summary>
         /// Format is "x1Xy1Yx2Xy2YzlowZlzhighZh", the inverse of ToString, for example
-        /// "10X20Y30X40Y0Zl5Zh" gives p1 10;20, p2 30;40 and z range 0..5. The wildcard ignores
-        /// case but the Split calls below are case-sensitive, so lowercase markers pass the check
-        /// and may parse wrongly or throw.
+        /// "10X20Y30X40Y0Zl5Zh" gives p1 10;20, p2 30;40 and z range 0..5. The wildcard is
+        /// case-sensitive like the Split calls below, so lowercase markers get the error box.
         /// </summary>
         public TCutPlane(string input)
         {
@@ -276,7 +275,7 @@ namespace prisarel
             double x = 0;
             double y = 0;
 
-            cc_tools.Wildcard wc = new cc_tools.Wildcard("*X*Y*X*Y*Zl*Zh", RegexOptions.IgnoreCase);
+            cc_tools.Wildcard wc = new cc_tools.Wildcard("*X*Y*X*Y*Zl*Zh");
 
             if (wc.IsMatch(input))
             {
@@ -357,7 +356,7 @@ namespace prisarel
             double y = 0;
             double z = 0;
 
-            cc_tools.Wildcard wc = new cc_tools.Wildcard("*X*Y*Z*X*Y*Z*X*Y*Z*X*Y*Z", RegexOptions.IgnoreCase);
+            cc_tools.Wildcard wc = new cc_tools.Wildcard("*X*Y*Z*X*Y*Z*X*Y*Z*X*Y*Z");
 
             if (wc.IsMatch(input))
             {

@@ -331,7 +331,7 @@ namespace calmeno.Data
             double l1z = 0.0;
             double h1z = 0.0;
 
-            cc_tools.Wildcard w1 = new cc_tools.Wildcard("*X*Y*X*Y*Zl*Zh", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            cc_tools.Wildcard w1 = new cc_tools.Wildcard("*X*Y*X*Y*Zl*Zh");
             // Example: "1X2Y3X4Y5Zl6Zh" gives p1 = (1,2), p2 = (3,4) and a z range from 5 to 6.
             if (w1.IsMatch(input))
             {
