@@ -58,55 +58,68 @@ public static partial class peldabex
                 value.Add("Font.Name=" + dfont.Name.ToString());
                 value.Add("Font.FontType=" + dfont.FontType.ToString());
                 value.Add("Font.CodePage=" + dfont.CodePage.ToString());
-                value.Add("AcadInterCharSpacing=" + tstyle.GetFontProperty(TextStyleProperty.AcadInterCharSpacing).ToString());
-                value.Add("Backgroundborder=" + tstyle.GetFontProperty(TextStyleProperty.Backgroundborder).ToString());
-                value.Add("Backgroundcolor=" + tstyle.GetFontProperty(TextStyleProperty.Backgroundcolor).ToString());
-                value.Add("Backgroundfillcolor=" + tstyle.GetFontProperty(TextStyleProperty.Backgroundfillcolor).ToString());
-                value.Add("Backgroundstyle=" + tstyle.GetFontProperty(TextStyleProperty.Backgroundstyle).ToString());
-                value.Add("Backgroundstyleflag=" + tstyle.GetFontProperty(TextStyleProperty.Backgroundstyleflag).ToString());
-                value.Add("Backgroundweight=" + tstyle.GetFontProperty(TextStyleProperty.Backgroundweight).ToString());
-                value.Add("Backwards=" + tstyle.GetFontProperty(TextStyleProperty.Backwards).ToString());
-                value.Add("Bold=" + tstyle.GetFontProperty(TextStyleProperty.Bold).ToString());
-                value.Add("Color=" + tstyle.GetFontProperty(TextStyleProperty.Color).ToString());
-                value.Add("ColorFlag=" + tstyle.GetFontProperty(TextStyleProperty.ColorFlag).ToString());
-                value.Add("DgnLineSpacingType=" + tstyle.GetFontProperty(TextStyleProperty.DgnLineSpacingType).ToString());
-                value.Add("FixedSpacing=" + tstyle.GetFontProperty(TextStyleProperty.FixedSpacing).ToString());
-                value.Add("Fractions=" + tstyle.GetFontProperty(TextStyleProperty.Fractions).ToString());
-                value.Add("FullJustification=" + tstyle.GetFontProperty(TextStyleProperty.FullJustification).ToString());
-                value.Add("Height=" + tstyle.GetFontProperty(TextStyleProperty.Height).ToString());
-                value.Add("InterCharSpacing=" + tstyle.GetFontProperty(TextStyleProperty.InterCharSpacing).ToString());
+                value.Add("AcadInterCharSpacing=" + TextStyle_PropertyText(tstyle, TextStyleProperty.AcadInterCharSpacing));
+                value.Add("Backgroundborder=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Backgroundborder));
+                value.Add("Backgroundcolor=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Backgroundcolor));
+                value.Add("Backgroundfillcolor=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Backgroundfillcolor));
+                value.Add("Backgroundstyle=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Backgroundstyle));
+                value.Add("Backgroundstyleflag=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Backgroundstyleflag));
+                value.Add("Backgroundweight=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Backgroundweight));
+                value.Add("Backwards=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Backwards));
+                value.Add("Bold=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Bold));
+                value.Add("Color=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Color));
+                value.Add("ColorFlag=" + TextStyle_PropertyText(tstyle, TextStyleProperty.ColorFlag));
+                value.Add("DgnLineSpacingType=" + TextStyle_PropertyText(tstyle, TextStyleProperty.DgnLineSpacingType));
+                value.Add("FixedSpacing=" + TextStyle_PropertyText(tstyle, TextStyleProperty.FixedSpacing));
+                value.Add("Fractions=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Fractions));
+                value.Add("FullJustification=" + TextStyle_PropertyText(tstyle, TextStyleProperty.FullJustification));
+                value.Add("Height=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Height));
+                value.Add("InterCharSpacing=" + TextStyle_PropertyText(tstyle, TextStyleProperty.InterCharSpacing));
                 // InvalidProperty is queried like the others; its text is whatever the SDK returns
                 // for it.
-                value.Add("InvalidProperty=" + tstyle.GetFontProperty(TextStyleProperty.InvalidProperty).ToString());
-                value.Add("Italics=" + tstyle.GetFontProperty(TextStyleProperty.Italics).ToString());
-                value.Add("Justification=" + tstyle.GetFontProperty(TextStyleProperty.Justification).ToString());
-                value.Add("LineLength=" + tstyle.GetFontProperty(TextStyleProperty.LineLength).ToString());
-                value.Add("LineOffset=" + tstyle.GetFontProperty(TextStyleProperty.LineOffset).ToString());
-                value.Add("LineSpacing=" + tstyle.GetFontProperty(TextStyleProperty.LineSpacing).ToString());
-                value.Add("Overline=" + tstyle.GetFontProperty(TextStyleProperty.Overline).ToString());
-                value.Add("Overlinecolor=" + tstyle.GetFontProperty(TextStyleProperty.Overlinecolor).ToString());
-                value.Add("OverlineOffset=" + tstyle.GetFontProperty(TextStyleProperty.OverlineOffset).ToString());
-                value.Add("Overlinestyle=" + tstyle.GetFontProperty(TextStyleProperty.Overlinestyle).ToString());
-                value.Add("Overlinestyleflag=" + tstyle.GetFontProperty(TextStyleProperty.Overlinestyleflag).ToString());
-                value.Add("Overlineweight=" + tstyle.GetFontProperty(TextStyleProperty.Overlineweight).ToString());
-                value.Add("RightToLeft=" + tstyle.GetFontProperty(TextStyleProperty.RightToLeft).ToString());
-                value.Add("ShxBigFont=" + tstyle.GetFontProperty(TextStyleProperty.ShxBigFont).ToString());
-                value.Add("Slant=" + tstyle.GetFontProperty(TextStyleProperty.Slant).ToString());
-                value.Add("Subscript=" + tstyle.GetFontProperty(TextStyleProperty.Subscript).ToString());
-                value.Add("Superscript=" + tstyle.GetFontProperty(TextStyleProperty.Superscript).ToString());
-                value.Add("Underline=" + tstyle.GetFontProperty(TextStyleProperty.Underline).ToString());
-                value.Add("Underlinecolor=" + tstyle.GetFontProperty(TextStyleProperty.Underlinecolor).ToString());
-                value.Add("UnderlineOffset=" + tstyle.GetFontProperty(TextStyleProperty.UnderlineOffset).ToString());
-                value.Add("Underlinestyle=" + tstyle.GetFontProperty(TextStyleProperty.Underlinestyle).ToString());
-                value.Add("Underlinestyleflag=" + tstyle.GetFontProperty(TextStyleProperty.Underlinestyleflag).ToString());
-                value.Add("Underlineweight=" + tstyle.GetFontProperty(TextStyleProperty.Underlineweight).ToString());
-                value.Add("Upsidedown=" + tstyle.GetFontProperty(TextStyleProperty.Upsidedown).ToString());
-                value.Add("Vertical=" + tstyle.GetFontProperty(TextStyleProperty.Vertical).ToString());
-                value.Add("Width=" + tstyle.GetFontProperty(TextStyleProperty.Width).ToString());
+                value.Add("InvalidProperty=" + TextStyle_PropertyText(tstyle, TextStyleProperty.InvalidProperty));
+                value.Add("Italics=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Italics));
+                value.Add("Justification=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Justification));
+                value.Add("LineLength=" + TextStyle_PropertyText(tstyle, TextStyleProperty.LineLength));
+                value.Add("LineOffset=" + TextStyle_PropertyText(tstyle, TextStyleProperty.LineOffset));
+                value.Add("LineSpacing=" + TextStyle_PropertyText(tstyle, TextStyleProperty.LineSpacing));
+                value.Add("Overline=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Overline));
+                value.Add("Overlinecolor=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Overlinecolor));
+                value.Add("OverlineOffset=" + TextStyle_PropertyText(tstyle, TextStyleProperty.OverlineOffset));
+                value.Add("Overlinestyle=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Overlinestyle));
+                value.Add("Overlinestyleflag=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Overlinestyleflag));
+                value.Add("Overlineweight=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Overlineweight));
+                value.Add("RightToLeft=" + TextStyle_PropertyText(tstyle, TextStyleProperty.RightToLeft));
+                value.Add("ShxBigFont=" + TextStyle_PropertyText(tstyle, TextStyleProperty.ShxBigFont));
+                value.Add("Slant=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Slant));
+                value.Add("Subscript=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Subscript));
+                value.Add("Superscript=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Superscript));
+                value.Add("Underline=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Underline));
+                value.Add("Underlinecolor=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Underlinecolor));
+                value.Add("UnderlineOffset=" + TextStyle_PropertyText(tstyle, TextStyleProperty.UnderlineOffset));
+                value.Add("Underlinestyle=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Underlinestyle));
+                value.Add("Underlinestyleflag=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Underlinestyleflag));
+                value.Add("Underlineweight=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Underlineweight));
+                value.Add("Upsidedown=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Upsidedown));
+                value.Add("Vertical=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Vertical));
+                value.Add("Width=" + TextStyle_PropertyText(tstyle, TextStyleProperty.Width));
             }
         }
 
         return value.ToArray();
+    }
+
+    /// <summary>
+    /// A non-font property of the style as text, read with the getter of its type (double, bool,
+    /// point, uint, as in TextStyle_Property); "" if none takes it.
+    /// </summary>
+    private static string TextStyle_PropertyText(DgnTextStyle textStyle, TextStyleProperty prop)
+    {
+        if (textStyle.GetProperty(prop, out double dataDouble) == BentleyStatus.Success) return dataDouble.ToString();
+        if (textStyle.GetProperty(prop, out bool dataBool) == BentleyStatus.Success) return dataBool.ToString();
+        if (textStyle.GetProperty(prop, out DPoint2d dataPoint2d) == BentleyStatus.Success) return cc_allgemein.cc_ToString((DPoint3d)dataPoint2d, "#.0#");
+        if (textStyle.GetProperty(prop, out uint dataInt) == BentleyStatus.Success) return dataInt.ToString();
+        return "";
     }
     #endregion
 

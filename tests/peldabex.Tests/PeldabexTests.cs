@@ -269,7 +269,8 @@ namespace peldabex.Tests
                 "element id=26 type=Ellipse pts=\"0,0,0\" r1=2 r2=1",
                 "element id=27 type=Line pts=\"0,10,0 10,0,0\"",
                 "element id=28 type=Arc pts=\"0,0,0\" r1=10 sweep=3.141592653589793",
-                "element id=29 type=Line pts=\"0,0,0 10,10,0\"");
+                "element id=29 type=Line pts=\"0,0,0 10,10,0\"",
+                "element id=30 type=Text text=Name pts=\"0,0,0\" textstyle=Beschriftung");
 
             Assert.Equal(50, El(20).Length());
             Assert.Equal(10 * Math.PI, El(28).Length(), 9);
@@ -280,6 +281,7 @@ namespace peldabex.Tests
             Assert.Equal(new object[] { "Hallo", "Arial", "CC", 2.0, 1.5 },
                          new object[] { El(23).GetText(), El(23).GetFont().Name, El(23).GetTextJustification().cc_ToString(), El(23).GetTextHeight(), El(23).GetTextWidth() });
             Assert.Equal(Math.PI / 6, El(23).GetRotationAboutZ(), 9);
+            Assert.Equal("3.5", El(30).GetElementNet().GetTextStyleProperty(TextStyleProperty.Height));
             Assert.Equal(2, El(24).GetCellScale().X);
             Assert.Equal(new long[] { 25 }, El(24).GetSubElements().Select(e => e.ID64));
             Matrix3d top = Active.Application.Matrix3dFromAxisAndRotationAngle(2, 0);

@@ -292,6 +292,8 @@ namespace peldabex.Extensions.NET
 					{
 						if (textProp.TextStyleId == (long)txtStyle.Id)
 						{
+							// Only the font is read as a font; every other property with the getter of its type.
+							if (prop != TextStyleProperty.FontId) return txtStyle.GetPropertyAsString(prop);
 							return txtStyle.GetFontProperty(prop).ToString();
 						}
 					}
