@@ -379,6 +379,9 @@ namespace peldabex.Tests
             Assert.Equal("Hallo Welt", message.Trim());
             Assert.False(Tools.cc_ProcessStart("$(PEL_DIR)fehlt.sh", true));
             Assert.Contains("Datei: [" + dir + "/fehlt.sh] konnte nicht gefunden werden!", output.ToString());
+            File.WriteAllText(Path.Combine(dir, "text.txt"), "kein Programm\n");
+            Assert.False(Tools.cc_ProcessStart("$(PEL_DIR)text.txt", "", out message, false));
+            Assert.Contains("Datei: [" + dir + "/text.txt]", message);
         }
 
         [Fact]

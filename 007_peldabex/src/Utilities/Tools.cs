@@ -84,10 +84,10 @@ namespace peldabex.Utilities
           }
           catch (Exception ex)
           {
-            // A failure to start is only recorded in the message, and the method still returns
-            // true.
+            // A failure to start is recorded in the message, and the method returns false.
             message = ex.Message + Environment.NewLine + @"Datei: [" +
                       processStartInfo.FileName + @"]" + Environment.NewLine;
+            return false;
           }
         }
         catch (Exception ex)
