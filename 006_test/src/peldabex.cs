@@ -221,8 +221,8 @@ public static partial class peldabex
         {
             return "";
         }
-        // -1 and -2 are the interop by-level and by-cell colour codes; indices up to 255 return an
-        // empty string, as do RGB values only through the "RGB:::" marker.
+        // -1 and -2 are the interop by-level and by-cell colour codes; indices up to 255 return the
+        // index, RGB values only the "RGB:::" marker.
         if (Element.Color == -1)
         {
             return cc_allgemein.BYLEVEL;
@@ -235,7 +235,7 @@ public static partial class peldabex
         {
             return "RGB:::";
         }
-        return "";
+        return Element.Color + "";
     }
 
     public static string Element_FillColor_Name(Element Element)

@@ -914,7 +914,7 @@ namespace peldabex.Notizen
 			{
 				return Localisation.BYCELL;
 			}
-			else return "";
+			else return element.Color.ToString();
 		}
 
 		#endregion
