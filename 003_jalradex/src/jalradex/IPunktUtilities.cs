@@ -332,12 +332,12 @@ namespace jalradex
                 } // while point gefundenen
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Any failure inside the loop ends the scan silently. The partial list is still
-                // published below as if the scan had completed.
+                // Any failure inside the loop ends the scan. It is shown as an error, and the
+                // partial list is still published below.
                 var anzahl = pointList.Count;
-                // gar nichts?
+                MessageHelper.ShowMessage("jalradex: Punktsuche abgebrochen, " + anzahl.ToString() + " Punkte gelesen!", ex.Message, true, StatusEnum.Error);
             }
 
             punkte = pointList.ToArray<ipunktElement>();

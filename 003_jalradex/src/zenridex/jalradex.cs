@@ -227,8 +227,9 @@ namespace zenridex
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                peldabex.MessageCenter_ShowMessage(Bentley.MstnPlatformNET.MessageType.Error, "jalradex: Punktsuche abgebrochen, " + pkt.Count.ToString() + " Punkte gelesen!", ex.Message, Bentley.MstnPlatformNET.MessageAlert.Dialog);
             }
 
             punkte = pkt.ToArray();
