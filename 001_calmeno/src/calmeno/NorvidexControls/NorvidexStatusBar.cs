@@ -881,7 +881,7 @@ namespace calmeno.NorvidexControls
             if (showLastMessage == true && Messages.Count > 0)
             {
                 // With showLastMessage set, the newest message's group is selected. An ungrouped
-                // message selects by its severity index instead.
+                // message selects by its severity index where its default group is not listed.
                 group = Messages[0].group;//first group selects last error/warning/...
                 if (group.Value.groupNr != -1 || comboBox_MessageGroups.Items.Contains(group.Value))
                     comboBox_MessageGroups.SelectedItem = group.Value;
